@@ -1,0 +1,10 @@
+public enum ContinuousGesturePhase
+{
+    /// <summary>
+    /// None is 0, the default before a gesture starts.
+    /// </summary>
+    None,
+    Started,
+    Updated,
+    Ended
+}

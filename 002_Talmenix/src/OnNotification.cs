@@ -1,0 +1,4 @@
+/// <summary>
+/// A handler that takes one NotificationContent and returns nothing.
+/// </summary>
+public delegate void OnNotification(NotificationContent notific);

@@ -1,0 +1,14 @@
+namespace Talmenix.Alvedex.HappyStreet.Barbecue
+{
+    public enum YMDregree
+    {
+        defult,
+        HalfCooked,
+        WellDone,
+        TuJiang,
+        TiaoLiao,
+
+    }
+
+
+}

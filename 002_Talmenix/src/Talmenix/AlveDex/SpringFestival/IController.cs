@@ -1,0 +1,10 @@
+using UnityEngine;
+
+namespace Talmenix.Alvedex.SpringFestival
+{
+    public interface IController
+    {
+        void Enter();
+        void Exit();
+    }
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace Talmenix.Alvedex.Wawaji
+{
+    public enum EndingResult
+    {
+        None,
+        成功,
+        失败,
+    }
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace Talmenix.Alvedex.X_UV
+{
+	public enum UVAnimaType
+	{
+		In,
+
+		Out,
+	}
+}

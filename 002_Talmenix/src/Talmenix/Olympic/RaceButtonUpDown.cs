@@ -1,0 +1,34 @@
+using UnityEngine;
+using DG.Tweening;
+using Talmenix.Framework.Extension;
+using Talmenix.GameAgent.Applovin;
+using Talmenix.Product.Framework;
+using Talmenix.Product.Framework.AgentCenter;
+using Talmenix.Product.Products.Bus;
+using Talmenix.Framework.Logger;
+namespace Talmenix.Olympic
+{
+    /// <summary>
+    /// Switches uniform scale between upScale and downScale, starting in the up state. Any existing
+    /// scale is replaced, not multiplied.
+    /// </summary>
+    public class RaceButtonUpDown : MonoBehaviour
+    {
+        public float upScale;
+        public float downScale;
+        void Start()
+        {
+            Up();
+        }
+
+        public void Up()
+        {
+            transform.localScale = Vector3.one * upScale;
+        }
+
+        public void Down()
+        {
+            transform.localScale = Vector3.one * downScale;
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Talmenix.Painting
+{
+    public interface ISceneInteraction
+    {
+        void Trigger(SceneInteractionType type);
+    }
+}
