@@ -17,9 +17,11 @@ namespace Talmenix.AlveDex.LittleGame.SixOneGame
 
     /// <summary>
     /// 起始点
+    /// Serializable so Unity can edit instances in the inspector; time is a float with no unit
+    /// shown.
     /// </summary>
     [System.Serializable]
-    public class CatchBallData
+    public struct CatchBallData
     {
         /// <summary>
         /// Filled in CatchBallManager.Start from the children of InitPositionAll, in hierarchy
@@ -28,5 +30,6 @@ namespace Talmenix.AlveDex.LittleGame.SixOneGame
         public Vector3 InitPosition;
         public Vector3 EndPosition;
         public CatchBallDirection catchBallDirection;
+        public float time;
     }
 }
