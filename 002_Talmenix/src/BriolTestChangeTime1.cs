@@ -2,6 +2,7 @@ using Talmenix.Alvedex.HappyStreet;
 using UnityEngine;
 using UnityEngine.UI;
 using System.Globalization;
+using Talmenix.Alvedex;
 
 public class BriolTestChangeTime1 : MonoBehaviour
 {

@@ -8,6 +8,7 @@ using System.Linq;
 using Framework;
 using Talmenix.Alvedex;
 using CommonSpeechListener;
+using Talmenix.Alvedex.RevolvingRestaurant;
 
 public class GameManager : MonoBehaviour
 {

@@ -1,4 +1,5 @@
 using UnityEngine;
+using Talmenix.Alvedex;
 /// <summary>
 /// Static helper. Every sound is an AudioSource added to one shared "Sounds" object and is found
 /// again by its clip name.

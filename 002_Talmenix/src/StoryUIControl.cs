@@ -7,6 +7,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using DG.Tweening;
+using Talmenix.Alvedex;
 
 /// <summary>
 /// 故事模式 UI 返回控制

@@ -6,6 +6,7 @@ using UnityEngine.EventSystems;
 using Talmenix;
 using UnityEngine.UI;
 using System.Collections;
+using Talmenix.Alvedex.RevolvingRestaurant;
 
 /// <summary>
 /// Moves the handle along one step's points using a paused DOTween path. Drag deltas projected onto

@@ -146,6 +146,7 @@ namespace DG.Tweening
             playing = andPlay;
             GotoTime(Mathf.Max(0f, to));
         }
+        public float fullPosition { get { return elapsed; } set { Goto(value, playing); } }
         public void ForceInit() { if (!started) { started = true; Begin(); } }
         public bool IsActive() { return !killed; }
         public bool IsPlaying() { return !killed && playing && !complete; }

@@ -111,10 +111,13 @@ namespace UnityEngine
         public void Play(string stateName, int layer, float normalizedTime)
         {
             int dot = stateName.LastIndexOf('.');
+            AnimatorStateInfo before = GetCurrentAnimatorStateInfo(0);
+            foreach (var b in behaviours.ToArray()) b.OnStateExit(this, before, 0);
             state = dot >= 0 ? stateName.Substring(dot + 1) : stateName;
             Key(state);
             stateStart = Time.time - normalizedTime * StateLength();
             Player.Tell(gameObject.name + " animator state " + state);
+            foreach (var b in behaviours.ToArray()) b.OnStateEnter(this, GetCurrentAnimatorStateInfo(0), 0);
         }
         public void Play(int stateNameHash, int layer = -1, float normalizedTime = 0f) { Play(NameOf(stateNameHash), layer, normalizedTime); }
         public void CrossFade(string stateName, float transitionDuration) { Play(stateName); }

@@ -523,8 +523,11 @@ namespace UnityEngine
         public bool LoadAudioData() { return true; }
     }
 
+    public enum AudioRolloffMode { Logarithmic, Linear, Custom }
     public class AudioSource : Behaviour
     {
+        public AudioRolloffMode rolloffMode;
+        public float minDistance = 1f, maxDistance = 500f;
         float startedAt = float.NegativeInfinity;
         bool playing, paused;
         public AudioClip clip;

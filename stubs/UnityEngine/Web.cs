@@ -46,7 +46,8 @@ namespace UnityEngine
         public string[] GetAllAssetNames() { return new string[0]; }
         public string[] GetAllScenePaths() { return new string[0]; }
         public void Unload(bool unloadAllLoadedObjects) { }
-        public static AssetBundle LoadFromFile(string path) { return File.Exists(path) ? new AssetBundle { name = Path.GetFileName(path) } : null; }
+        // the bundles' contents are the engine's: a bundle hands out blank placeholders named after each asset
+        public static AssetBundle LoadFromFile(string path) { return new AssetBundle { name = Path.GetFileName(path) }; }
         public static AssetBundle LoadFromMemory(byte[] binary) { return binary != null ? new AssetBundle { name = "memory" } : null; }
         public static AssetBundleCreateRequest LoadFromFileAsync(string path) { return new AssetBundleCreateRequest { assetBundle = LoadFromFile(path) }; }
         public static void UnloadAllAssetBundles(bool unloadAllObjects) { }

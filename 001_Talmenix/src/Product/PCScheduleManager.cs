@@ -1,5 +1,6 @@
 using Talmenix.Uno;
 using UnityEngine;
+using DraveTia;
 
 namespace Talmenix.Product
 {

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Xml.Serialization;
 using Talmenix.Alvedex;
 using System.Linq;
+using Talmenix.Alvedex.RevolvingRestaurant;
 
 namespace KaoKaoNi
 {

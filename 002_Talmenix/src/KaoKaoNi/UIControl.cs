@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Collections;
 using Talmenix.Alvedex;
 using UnityEngine.EventSystems;
+using Talmenix.Alvedex.RevolvingRestaurant;
 
 namespace KaoKaoNi
 {

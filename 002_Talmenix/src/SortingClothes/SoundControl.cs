@@ -1,6 +1,7 @@
 using System.Linq;
 using UnityEngine;
 using System.Collections.Generic;
+using Talmenix.Alvedex.RevolvingRestaurant;
 
 namespace SortingClothes
 {

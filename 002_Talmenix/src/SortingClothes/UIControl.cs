@@ -4,6 +4,7 @@ using UnityEngine.UI;
 using Talmenix.Product;
 using Talmenix.Alvedex;
 using UserLogCollection;
+using Talmenix.Alvedex.RevolvingRestaurant;
 
 namespace SortingClothes
 {

@@ -1,11 +1,6 @@
 using UnityEngine;
 using DG.Tweening;
 using Talmenix.Framework.Extension;
-using Talmenix.GameAgent.Applovin;
-using Talmenix.Product.Framework;
-using Talmenix.Product.Framework.AgentCenter;
-using Talmenix.Product.Products.Bus;
-using Talmenix.Framework.Logger;
 namespace Talmenix.Olympic
 {
     /// <summary>

@@ -5,11 +5,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
 using Talmenix.Framework.Extension;
-using Talmenix.GameAgent.Applovin;
-using Talmenix.Product.Framework;
-using Talmenix.Product.Framework.AgentCenter;
-using Talmenix.Product.Products.Bus;
-using Talmenix.Framework.Logger;
 
 namespace Talmenix.Olympic
 {

@@ -4,11 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
 using Talmenix.Framework.Extension;
-using Talmenix.GameAgent.Applovin;
-using Talmenix.Product.Framework;
-using Talmenix.Product.Framework.AgentCenter;
-using Talmenix.Product.Products.Bus;
-using Talmenix.Framework.Logger;
+using DraveTia;
 namespace Talmenix.Olympic
 {
     /// <summary>

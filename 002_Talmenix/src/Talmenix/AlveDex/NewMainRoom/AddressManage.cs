@@ -6,7 +6,6 @@ using UnityEngine.UI;
 using Talmenix.Cube;
 using DG.Tweening;
 using Talmenix.Uno;
-using Talmenix.Publish.Sdk;
 using Talmenix.Alvedex;
 
 namespace Talmenix.Alvedex.NewMainRoom

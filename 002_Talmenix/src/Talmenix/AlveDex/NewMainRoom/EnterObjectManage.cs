@@ -1,4 +1,3 @@
-using Talmenix.Publish.Sdk;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.EventSystems;

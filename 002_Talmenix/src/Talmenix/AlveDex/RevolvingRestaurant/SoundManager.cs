@@ -266,8 +266,54 @@ namespace Talmenix.Alvedex.RevolvingRestaurant
             soundList.Add(sound);
             return sound;
         }
+        /// <summary>
+        /// The clip of this name from the loaded asset bundles; isPerson plays it as a voice, which stops earlier voices.
+        /// </summary>
+        public Sound PlayFromAssetbundle(string name, bool isPerson = false)
+        {
+            return PlaySound(AssetBundleLoader.Load<AudioClip>(name), name, isPerson);
+        }
+
+        public Sound PlayFromResource(string directory, string name)
+        {
+            return PlaySound(Resources.Load<AudioClip>(directory + name), name, false);
+        }
+
+        public Sound PlaySound(AudioClip clip, string soundName, bool isPerson)
+        {
+            var soundType = isPerson ? SoundType.人声 : SoundType.音效;
+            if (isPerson)
+            {
+                DestorySoundByType(soundType);
+            }
+            if (clip == null)
+            {
+                return new Sound(this)
+                {
+                    clip = clip,
+                    name = soundName,
+                };
+            }
+            return PlaySound(soundType, clip, soundName);
+        }
         #endregion
         #region 销毁
+        public void DestoryAllSound()
+        {
+            soundList.ToList().ForEach(x =>
+            {
+                x.Finish();
+            });
+        }
+
+        public void ClearSound()
+        {
+            soundList.ToList().ForEach(x =>
+            {
+                x.FinishNoComplete();
+            });
+        }
+
         /// <summary>
         /// Names match by substring, so "选我" also hits "选我选我". targetGameObject narrows the match
         /// to sources on that object.
@@ -359,7 +405,7 @@ namespace Talmenix.Alvedex.RevolvingRestaurant
             var result = new List<Sound>(sounds.Where(s => s != null && s.audioSource != null && s.audioSource.gameObject == target));
             return result;
         }
-        List<Sound> SearchSoundByID(string ID)
+        public List<Sound> SearchSoundByID(string ID)
         {
             var sounds = new List<Sound>(soundList.Where(s => s.ID.Equals(ID)));
             return sounds;

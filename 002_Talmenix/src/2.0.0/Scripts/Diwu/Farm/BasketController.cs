@@ -2,6 +2,7 @@ using UnityEngine;
 using DG.Tweening;
 using System.Collections.Generic;
 using Talmenix.Alvedex;
+using Talmenix.Alvedex.RevolvingRestaurant;
 
 namespace Talmenix.Farm
 {

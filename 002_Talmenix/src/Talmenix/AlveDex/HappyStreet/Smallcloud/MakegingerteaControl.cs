@@ -3,7 +3,6 @@ using UnityChan;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
-using UnityUGUITools;
 
 namespace Talmenix.Alvedex.HappyStreet.Smallcloud
 {

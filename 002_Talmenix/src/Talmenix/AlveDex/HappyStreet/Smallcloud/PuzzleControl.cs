@@ -1,9 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using NSNBaby.Core;
 using DG.Tweening;
-using Talmenix.Alvedex.HappyStreet.Extract;
 using UnityEngine.UI;
 
 namespace Talmenix.Alvedex.HappyStreet.Smallcloud

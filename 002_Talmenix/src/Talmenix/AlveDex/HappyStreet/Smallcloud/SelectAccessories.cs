@@ -1,5 +1,3 @@
-using ASSETS.Script.Extentions;
-using BBLib;
 using DG.Tweening;
 using System;
 using System.Collections.Generic;

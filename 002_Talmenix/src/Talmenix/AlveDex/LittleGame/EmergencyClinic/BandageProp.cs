@@ -4,6 +4,8 @@ using UnityEngine;
 using DG.Tweening;
 using System;
 using UnityEngine.EventSystems;
+using bbb.v1;
+using Talmenix.Alvedex.HappyStreet.Smallcloud;
 namespace Talmenix.AlveDex.LittleGame.EmergencyClinic
 {
     /// <summary>

@@ -4,6 +4,7 @@ using UnityEngine.UI;
 using System.Collections.Generic;
 using System;
 using Talmenix.AlveDex.LittleGame.EmergencyClinic;
+using bbb.v1;
 
 namespace Talmenix.AlveDex.LittleGame.EmergencyClinic
 {

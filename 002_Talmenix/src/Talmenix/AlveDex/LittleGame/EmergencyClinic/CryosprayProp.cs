@@ -3,6 +3,7 @@ using System.Collections;
 using UnityEngine.Events;
 using DG.Tweening;
 using Talmenix.AlveDex.LittleGame.EmergencyClinic;
+using bbb.v1;
 
 namespace Talmenix.AlveDex.LittleGame.EmergencyClinic
 {

@@ -3,6 +3,7 @@ namespace Talmenix.AlveDex.LittleGame.EmergencyClinic {
     using UnityEngine.EventSystems;
     using DG.Tweening;
     using System;
+using bbb.v1;
 
     /// <summary>
     /// Drags a vessel on a plane facing the camera and snaps it onto m_TargetTrans when it is

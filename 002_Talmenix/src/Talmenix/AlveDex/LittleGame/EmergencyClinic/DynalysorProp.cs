@@ -1,10 +1,10 @@
 using Talmenix.AlveDex.LittleGame.EmergencyClinic;
-using BaseFramework.Management;
 using DG.Tweening;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.Events;
+using bbb.v1;
 
 namespace Talmenix.AlveDex.LittleGame.EmergencyClinic
 {

@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using DG.Tweening;
 using UnityEngine;
+using Talmenix.Alvedex;
+using bbb.v1;
 
 namespace Talmenix.AlveDex.LittleGame.EmergencyClinic
 {

@@ -2,6 +2,7 @@ namespace Talmenix.AlveDex.LittleGame.EmergencyClinic
 {
     using UnityEngine;
     using DG.Tweening;
+using bbb.v1;
 
     /// <summary>
     /// Ending celebration. Enabling it plays the animation and records an analytics event.

@@ -5,7 +5,7 @@ using UnityEngine.UI;
 using System.Collections;
 using UnityEngine.EventSystems;
 using Talmenix.AlveDex.LittleGame.EmergencyClinic;
-using Talmenix.AlveDex.Bean;
+using bbb.v1;
 
 namespace Talmenix.AlveDex.LittleGame.EmergencyClinic
 {

@@ -8,6 +8,8 @@ namespace Talmenix.AlveDex.LittleGame.EmergencyClinic
     using UnityEngine.UI;
     using System;
     using DG.Tweening;
+using Talmenix.Alvedex;
+using bbb.v1;
 
     /// <summary>
     /// Round controller: assigns illnesses, counts completed target props and heals patients. After

@@ -1,6 +1,7 @@
 using UnityEngine;
 using DG.Tweening;
 using UnityEngine.EventSystems;
+using bbb.v1;
 namespace Talmenix.AlveDex.LittleGame.EmergencyClinic
 {
     /// <summary>

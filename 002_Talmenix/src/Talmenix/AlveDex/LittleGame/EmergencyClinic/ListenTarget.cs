@@ -1,6 +1,4 @@
 using System;
-using OldMoonGame.INameUi;
-using OldMoonGame.IStateChange;
 
 using UnityEngine;
 namespace Talmenix.AlveDex.LittleGame.EmergencyClinic{

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 using DG.Tweening;
+using bbb.v1;
 
 namespace Talmenix.AlveDex.LittleGame.EmergencyClinic {
 	public class MeiMeiRole : Role {

@@ -1,7 +1,7 @@
-using BaseFramework.Management;
 using DG.Tweening;
 using UnityEngine;
 using UnityEngine.EventSystems;
+using bbb.v1;
 
 namespace Talmenix.AlveDex.LittleGame.EmergencyClinic
 {

@@ -1,6 +1,6 @@
 using UnityEngine;
 using DG.Tweening;
-using BbAudi;
+using bbb.v1;
 
 namespace Talmenix.AlveDex.LittleGame.EmergencyClinic
 {

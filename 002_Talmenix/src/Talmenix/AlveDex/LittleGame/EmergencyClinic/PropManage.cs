@@ -2,6 +2,8 @@ using System.Collections.Generic;
 using UnityEngine;
 using DG.Tweening;
 using UnityEngine.UI;
+using Talmenix.Alvedex;
+using bbb.v1;
 namespace Talmenix.AlveDex.LittleGame.EmergencyClinic
 {
     /// <summary>

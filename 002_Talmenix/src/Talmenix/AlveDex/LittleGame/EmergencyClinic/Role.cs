@@ -1,4 +1,5 @@
 using UnityEngine;
+using bbb.v1;
 
 namespace Talmenix.AlveDex.LittleGame.EmergencyClinic {
 	public class Role : MonoBehaviour {

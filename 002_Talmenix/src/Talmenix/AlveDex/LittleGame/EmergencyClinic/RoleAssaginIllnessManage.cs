@@ -1,7 +1,6 @@
 using bbb.v1;
 using DG.Tweening;
 using System.Collections.Generic;
-using UI.Helpers;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.SceneManagement;

@@ -1,5 +1,6 @@
 using DG.Tweening;
 using UnityEngine;
+using bbb.v1;
 
 namespace Talmenix.AlveDex.LittleGame.EmergencyClinic
 {

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using DG.Tweening;
 using UnityEngine;
+using bbb.v1;
 
 namespace Talmenix.AlveDex.LittleGame.EmergencyClinic {
 	public class TuziRole : Role {

@@ -1,5 +1,6 @@
 using UnityEngine;
 using DG.Tweening;
+using bbb.v1;
 
 namespace Talmenix.AlveDex.LittleGame.EmergencyClinic
 {

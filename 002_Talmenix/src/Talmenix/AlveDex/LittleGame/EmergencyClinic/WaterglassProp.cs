@@ -1,6 +1,7 @@
 using DG.Tweening;
 using KaoKaoNi;
 using UnityEngine;
+using Talmenix.Alvedex.HappyStreet.Smallcloud;
 
 namespace Talmenix.AlveDex.LittleGame.EmergencyClinic
 {

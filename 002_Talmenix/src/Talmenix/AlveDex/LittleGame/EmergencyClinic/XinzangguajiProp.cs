@@ -4,6 +4,8 @@ using UnityEngine.Events;
 using DG.Tweening;
 using Talmenix.AlveDex.LittleGame.EmergencyClinic;
 using System.Collections.Generic;
+using Talmenix.Alvedex;
+using bbb.v1;
 
 
 namespace Talmenix.AlveDex.LittleGame.EmergencyClinic
