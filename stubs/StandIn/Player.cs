@@ -191,11 +191,48 @@ namespace UnityEngine.StandIn
             timers.RemoveAll(t => t.cancelled || t.owner.destroyed);
         }
 
-        /// <summary>One frame: Start, Update, Invoke timers, coroutines, tweens, LateUpdate, end-of-frame coroutines, destruction.</summary>
+        static float fixedClock;
+        static readonly HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
+
+        // The physics steps of the time gone by: FixedUpdate, then trigger messages for colliders whose bounds meet,
+        // where one of the two is a trigger and one has a Rigidbody, as the engine sends them.
+        static void FixedSteps()
+        {
+            while (fixedClock + Time.fixedDeltaTime <= Time.time + 1E-5f)
+            {
+                fixedClock += Time.fixedDeltaTime;
+                foreach (var mb in Behaviours()) if (mb.started && mb.isActiveAndEnabled) Messages.Call(mb, "FixedUpdate");
+                var colliders = Object.FindObjectsOfType<Collider>().Where(c => c.enabled).ToArray();
+                var now = new HashSet<(Collider, Collider)>();
+                for (int i = 0; i < colliders.Length; i++)
+                    for (int j = i + 1; j < colliders.Length; j++)
+                    {
+                        Collider a = colliders[i], b = colliders[j];
+                        if (!(a.isTrigger || b.isTrigger) || (a.attachedRigidbody == null && b.attachedRigidbody == null)) continue;
+                        if (a.attachedRigidbody != null && a.attachedRigidbody == b.attachedRigidbody) continue;
+                        if (a.bounds.Intersects(b.bounds)) now.Add(a.GetInstanceID() < b.GetInstanceID() ? (a, b) : (b, a));
+                    }
+                foreach (var pair in now) TriggerMessage(pair, touching.Contains(pair) ? "OnTriggerStay" : "OnTriggerEnter");
+                foreach (var pair in touching.Where(p => !now.Contains(p)).ToArray()) TriggerMessage(pair, "OnTriggerExit");
+                touching.Clear();
+                touching.UnionWith(now);
+            }
+        }
+
+        static void TriggerMessage((Collider, Collider) pair, string message)
+        {
+            if (!pair.Item1 || !pair.Item2) return;
+            foreach (var mb in pair.Item1.GetComponents<MonoBehaviour>()) if (mb.isActiveAndEnabled) Messages.Send(mb, message, pair.Item2);
+            if (!pair.Item2) return;
+            foreach (var mb in pair.Item2.GetComponents<MonoBehaviour>()) if (mb.isActiveAndEnabled) Messages.Send(mb, message, pair.Item1);
+        }
+
+        /// <summary>One frame: physics steps, Start, Update, Invoke timers, coroutines, tweens, LateUpdate, end-of-frame coroutines, destruction.</summary>
         public static void Frame()
         {
             Time.Advance(FrameTime);
             Input.BeginFrame();
+            FixedSteps();
             foreach (var mb in Behaviours())
             {
                 if (mb.started || !mb.awoken || !mb.isActiveAndEnabled) continue;
@@ -232,7 +269,8 @@ namespace UnityEngine.StandIn
         public static void Reset()
         {
             foreach (GameObject g in Roots()) DestroyNow(g);
-            objects.Clear(); coroutines.Clear(); timers.Clear(); pendingDestroy.Clear();
+            objects.Clear(); coroutines.Clear(); timers.Clear(); pendingDestroy.Clear(); touching.Clear();
+            fixedClock = 0f;
             Time.ResetClock();
             Input.Reset();
             foreach (var r in resetters) r();

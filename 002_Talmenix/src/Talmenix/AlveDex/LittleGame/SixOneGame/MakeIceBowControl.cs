@@ -60,6 +60,7 @@ namespace Talmenix.AlveDex.LittleGame.SixOneGame
 
             if (_isDraging)
             {
+                _isDraging = false;
                 // Drop target is whatever is under the pointer, found by a ray through the whole
                 // scene.
                 Ray ray = SOMonoSingleton<MakeIceCameraManager>.Ins.MainCaemra.ScreenPointToRay((Vector3)eventData.position);

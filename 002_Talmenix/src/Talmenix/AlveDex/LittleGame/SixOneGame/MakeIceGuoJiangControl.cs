@@ -464,9 +464,7 @@ namespace Talmenix.AlveDex.LittleGame.SixOneGame
         /// </summary>
         public void HideUIGuoJiang()
         {
-            // DOMoveX takes a world X but is given localPosition.x plus 300. These are the same
-            // only when the parent sits at the origin with no scale.
-            objUI_GuoJiang.transform.DOMoveX(objUI_GuoJiang.transform.localPosition.x + 300, _uiGuoOutTime).OnComplete(() =>
+            objUI_GuoJiang.transform.DOLocalMoveX(objUI_GuoJiang.transform.localPosition.x + 300, _uiGuoOutTime).OnComplete(() =>
             {
                 objUI_GuoJiang.SetActive(false);
                 Debug.Log("弹出果片栏");
@@ -485,7 +483,7 @@ namespace Talmenix.AlveDex.LittleGame.SixOneGame
         /// </summary>
         public void HideUIGuoPian()
         {
-            objUI_GuoPian.transform.DOMoveX(objUI_GuoPian.transform.localPosition.x + 300, _uiGuoOutTime).OnComplete(() =>
+            objUI_GuoPian.transform.DOLocalMoveX(objUI_GuoPian.transform.localPosition.x + 300, _uiGuoOutTime).OnComplete(() =>
             {
                 objUI_GuoPian.SetActive(false);
                 ShowUIXiGuan();
@@ -506,7 +504,7 @@ namespace Talmenix.AlveDex.LittleGame.SixOneGame
         {
             // This is the last bar for a bowl. Once it closes, the step check either sends the
             // bowl out or shows all four bowls.
-            objUI_ZhuangShi.transform.DOMoveX(objUI_ZhuangShi.transform.localPosition.x + 300, _uiGuoOutTime).OnComplete(() =>
+            objUI_ZhuangShi.transform.DOLocalMoveX(objUI_ZhuangShi.transform.localPosition.x + 300, _uiGuoOutTime).OnComplete(() =>
             {
                 objUI_ZhuangShi.SetActive(false);
                 Debug.Log("第一份刨冰完成，接下来添加拖动刨冰进盘子");
