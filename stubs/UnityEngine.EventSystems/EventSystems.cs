@@ -194,11 +194,13 @@ namespace UnityEngine.StandIn
         {
             Vector2 pos = ScreenOf(target);
             Input.SetMouse(pos);
+            Input.PressMouse(0);
             var e = Event(target, pos);
             GameObject down = ExecuteEvents.ExecuteHierarchy(target, e, ExecuteEvents.pointerDownHandler);
             e.pointerPress = down ?? ExecuteEvents.GetEventHandler<IPointerClickHandler>(target);
             e.rawPointerPress = target;
             if (target.GetComponent<Collider>() != null || target.GetComponent<Collider2D>() != null) target.SendMessage("OnMouseDown", SendMessageOptions.DontRequireReceiver);
+            Input.ReleaseMouse(0);
             ExecuteEvents.Execute(e.pointerPress ?? target, e, ExecuteEvents.pointerUpHandler);
             if (e.pointerPress != null && e.pointerPress.activeInHierarchy) ExecuteEvents.Execute(e.pointerPress, e, ExecuteEvents.pointerClickHandler);
             if (target.GetComponent<Collider>() != null || target.GetComponent<Collider2D>() != null)
@@ -209,10 +211,14 @@ namespace UnityEngine.StandIn
         }
 
         /// <summary>Begin drag, drag in steps by (dx, dy) screen pixels in all, end drag (and the drop under the end point).</summary>
-        public static void Drag(GameObject target, Vector2 by, int steps, Action betweenSteps)
+        public static void Drag(GameObject target, Vector2 by, int steps, Action betweenSteps) { Drag(target, by, steps, i => betweenSteps?.Invoke()); }
+
+        /// <summary>As above; betweenSteps is told the number of the step just taken.</summary>
+        public static void Drag(GameObject target, Vector2 by, int steps, Action<int> betweenSteps)
         {
             Vector2 pos = ScreenOf(target);
             Input.SetMouse(pos);
+            Input.PressMouse(0);
             var e = Event(target, pos);
             GameObject down = ExecuteEvents.ExecuteHierarchy(target, e, ExecuteEvents.pointerDownHandler);
             e.pointerPress = down;
@@ -232,8 +238,9 @@ namespace UnityEngine.StandIn
                 e.pointerCurrentRaycast = hits.FirstOrDefault(h => h.gameObject != target && (e.pointerDrag == null || !h.gameObject.transform.IsChildOf(e.pointerDrag.transform)));
                 if (e.pointerDrag != null) ExecuteEvents.Execute(e.pointerDrag, e, ExecuteEvents.dragHandler);
                 if (mouse) target.SendMessage("OnMouseDrag", SendMessageOptions.DontRequireReceiver);
-                betweenSteps?.Invoke();
+                betweenSteps?.Invoke(i);
             }
+            Input.ReleaseMouse(0);
             if (e.pointerCurrentRaycast.gameObject != null) ExecuteEvents.ExecuteHierarchy(e.pointerCurrentRaycast.gameObject, e, ExecuteEvents.dropHandler);
             if (e.pointerPress != null) ExecuteEvents.Execute(e.pointerPress, e, ExecuteEvents.pointerUpHandler);
             if (e.pointerDrag != null) ExecuteEvents.Execute(e.pointerDrag, e, ExecuteEvents.endDragHandler);

@@ -71,12 +71,14 @@ namespace UnityEngine
         public RuntimeAnimatorController runtimeAnimatorController;
         public Avatar avatar;
 
+        static readonly Dictionary<int, string> hashedNames = new Dictionary<int, string>();
         public static int StringToHash(string name)
         {
             unchecked
             {
                 int h = (int)2166136261;
                 foreach (char c in name) h = (h ^ c) * 16777619;
+                hashedNames[h] = name;
                 return h;
             }
         }
@@ -85,7 +87,7 @@ namespace UnityEngine
         public IEnumerable<string> Triggers { get { return parameters.Where(p => p.Value is string s && s == "trigger").Select(p => names[p.Key]); } }
 
         int Key(string name) { int k = StringToHash(name); names[k] = name; return k; }
-        string NameOf(int id) { return names.TryGetValue(id, out string n) ? n : "#" + id; }
+        string NameOf(int id) { return names.TryGetValue(id, out string n) || hashedNames.TryGetValue(id, out n) ? n : "#" + id; }
         public void SetBool(string name, bool value) { SetBool(Key(name), value); }
         public void SetBool(int id, bool value) { if (!(GetParam(id) is bool b) || b != value) Player.Tell(gameObject.name + " animator " + NameOf(id) + " = " + value); parameters[id] = value; }
         public bool GetBool(string name) { return GetBool(Key(name)); }

@@ -30,8 +30,12 @@ namespace Talmenix.AlveDex.LittleGame.SixOneGame
         private Coroutine _tipCoroutine;
         private bool _isOver;
 
-        void Start()
+        /// <summary>
+        /// The round starts one frame in, once the ball manager and Guo have read their points in their own Start.
+        /// </summary>
+        IEnumerator Start()
         {
+            yield return null;
             InitData();
         }
 

@@ -1,0 +1,215 @@
+using System.Collections.Generic;
+using System.Linq;
+using Talmenix.AlveDex.LittleGame.SixOneGame;
+using UnityEngine;
+using UnityEngine.StandIn;
+using Xunit;
+
+namespace Talmenix.Tests
+{
+    /// <summary>The SixOne games, each from its start to its end on good input, in the objects their scenes would hold.</summary>
+    public class SixOneGameTests
+    {
+        readonly List<string> logs = new List<string>();
+
+        public SixOneGameTests()
+        {
+            Debug.Logged += (text, type) => logs.Add(text);
+        }
+
+        static Camera MainCamera(Vector3 position, Vector3 euler)
+        {
+            var cam = new GameObject("Main Camera") { tag = "MainCamera" }.AddComponent<Camera>();
+            cam.transform.position = position;
+            cam.transform.eulerAngles = euler;
+            return cam;
+        }
+
+        [Fact]
+        public void CatchBallMissesOneThenTwentyCatchesFinishTheRound()
+        {
+            var manager = Scene.Start<CatchBallManager>();
+            MainCamera(new Vector3(0, 10, -3), new Vector3(90, 0, 0));
+            for (int i = 0; i < 6; i++)
+            {
+                float a = i * Mathf.PI / 3;
+                Scene.Child(manager.InitPositionAll, "init" + i, new Vector3(2 * Mathf.Cos(a), 0.5f, 3 + 2 * Mathf.Sin(a)));
+                Scene.Child(manager.EndPositionAll, "end" + i, new Vector3(0.5f * Mathf.Cos(a), 0, -3 + 0.5f * Mathf.Sin(a)));
+            }
+            manager.sprites = new[] { Resources.Load<Sprite>("3"), Resources.Load<Sprite>("2"), Resources.Load<Sprite>("1") };
+            for (int i = 0; i < 20; i++) Scene.Child(manager.uiManager.countShow, (i + 1).ToString(), Vector3.zero);
+            var qi = manager.qiControl;
+            qi.transform.position = new Vector3(4, 0, -6);
+            qi.plane.position = new Vector3(0, 0, -3);
+            qi.plane.localScale = new Vector3(12, 0.1f, 12);
+            qi.plane.gameObject.AddComponent<MeshCollider>();
+            qi.objTrigger.transform.SetParent(qi.transform, false);
+            qi.objTrigger.AddComponent<BoxCollider>().isTrigger = true;
+            qi.objTrigger.transform.localScale = new Vector3(0.8f, 3f, 0.8f);
+            qi.objTrigger.AddComponent<CatchBallQiTriggerManager>();
+            var ball = manager.ballControl.gameObject;
+            ball.name = "球";
+            ball.AddComponent<SphereCollider>().radius = 0.1f;
+            ball.AddComponent<Rigidbody>().isKinematic = true;
+            var area = Scene.Child(manager.TouchAreaAll.transform, "点击范围", new Vector3(0, 0, -3));
+            area.gameObject.layer = 16;
+            area.gameObject.AddComponent<BoxCollider>().size = new Vector3(20, 0.1f, 20);
+
+            Player.Frame();
+            manager.StartCurrentGame();
+            Assert.True(Scene.Until(() => manager.QiMissBallEffect.activeSelf, 12f), "the first ball lands far from Qiqi and is missed");
+
+            // from then on the child taps each landing ring as soon as it shows
+            Vector3 ring = manager.objGuangQuan.transform.position;
+            bool finished = Scene.Until(() =>
+            {
+                if (manager.objGuangQuan.transform.position != ring)
+                {
+                    ring = manager.objGuangQuan.transform.position;
+                    if (ring.x > -5f) Scene.Tap(ring);
+                }
+                return logs.Contains("游戏完成，触发完成反馈");
+            }, 200f);
+
+            Assert.True(finished, "twenty catches finish the round; caught " + logs.Count(l => l == "接到球了"));
+            Assert.Equal(20, logs.Count(l => l == "接到球了"));
+            Assert.Equal(20f / 21f, manager.uiManager.imageProgerss.fillAmount, 4);
+            Assert.False(qi.gameObject.activeSelf);
+            Player.Seconds(1f);
+            Assert.True(manager.endAnimator.gameObject.activeSelf);
+            Assert.Equal(1f, Camera.main.transform.position.y, 3);
+        }
+    
+        static void Swipe(Vector2 from, Vector2 to, int frames)
+        {
+            Input.SetMouse(from);
+            Input.PressMouse(0);
+            Player.Frame();
+            Input.SetMouse(to);
+            Player.Frames(frames - 1);
+            Input.ReleaseMouse(0);
+            Player.Frame();
+        }
+
+        [Fact]
+        public void ThrowBallCountsHitsOnGuoShowsAMissAndEndsAfterTheLastHit()
+        {
+            var manager = Scene.Start<ThrowBallManager>();
+            var balls = manager.ballManager;
+            balls.initPoint.position = new Vector3(0, 0, -1);
+            balls.endPoint.position = Vector3.zero;
+            balls.BallSuccess.SetActive(false);
+            balls.BallFail.SetActive(false);
+            for (int i = 0; i < 5; i++)
+            {
+                var ball = Scene.Child(balls.transform, "ball" + i, Vector3.zero).gameObject;
+                ball.AddComponent<SphereCollider>().radius = 0.15f;
+                balls.objBalls[i] = ball;
+                balls.ballControls[i] = ball.AddComponent<ThrowBallBallControl>();
+            }
+            var guo = manager.guoControl;
+            guo.transform.position = new Vector3(0, 0, 5);
+            for (int i = 0; i < 4; i++) Scene.Child(guo.WayPoint, "point" + i, new Vector3(0, 0, 5));
+            var body = guo.gameObject.AddComponent<BoxCollider>();
+            body.size = new Vector3(1.2f, 2f, 1.2f);
+            manager.guoCollider = body;
+            for (int i = 0; i < 3; i++) Scene.Child(manager.uiManager.countShow, (i + 1).ToString(), Vector3.zero);
+
+            Player.Frames(5);
+            Assert.True(Scene.Until(() => balls.isBallShow, 2f));
+            // a swipe to the side misses: the ball lands beside Guo
+            Swipe(new Vector2(600, 100), new Vector2(1200, 200), 12);
+            Assert.True(Scene.Until(() => balls.BallFail.activeSelf, 2f), "the miss is shown");
+            Assert.Equal(0f, manager.uiManager.imageProgerss.fillAmount);
+
+            for (int hit = 1; hit <= 3; hit++)
+            {
+                Assert.True(Scene.Until(() => balls.isBallShow, 5f), "a new ball comes in");
+                // 600 px up, held for 12 frames (0.4 s): 1500 px/s gives 5 units, straight at Guo
+                Swipe(new Vector2(600, 100), new Vector2(600, 700), 11);
+                Assert.Equal(5f, balls._scale, 3);
+                Assert.True(Scene.Until(() => balls.BallSuccess.activeSelf, 2f), "hit " + hit);
+                Assert.Equal(hit / 3f, manager.uiManager.imageProgerss.fillAmount, 4);
+                Player.Seconds(1.6f);
+            }
+            Assert.True(Scene.Until(() => manager.endEffect.activeSelf, 3f));
+            Assert.Contains("游戏完成，触发完成反馈", logs);
+        }
+    
+        static Vector2 Screen(Vector3 world) { return Camera.main.WorldToScreenPoint(world); }
+
+        /// <summary>A drag of the tool from where it stands to the world point; hold: frames run at each of the last steps.</summary>
+        static void DragTo(Component tool, Vector3 world, int steps = 10, int hold = 1)
+        {
+            Pointer.Drag(tool.gameObject, Screen(world) - Screen(tool.transform.position), steps, i => Player.Frames(i >= steps - 3 ? hold : 1));
+            Player.Frame();
+        }
+
+        [Fact]
+        public void WoundCareTakesFiveSplintersThenCottonDropsAndBandage()
+        {
+            var manager = Scene.Start<CureCutManager>("NieZi CureCutNieControl", "MianHua CureCutMianControl", "HongYaoShui CureCutYaoControl",
+                "BangDi CureCutBangDiControl", "CatchBallCameraManager CatchBallCameraManager");
+            var cam = MainCamera(new Vector3(0, 10, 0), new Vector3(90, 0, 0));
+            var cameras = Object.FindObjectOfType<CatchBallCameraManager>();
+            cameras.MainCaemra = cam;
+            cameras.UpCamera = cam;
+            var wound = new GameObject("伤口").AddComponent<BoxCollider>();
+            wound.size = new Vector3(1.2f, 0.1f, 1.2f);
+            manager.muxieParent = new[] { new GameObject("left").transform, new GameObject("right").transform };
+            for (int i = 0; i < 5; i++)
+            {
+                manager.muxie[i] = new GameObject("muxie").transform;
+                manager.muxie[i].position = new Vector3(-1.5f + 0.75f * i, 0, 2f);
+                manager.muxie[i].gameObject.AddComponent<BoxCollider>().size = new Vector3(0.3f, 0.1f, 0.3f);
+            }
+            var nie = manager.NieZi.GetComponent<CureCutNieControl>();
+            var plate = manager.PanZi;
+            var dish = Scene.Child(plate, "Trigger", Vector3.zero).gameObject.AddComponent<BoxCollider>();
+            dish.size = new Vector3(1f, 0.1f, 1f);
+            for (int i = 0; i < 5; i++) nie.muEndPont[i] = Scene.Child(plate, "point" + i, Vector3.zero);
+            void Place(Transform init, Transform end, Vector3 rest) { init.position = rest + new Vector3(0, 0, -4); end.position = rest; }
+            Place(manager.NieZiInitPoint, manager.NieZiEndPoint, new Vector3(-3, 0, -2));
+            Place(manager.PanZiInitPoint, manager.PanZiEndPoint, new Vector3(3, 0, -2));
+            Place(manager.MianHuaInitPoint, manager.MianHuaEndPoint, new Vector3(-3, 0, -2));
+            Place(manager.HongYaoShuiInitPoint, manager.HongYaoShuiEndPoint, new Vector3(-3, 0, -2));
+            Place(manager.BangDiInitPoint, manager.BangDiEndPoint, new Vector3(-3, 0, -2));
+            manager.BangDiFallPoint.position = Vector3.zero;
+            nie.endPoint = manager.NieZiEndPoint;
+            manager.MianHua.GetComponent<CureCutMianControl>().endPoint = manager.MianHuaEndPoint;
+            var yao = manager.HongYaoShui.GetComponent<CureCutYaoControl>();
+            yao.endPoint = manager.HongYaoShuiEndPoint;
+            manager.BangDi.GetComponent<CureCutBangDiControl>().endPoint = manager.BangDiEndPoint;
+            nie.Head = nie.transform;
+            yao.head = yao.transform;
+
+            Player.Frame();
+            manager.InitData();
+            for (int i = 0; i < 5; i++)
+            {
+                Assert.True(Scene.Until(() => nie._isCanDrag && !nie._isCatch, 3f), "the tweezers are ready for splinter " + (i + 1));
+                DragTo(nie, manager.muxie[i].position);
+                Assert.True(nie._isCatch, "splinter " + (i + 1) + " is taken");
+                DragTo(nie, manager.PanZiEndPoint.position);
+            }
+            Assert.Equal(5, plate.GetComponentsInChildren<Transform>(true).Count(t => t.name.StartsWith("Got")));
+
+            var cotton = manager.MianHua.GetComponent<CureCutMianControl>();
+            Assert.True(Scene.Until(() => cotton._isCanDrag, 4f), "the cotton comes in");
+            DragTo(cotton, Vector3.zero);
+            Pointer.Drag(cotton.gameObject, new Vector2(3, 3), 40, () => Player.Frame());
+            Assert.Equal(1f, manager.shangkouMeshRender.material.GetFloat("_FirstStep"));
+
+            Assert.True(Scene.Until(() => yao._isCanDrag, 5f), "the dropper comes in");
+            DragTo(yao, Vector3.zero, 10, 40);
+            Player.Frame();
+            Assert.Equal(1f, manager.shangkouMeshRender.material.GetFloat("_SecondStep"));
+
+            var bandage = manager.BangDi.GetComponent<CureCutBangDiControl>();
+            Assert.True(Scene.Until(() => bandage._isCanDrag, 4f), "the bandage comes in");
+            DragTo(bandage, Vector3.zero);
+            Assert.True(Scene.Until(() => logs.Contains("反馈时间结束，全黑遮罩，跳出互动"), 10f), "the round ends");
+            Assert.True(manager.bangdiMeshRender.GetBlendShapeWeight(0) > 130f);
+        }
+    }
+}
