@@ -85,21 +85,27 @@ namespace Play
             return hits[0];
         }
 
-        public static MonoBehaviour Start(string behaviourName, IEnumerable<string> makes)
+        /// <summary>The scene wakes, as the engine wakes a loaded scene, once its references are in place (beforeWake may
+        /// place more).</summary>
+        public static MonoBehaviour Start(string behaviourName, IEnumerable<string> makes, Action<MonoBehaviour> beforeWake = null)
         {
             Player.Reset();
-            foreach (string m in makes) Make(m.Substring(4).Trim());
+            made.Clear();
+            var asleep = new List<GameObject>();
+            foreach (string m in makes) Make(m.Substring(4).Trim(), asleep);
             Type type = FindType(behaviourName);
             var root = new GameObject(type.Name);
             root.SetActive(false);
             var behaviour = (MonoBehaviour)root.AddComponent(type);
             Fill(behaviour);
+            beforeWake?.Invoke(behaviour);
+            foreach (GameObject go in asleep) go.SetActive(true);
             root.SetActive(true);
             return behaviour;
         }
 
         // make a/b/c Comp1 Comp2: the objects along the path, the components on the last one
-        static void Make(string spec)
+        static void Make(string spec, List<GameObject> asleep)
         {
             string[] parts = spec.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
             if (parts.Length == 0) throw new HostException("make needs a path");
@@ -114,6 +120,11 @@ namespace Play
                     go = new GameObject(n);
                     go.transform.SetParent(parent, false);
                     made[path] = go;
+                    if (parent == null)
+                    {
+                        go.SetActive(false);
+                        asleep.Add(go);
+                    }
                 }
                 made[n] = go;
                 parent = go.transform;

@@ -12,12 +12,16 @@ namespace Talmenix.Tests
     {
         public static T Start<T>(params string[] makes) where T : MonoBehaviour
         {
-            var behaviour = (T)Play.Host.Start(typeof(T).FullName, makes.Select(m => "make " + m));
+            return (T)Play.Host.Start(typeof(T).FullName, makes.Select(m => "make " + m), FillAll);
+        }
+
+        static void FillAll(MonoBehaviour behaviour)
+        {
             var filled = new HashSet<MonoBehaviour> { behaviour };
             while (true)
             {
                 var next = Player.RootObjects().SelectMany(r => r.GetComponentsInChildren<MonoBehaviour>(true)).Where(b => filled.Add(b)).ToList();
-                if (next.Count == 0) return behaviour;
+                if (next.Count == 0) return;
                 foreach (var b in next)
                 {
                     Link(b);

@@ -14,6 +14,7 @@ namespace Talmenix.Tests
 
         public SixOneGameTests()
         {
+            Player.Reset();
             Debug.Logged += (text, type) => logs.Add(text);
         }
 
@@ -210,6 +211,157 @@ namespace Talmenix.Tests
             DragTo(bandage, Vector3.zero);
             Assert.True(Scene.Until(() => logs.Contains("反馈时间结束，全黑遮罩，跳出互动"), 10f), "the round ends");
             Assert.True(manager.bangdiMeshRender.GetBlendShapeWeight(0) > 130f);
+        }
+    
+        static Transform[] Points(string name, int count, System.Func<int, Vector3> at)
+        {
+            return Enumerable.Range(0, count).Select(i => Scene.Child(null, name + i, at(i))).ToArray();
+        }
+
+        static GameObject[] Prefabs(string name, int count)
+        {
+            return Enumerable.Range(0, count).Select(i => Placeholder.Prefab(name + i)).ToArray();
+        }
+
+        static T[] Items<T>(Transform bar, int count) where T : ScrollItemBase
+        {
+            return Enumerable.Range(0, count).Select(i =>
+            {
+                var item = new GameObject("item" + i, typeof(RectTransform)).AddComponent<T>();
+                item.transform.SetParent(bar, false);
+                item.transform.position = new Vector3(100, 375 - 60 * i, 0);
+                var icon = new GameObject("icon", typeof(RectTransform), typeof(UnityEngine.UI.Image)).transform;
+                icon.SetParent(item.transform, false);
+                typeof(T).GetField("IconTransform").SetValue(item, icon);
+                return item;
+            }).ToArray();
+        }
+
+        [Fact]
+        public void ShavedIceFillsFourBowlsThenDressesEachWithSyrupSlicesAndAStraw()
+        {
+            var manager = Scene.Start<MakeIceManager>("objUI_GuoJiang MakeIceScrollUIJuice", "objUI_GuoPian MakeIceScrollUIPian",
+                "objUI_ZhuangShi MakeIceScrollUIXiGuan", "trans_BingKuaiWan MakeIceBowControl", "MakeIceCameraManager MakeIceCameraManager");
+            var cam = MainCamera(new Vector3(0, 10, 0), new Vector3(90, 0, 0));
+            var cameras = Object.FindObjectOfType<MakeIceCameraManager>();
+            foreach (var f in typeof(MakeIceCameraManager).GetFields().Where(f => f.FieldType == typeof(Camera)))
+                ((Camera)f.GetValue(cameras)).transform.SetPositionAndRotation(cam.transform.position, cam.transform.rotation);
+            cameras.MainCaemra = cam;
+
+            var baobing = manager.baobingControl;
+            var bowl = baobing.trans_BingKuaiWan.GetComponent<MakeIceBowControl>();
+            bowl.IceAllEffect.AddComponent<ParticleSystem>();
+            bowl.oriPoint.position = new Vector3(-3, 0, 0);
+            baobing.BingKuaiWanEndPoint.position = new Vector3(-3, 0, 0);
+            bowl.pullPint.position = bowl.outPoint.position = new Vector3(0, 0, 2);
+            new GameObject("碎冰机").AddComponent<BoxCollider>().transform.position = new Vector3(0, 0, 2);
+            baobing.trans_ChengBingWans = Points("wan", 4, i => new Vector3(3, 0, -3));
+            baobing.trans_Ice = Points("ice", 4, i => Vector3.zero);
+            foreach (var ice in baobing.trans_Ice) ice.gameObject.SetActive(false);
+            baobing.iceEffects = Points("iceEffect", 4, i => Vector3.zero).Select(t => t.gameObject).ToArray();
+            baobing.trans_ShowPoint = Points("show", 4, i => new Vector3(i, 0, -4));
+            var machine = baobing.machineControl;
+            var crank = machine.rotateBaseObj;
+            crank.transform.position = new Vector3(0, 0, 1);
+
+            var guojiang = manager.guojiangControl;
+            guojiang.trans_Wan = Points("bowl", 4, i => new Vector3(-4, 0, 3));
+            guojiang.wanEndPoint.position = new Vector3(0, 0, 3);
+            new GameObject("冰").AddComponent<BoxCollider>().transform.position = new Vector3(0, 0, 3);
+            guojiang.ShowPoint = Points("table", 4, i => new Vector3(i, 0, 4));
+            guojiang.guojiangEffect = Prefabs("syrupEffect", 6);
+            guojiang.GuoJiang.AddComponent<MeshRenderer>();
+            guojiang.GuoPians = Prefabs("slice", 10);
+            guojiang.guoPianInitPoints = Points("slicePoint", 10, i => Vector3.zero);
+            foreach (var p in guojiang.guoPianInitPoints) Scene.Child(p, "on", new Vector3(0, 0.1f, 3));
+            guojiang.objGuoPianUIModels = Prefabs("sliceModel", 10);
+            guojiang.XiGuan = Prefabs("straw", 5);
+            guojiang.xiguanUIModels = Prefabs("strawModel", 5);
+            var juice = guojiang.objUI_GuoJiang.GetComponent<MakeIceScrollUIJuice>();
+            var slices = guojiang.objUI_GuoPian.GetComponent<MakeIceScrollUIPian>();
+            var straws = guojiang.objUI_ZhuangShi.GetComponent<MakeIceScrollUIXiGuan>();
+            juice.items = Items<MakeIceScrollItemJuice>(juice.transform, 6);
+            slices.items = Items<MakeIceScrollItemPian>(slices.transform, 10);
+            straws.items = Items<MakeIceScrollItemXiGuan>(straws.transform, 5);
+            foreach (var bar in new Component[] { juice, slices, straws }) bar.gameObject.SetActive(false);
+
+            Player.Frame();
+            Assert.True(Scene.Until(() => Vector3.Distance(bowl.transform.position, new Vector3(-3, 0, 0)) < 0.01f, 2f), "the ice bowl comes in");
+            DragTo(bowl, new Vector3(0, 0, 2));
+            Assert.True(Scene.Until(() => machine.isCanRotate && machine.isIceActive, 5f), "the crank is ready after the pour");
+
+            // the child turns the crank clockwise in quarter turns; 720 degrees fill a bowl
+            Vector2 top = Screen(crank.transform.position), right = Screen(new Vector3(1, 0, 0));
+            int turns = 0;
+            while (!logs.Contains("刨冰结束，展示刨冰") && turns < 60)
+            {
+                if (!Scene.Until(() => machine.isIceActive, 2f)) break;
+                Pointer.Drag(crank.gameObject, right - top, 6, () => Player.Frame());
+                turns++;
+            }
+            Assert.Contains("刨冰结束，展示刨冰", logs);
+            Assert.All(baobing.trans_Ice, ice => Assert.Equal(0.45f + 0.55f, ice.localScale.y, 3));
+
+            for (int b = 0; b < 4; b++)
+            {
+                Assert.True(Scene.Until(() => juice.gameObject.activeSelf, 10f), "the syrup bar shows for bowl " + (b + 1));
+                Player.Seconds(1.6f);
+                var item = juice.items[0];
+                Pointer.Drag(item.gameObject, Screen(new Vector3(0, 0, 3)) - (Vector2)item.transform.position, 8, () => Player.Frame());
+                Assert.True(Scene.Until(() => slices.gameObject.activeSelf, 6f), "syrup poured on bowl " + (b + 1));
+                Player.Seconds(1.6f);
+                var slice = slices.items[0];
+                Pointer.Drag(slice.gameObject, Screen(new Vector3(0, 0, 3)) - (Vector2)slice.transform.position, 8, () => Player.Frame());
+                Assert.True(Scene.Until(() => straws.gameObject.activeSelf, 4f), "slices on bowl " + (b + 1));
+                Player.Seconds(1.6f);
+                var straw = straws.items[0];
+                Pointer.Drag(straw.gameObject, Screen(new Vector3(0, 0, 3)) - (Vector2)straw.transform.position, 8, () => Player.Frame());
+                Assert.True(Scene.Until(() => !straws.gameObject.activeSelf, 4f), "straw in bowl " + (b + 1));
+                Assert.Equal(3, guojiang.trans_Wan[b].childCount);
+            }
+            Assert.True(Scene.Until(() => logs.Contains("全部展示结束！"), 4f));
+            Assert.True(guojiang.showEffect.activeSelf);
+        }
+    
+        [Fact]
+        public void TipsShowInTurnEveryHalfSecondThenStartAgain()
+        {
+            var tips = Enumerable.Range(0, 3).Select(i => new GameObject("tip" + i)).ToArray();
+            foreach (var t in tips) t.SetActive(false);
+            var control = new GameObject("tips");
+            control.SetActive(false);
+            control.AddComponent<SOUITipControl>().objTip = tips;
+            control.SetActive(true);
+
+            int Shown() { return tips.Count(t => t.activeSelf); }
+            Assert.Equal(1, Shown());
+            Player.Seconds(0.55f);
+            Assert.Equal(2, Shown());
+            Player.Seconds(0.5f);
+            Assert.Equal(3, Shown());
+            Player.Seconds(0.5f);
+            Assert.Equal(0, Shown());
+            Player.Seconds(0.5f);
+            Assert.Equal(1, Shown());
+        }
+
+        [Fact]
+        public void TheDebugWindowShowsTheLastElevenLines()
+        {
+            for (int i = 1; i <= 13; i++) HelperSingleton<Talmenix.AlveDex.LittleGame.WindowDebug>.Instance.WinDebug("line" + i);
+            Player.Frames(2);
+            var shown = Player.Labels.Single().TrimEnd('\n').Split('\n');
+            Assert.Equal(Enumerable.Range(3, 11).Select(i => "line" + i), shown);
+        }
+
+        [Fact]
+        public void TheSignFacesTheCamera()
+        {
+            MainCamera(new Vector3(0, 0, -10), Vector3.zero);
+            var sign = new GameObject("sign").AddComponent<Talmenix.AlveDex.LittleGame.LookAtCamera>();
+            sign.transform.position = new Vector3(10, 0, 0);
+            Player.Frame();
+            Assert.True(Vector3.Angle(sign.transform.forward, new Vector3(-10, 0, -10)) < 0.1f);
         }
     }
 }

@@ -22,6 +22,9 @@ namespace UnityEngine.StandIn
         public static Action<string> Report = s => Console.WriteLine(s);
         public static void Tell(string what) { Report?.Invoke(what); }
 
+        /// <summary>The text that OnGUI drew in the last frame.</summary>
+        public static readonly List<string> Labels = new List<string>();
+
         internal sealed class Timer
         {
             public MonoBehaviour owner;
@@ -247,6 +250,8 @@ namespace UnityEngine.StandIn
                 try { u(); } catch (Exception e) { Debug.LogException(e); }
             }
             foreach (var mb in Behaviours()) if (mb.started && mb.isActiveAndEnabled) Messages.Call(mb, "LateUpdate");
+            Labels.Clear();
+            foreach (var mb in Behaviours()) if (mb.started && mb.isActiveAndEnabled) Messages.Call(mb, "OnGUI");
             RunCoroutines(true);
             foreach (var p in pendingDestroy.Where(p => Time.time >= p.Value - 1E-5f).ToArray())
             {

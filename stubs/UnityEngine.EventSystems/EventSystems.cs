@@ -225,9 +225,7 @@ namespace UnityEngine.StandIn
             bool mouse = target.GetComponent<Collider>() != null;
             if (mouse) target.SendMessage("OnMouseDown", SendMessageOptions.DontRequireReceiver);
             e.pointerDrag = ExecuteEvents.GetEventHandler<IDragHandler>(target) ?? ExecuteEvents.GetEventHandler<IBeginDragHandler>(target);
-            e.dragging = true;
             e.eligibleForClick = false;
-            if (e.pointerDrag != null) ExecuteEvents.Execute(e.pointerDrag, e, ExecuteEvents.beginDragHandler);
             for (int i = 0; i < steps; i++)
             {
                 e.delta = by / steps;
@@ -236,6 +234,9 @@ namespace UnityEngine.StandIn
                 var hits = new List<RaycastResult>();
                 EventSystem.current.RaycastAll(e, hits);
                 e.pointerCurrentRaycast = hits.FirstOrDefault(h => h.gameObject != target && (e.pointerDrag == null || !h.gameObject.transform.IsChildOf(e.pointerDrag.transform)));
+                // the drag begins with the first move, as the engine's begins past its threshold, then that move drags
+                if (!e.dragging && e.pointerDrag != null) ExecuteEvents.Execute(e.pointerDrag, e, ExecuteEvents.beginDragHandler);
+                e.dragging = true;
                 if (e.pointerDrag != null) ExecuteEvents.Execute(e.pointerDrag, e, ExecuteEvents.dragHandler);
                 if (mouse) target.SendMessage("OnMouseDrag", SendMessageOptions.DontRequireReceiver);
                 betweenSteps?.Invoke(i);

@@ -303,7 +303,7 @@ namespace UnityEngine
         public bool interactable = true, blocksRaycasts = true, ignoreParentGroups;
     }
 
-    // immediate-mode GUI and GL: nothing is drawn here, and no GUI button is ever pressed
+    // immediate-mode GUI and GL: nothing is drawn here but the labels' text is kept, and no GUI button is ever pressed
     public class GUIStyleState { public Color textColor = Color.black; public Texture2D background; }
     public class GUIStyle
     {
@@ -322,8 +322,8 @@ namespace UnityEngine
         public static bool enabled { get; set; } = true;
         public static bool Button(Rect position, string text) { return false; }
         public static bool Button(Rect position, string text, GUIStyle style) { return false; }
-        public static void Label(Rect position, string text) { }
-        public static void Label(Rect position, string text, GUIStyle style) { }
+        public static void Label(Rect position, string text) { StandIn.Player.Labels.Add(text); }
+        public static void Label(Rect position, string text, GUIStyle style) { StandIn.Player.Labels.Add(text); }
         public static void Box(Rect position, string text) { }
         public static void DrawTexture(Rect position, Texture image) { }
     }
