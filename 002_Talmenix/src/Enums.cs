@@ -266,7 +266,7 @@ public enum VerifyType
     ParentVerify = 1,
     ParentCenterVerify = 2,
     WifiVerify = 3,
-    KidVerfity = 4,
+    KidVerify = 4,
     WelcomeRe = 5,
     WifiVerifyNoSound = 6,
 }

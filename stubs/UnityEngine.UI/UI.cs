@@ -13,7 +13,8 @@ namespace UnityEngine.UI
     {
         public virtual Color color { get; set; } = Color.white;
         public bool raycastTarget = true;
-        public virtual Material material { get; set; }
+        Material mat;
+        public virtual Material material { get { return mat ?? (mat = new Material()); } set { mat = value; } }
         public virtual Texture mainTexture { get { return null; } }
         public RectTransform rectTransform
         {

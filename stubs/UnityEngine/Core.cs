@@ -261,7 +261,9 @@ namespace UnityEngine
 
     public static class Application
     {
-        public static bool isEditor { get { return false; } }
+        // the host plays the scenes as the editor's play mode does: no device is attached, so the code's own editor
+        // paths stand in for the native calls
+        public static bool isEditor { get { return true; } }
         public static bool isPlaying { get { return true; } }
         public static bool isMobilePlatform { get { return false; } }
         public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
