@@ -24,6 +24,7 @@ namespace Talmenix.Experiment.SnakeCode
         private readonly List<TransitionRule> _rules = new List<TransitionRule>();
         private ProcedureAction _current;
         private Coroutine _running;
+        private int _generation;
 
         public ProcedureAction DefaultProcedure { get; set; }
 
@@ -43,8 +44,9 @@ namespace Talmenix.Experiment.SnakeCode
                 StopCoroutine(_running);
             _running = null;
             _current = procedure;
+            _generation++;
             if (isActiveAndEnabled)
-                _running = StartCoroutine(Run(procedure));
+                _running = StartCoroutine(Run(procedure, _generation));
         }
 
         protected virtual void OnEnable()
@@ -53,11 +55,14 @@ namespace Talmenix.Experiment.SnakeCode
                 GotoState(DefaultProcedure);
         }
 
-        private IEnumerator Run(ProcedureAction procedure)
+        private IEnumerator Run(ProcedureAction procedure, int generation)
         {
             IEnumerator steps = procedure();
             while (steps.MoveNext())
             {
+                // a GotoState from inside the procedure has already moved on
+                if (generation != _generation)
+                    yield break;
                 object step = steps.Current;
                 if (step is FsmProcState)
                 {
@@ -70,6 +75,8 @@ namespace Talmenix.Experiment.SnakeCode
                     yield return step;
                 }
             }
+            if (generation != _generation)
+                yield break;
             _running = null;
             GotoState(Next(procedure));
         }

@@ -1,0 +1,204 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using DragonBones;
+using Talmenix.Product;
+using Talmenix.Uno;
+using UnityEngine;
+using UnityEngine.StandIn;
+using Xunit;
+
+namespace Talmenix.Tests
+{
+    /// <summary>The study-plan chest, its window and mascot, and the platform glue of 001.</summary>
+    public class ProductTests
+    {
+        readonly List<string> logs = new List<string>();
+
+        public ProductTests()
+        {
+            Player.Reset();
+            PlayerPrefs.DeleteAll();
+            Debug.Logged += (text, type) => logs.Add(text);
+        }
+
+        [Fact]
+        public void AClickOnTheChestOpensTheWindowAndClosingItResetsTheChest()
+        {
+            // the window prefab, as the project's Resources hold it
+            var prefab = Resources.Load<GameObject>("PCSchedule/window_horizontal");
+            var windowPrefab = prefab.GetComponent<PCScheduleWindow>() ?? prefab.AddComponent<PCScheduleWindow>();
+            var content = prefab.transform.Find("content") ?? Scene.Child(prefab.transform, "content", Vector3.zero);
+            content.localScale = Vector3.one * 0.5f;
+            windowPrefab.windowContent = content;
+
+            var manager = Scene.Start<PCScheduleManager>("entrance UnityArmatureComponent AntiSpamClicker3D PCScheduleEntrance");
+            var entrance = manager.entrance;
+            var arm = entrance.GetComponent<UnityArmatureComponent>();
+            manager.window.gameObject.SetActive(false);
+            manager.Init(new GameObject("parents").AddComponent<ParentCenter>());
+            Player.Frame();
+            Assert.True(manager.gameObject.activeSelf, "the chest shows where the native side asks for it");
+            Assert.Equal("baoxiang_huangdong", arm.animation.lastAnimationName);
+
+            Pointer.Click(entrance.gameObject);
+            Pointer.Click(entrance.gameObject);
+            Assert.Equal("baoxiang_dakai", arm.animation.lastAnimationName);
+            Assert.Single(AnalyticsSdk.AnalyticsAgent.Events, e => e.eventId == "E1FC0D2B618AAADCAB770570DF11BC3E");
+            Assert.False(manager.window.gameObject.activeSelf);
+            Player.Seconds(1.5f);
+            Assert.Equal("baoxiang_dakaidaiji", arm.animation.lastAnimationName);
+            Assert.True(manager.window.gameObject.activeSelf);
+            Assert.Equal(1f, manager.window.windowContent.localScale.x, 3);
+            Assert.Same(entrance.transform, manager.window.boxButtonTransform);
+
+            manager.window.Close();
+            Player.Seconds(0.5f);
+            Assert.False(manager.window.gameObject.activeSelf);
+            Assert.Equal("baoxiang_huangdong", arm.animation.lastAnimationName);
+        }
+
+        [Fact]
+        public void TheCoinBoxCountsUpToTheStoredCoinsOneAFrame()
+        {
+            PCScheduleNative.AddCoin(12);
+            var box = Scene.Start<PCScheduleCoinBox>();
+            Player.Frame();
+            box.OnOpen();
+            var text = (UnityEngine.UI.Text)typeof(PCScheduleCoinBox).GetField("coinText", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(box);
+            Assert.Equal("12", text.text);
+
+            PCScheduleNative.AddCoin(5);
+            box.UpdateValue();
+            Assert.Equal("13", text.text);
+            box.UpdateValue();
+            Player.Frames(2);
+            Assert.Equal("16", text.text);
+            Player.Frames(3);
+            Assert.Equal("17", text.text);
+            Assert.Equal(17, PCScheduleNative.GetCoin());
+        }
+
+        [Fact]
+        public void TheProgressRowShowsPlayTimeThenTheSettledLook()
+        {
+            var row = Scene.Start<PCSchedulePlayProgress>();
+            var bar = (UnityEngine.UI.Image)typeof(PCSchedulePlayProgress).GetField("progressBar", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(row);
+            var done = (GameObject)typeof(PCSchedulePlayProgress).GetField("completeIcon", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(row);
+            row.SetData(new PCScheduleItemData { isInstall = true, time = 900, isTakeEffect = "0" });
+            Assert.Equal(0.5f, bar.material.GetFloat("_ProgressVal"), 4);
+            Assert.False(done.activeSelf);
+            Assert.True(bar.gameObject.activeSelf);
+            row.SetData(new PCScheduleItemData { isInstall = true, time = 2000, isTakeEffect = "1" });
+            Assert.True(done.activeSelf);
+            Assert.Equal(1f, bar.material.GetFloat("_ProgressVal"));
+            Assert.Equal(50f, bar.rectTransform.sizeDelta.x);
+            row.SetData(new PCScheduleItemData { isInstall = false });
+            Assert.False(bar.gameObject.activeSelf);
+        }
+
+        [Fact]
+        public void TheParticlesFlyToTheBoxCallBackAndGo()
+        {
+            var particles = new GameObject("particles");
+            particles.AddComponent<ParticleSystem>();
+            var fly = particles.AddComponent<PCScheduleParticles>();
+            var box = new GameObject("box").transform;
+            box.position = new Vector3(4, 2, 0);
+            bool arrived = false;
+            fly.Goto(1f, box, () => arrived = true);
+            Player.Seconds(0.5f);
+            Assert.False(arrived);
+            Assert.True(particles.transform.position.y > 1.5f, "the flight bends above the straight line, which is at 1 halfway");
+            Player.Seconds(0.6f);
+            Assert.True(arrived);
+            Assert.True(Vector3.Distance(box.position, particles.transform.position) < 0.5f);
+            Player.Seconds(2f);
+            Assert.False(particles);
+        }
+
+        [Fact]
+        public void TheDownloadArrowBobsUntilStopped()
+        {
+            var anim = Scene.Start<PCScheduleDownloadAnim>();
+            typeof(PCScheduleDownloadAnim).GetField("amplitude", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(anim, 10f);
+            typeof(PCScheduleDownloadAnim).GetField("intensity", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(anim, Mathf.PI);
+            var arrow = (RectTransform)typeof(PCScheduleDownloadAnim).GetField("arrow", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(anim);
+            anim.StartAnim();
+            Player.Seconds(0.5f);
+            Assert.Equal(10f, arrow.anchoredPosition.y, 1);
+            anim.StopAnim();
+            Assert.Equal(0f, arrow.anchoredPosition.y);
+        }
+
+        [Fact]
+        public void TheMascotGreetsTalksIntroducesThenIdlesAndBlinks()
+        {
+            var kiki = Scene.Start<PCScheduleKiKi>();
+            var names = new List<string>();
+            void Watch(float seconds)
+            {
+                for (int i = 0; i < seconds * 30; i++)
+                {
+                    Player.Frame();
+                    if (names.LastOrDefault() != kiki.CurrentProcedureName) names.Add(kiki.CurrentProcedureName);
+                }
+            }
+            Watch(0.2f);
+            kiki.Greeting();
+            Watch(12f);
+            Assert.Equal(new[] { "IdleState", "GreetingState", "TalkState", "IntroState", "TalkState", "IdleState" }, names.Take(6));
+            Watch(8f);
+            Assert.Contains("BlinkState", names);
+
+            kiki.StartExcited();
+            Watch(1f);
+            Assert.Equal("ExcitedState", kiki.CurrentProcedureName);
+            kiki.Normal();
+            Assert.NotEqual("ExcitedState", kiki.CurrentProcedureName);
+        }
+
+        [Fact]
+        public void TheStudyDateOpensTheChestOnceADay()
+        {
+            Assert.True(PCScheduleNative.NeedsToOpen());
+            PCScheduleNative.SetOpenComplete();
+            Assert.False(PCScheduleNative.NeedsToOpen());
+            BabyAndroid.SetKeyChain("BB_STRING_STUDY_TIME", "2020-01-01");
+            Assert.True(PCScheduleNative.NeedsToOpen());
+            Assert.Equal(0, PCScheduleNative.GetDownloadProgress("app").progress);
+        }
+
+        [Fact]
+        public void RemoteSwitchesAreOnUnlessTheNativeSideSaysZero()
+        {
+            Assert.True(SharedPreferences.GetBannerState());
+            PlayerPrefs.SetString("banner", "0");
+            Assert.False(SharedPreferences.GetBannerState());
+            PlayerPrefs.SetString("box_state", "1");
+            Assert.True(SharedPreferences.GetBoxState());
+        }
+
+        [Fact]
+        public void SettingsAreSavedWithABackupOfTheLastOnes()
+        {
+            var provider = new BBProductAppSettingsPersistantProvider();
+            string path = provider.FilePaths.Single();
+            provider.Save(path, new byte[] { 1 });
+            provider.Save(path, new byte[] { 2 });
+            Assert.Equal(new byte[] { 2 }, provider.Load(path));
+            Assert.Equal(new byte[] { 1 }, provider.Load(path, true));
+            File.Delete(path);
+            File.Delete(path + ".bak");
+        }
+
+        [Fact]
+        public void NoNativeAdIsShownOutsideTheAdChannel()
+        {
+            ShowNativeAD.Instance.ResetAgeAdTimeEndWel();
+            ShowNativeAD.Instance.DelayInvoke();
+            Player.Seconds(200f);
+            Assert.DoesNotContain("=========ShowOlderAgeNative==", logs);
+        }
+    }
+}
