@@ -200,5 +200,25 @@ namespace Talmenix.Tests
             Player.Seconds(200f);
             Assert.DoesNotContain("=========ShowOlderAgeNative==", logs);
         }
+    
+        [System.Runtime.InteropServices.DllImport("__Internal")]
+        static extern void standin_setBBAdState(string key, string value);
+        [System.Runtime.InteropServices.DllImport("__Internal")]
+        static extern int standin_isAllowToRest();
+
+        [Fact]
+        public void TheDevicesSwitchesReadAsOnOrOffAndTheEditorLeavesRestAlone()
+        {
+            Assert.Equal("1", BabyIOS.GetBBAdStateForKey("no_such_switch"));
+            standin_setBBAdState("banner", "0");
+            Assert.Equal("0", BabyIOS.GetBBAdStateForKey("banner"));
+            standin_setBBAdState("banner", "2");
+            Assert.Equal("1", BabyIOS.GetBBAdStateForKey("banner"));
+            standin_setBBAdState("welcome_re_state", "2");
+            Assert.Equal("2", BabyIOS.GetBBAdStateForKey("welcome_re_state"));
+
+            BabyIOS.ChangeEnterRest("1");
+            Assert.Equal(-1, standin_isAllowToRest());
+        }
     }
 }
