@@ -1,3 +1,5 @@
+using NotificationContent = Talmenix.Town.Notification;
+
 /// <summary>
 /// A handler that takes one NotificationContent and returns nothing.
 /// </summary>

@@ -287,6 +287,7 @@ namespace UnityEngine
     public class ParticleSystemRenderer : Renderer { }
 
     public enum RenderMode { ScreenSpaceOverlay, ScreenSpaceCamera, WorldSpace }
+    [RequireComponent(typeof(RectTransform))]
     public sealed class Canvas : Behaviour
     {
         public RenderMode renderMode;

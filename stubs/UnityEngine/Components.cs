@@ -409,6 +409,7 @@ namespace UnityEngine
         public void SetPixels(int x, int y, int w, int h, Color[] colors) { for (int j = 0; j < h; j++) for (int i = 0; i < w; i++) SetPixel(x + i, y + j, colors[j * w + i]); }
         public Color32[] GetPixels32() { return pixels.Select(c => (Color32)c).ToArray(); }
         public void SetPixels32(Color32[] colors) { pixels = colors.Select(c => (Color)c).ToArray(); }
+        public void SetPixels32(int x, int y, int w, int h, Color32[] colors) { SetPixels(x, y, w, h, colors.Select(c => (Color)c).ToArray()); }
         public void Apply() { }
         public void Apply(bool updateMipmaps) { }
         public void Apply(bool updateMipmaps, bool makeNoLongerReadable) { }

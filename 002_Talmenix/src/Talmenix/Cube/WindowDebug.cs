@@ -17,7 +17,17 @@ namespace Talmenix.Cube {
             m_debug = m_debug + s + "\n";
         }
 
+        private static bool shown = true;
+
+        /// <summary>
+        /// Shows or hides the on-screen log.
+        /// </summary>
+        public static void Toggle() {
+            shown = !shown;
+        }
+
         void OnGUI() {
+            if (!shown) return;
             GUI.skin.label.fontSize = 24;
             GUI.skin.label.normal.textColor = Color.red;
             GUI.skin.label.alignment = TextAnchor.LowerLeft;

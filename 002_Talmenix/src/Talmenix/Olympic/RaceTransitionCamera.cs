@@ -53,7 +53,7 @@ namespace Talmenix.Olympic
             {
                 // Position is not tweened. Each frame it is pulled toward targetCamera by the
                 // rotation tween's progress, and only after StartTransition has run.
-                transform.position = Vector3.Lerp(transform.position, targetCamera.transform.position, tween.fullPosition);
+                transform.position = Vector3.Lerp(transform.position, targetCamera.transform.position, tween.ElapsedPercentage());
             }
 
         }

@@ -63,7 +63,7 @@ namespace Talmenix.Olympic
             GNotify.RACE.Watch("race_qte_cancel",onRaceCancel);
         }
 
-        void Destroy()
+        void OnDestroy()
         {
             GNotify.RACE.Unwatch("race_qte_show",onRaceShow);
             GNotify.RACE.Unwatch("race_qte_cancel",onRaceCancel);

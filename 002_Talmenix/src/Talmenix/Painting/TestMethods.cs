@@ -1,4 +1,5 @@
 using Talmenix.Framework;
+using Talmenix.Cube;
 
 namespace Talmenix.Painting
 {

@@ -16,6 +16,7 @@ namespace Talmenix.Framework.Extension
         private static Type fileUtilType;
         static FileTools()
         {
+            fileUtilType = typeof(UnityEditor.FileUtil);
         }
 
         public FileTools()
