@@ -87,7 +87,7 @@ namespace Talmenix.AlveDex.LittleGame.EmergencyClinic
             {
                 _name = EffectName.病人恢复美美老师;
             }
-            else if (Singleton<GameControl>.Instance.m_CurrentCubeRoleType == RoleType.小兔子很乐)
+            else if (Singleton<GameControl>.Instance.m_CurrentCubeRoleType == RoleType.兔子)
             {
                 _name = EffectName.病人恢复兔子;
             }
@@ -100,7 +100,7 @@ namespace Talmenix.AlveDex.LittleGame.EmergencyClinic
                 _huifuEffect.transform.localEulerAngles = new Vector3(0, 0, 0);
                 _huifuEffect.transform.localPosition = new Vector3(0, 0, 0);
             }
-            else if (Singleton<GameControl>.Instance.m_CurrentCubeRoleType == RoleType.小兔子很乐)
+            else if (Singleton<GameControl>.Instance.m_CurrentCubeRoleType == RoleType.兔子)
             {
                 _huifuEffect.transform.localEulerAngles = new Vector3(0, 0, 0);
                 _huifuEffect.transform.localPosition = Vector3.zero;

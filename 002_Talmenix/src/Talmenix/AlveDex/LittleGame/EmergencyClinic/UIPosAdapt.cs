@@ -58,9 +58,9 @@ namespace Talmenix.AlveDex.LittleGame.EmergencyClinic
                         xPos = 420.73f;
                     }
                     transform.DOLocalMove(new Vector3(xPos, 0, 0), 2)
-                        .OnComplete(() => { Camera.main.transform.Find("道具镜头").GetComponent<Camera>().depth = 4; })
                         .OnComplete(() =>
                         {
+                            Camera.main.transform.Find("道具镜头").GetComponent<Camera>().depth = 4;
                             if (UIManage.Instance.isNeedForceGuide)
                             {
                                 TipTargetProp.Instance.ShowTipImage(() =>

@@ -137,7 +137,7 @@ namespace Talmenix.AlveDex.LittleGame.EmergencyClinic
 				m_RoleAnimator.SetBool("1衔接进入喝水", true);
 				// Each role type has its own fixed world point for the glass to fly to; a role
 				// type not listed here leaves the model where it was.
-				if (Singleton<GameControl>.Instance.m_CurrentCubeRoleType == RoleType.汪汪队长)
+				if (Singleton<GameControl>.Instance.m_CurrentCubeRoleType == RoleType.兔子)
 				{
 					m_PropModel.transform.DOMove(new Vector3(-0.04852421f, 0.5464485f, -1.99571f), 0.9f).OnComplete(delegate
 					{
