@@ -20,7 +20,7 @@ namespace SortingClothes
 			GetComponent<RectTransform>().DOScale(new Vector3(1f,1f,1f), 1f).SetEase(Ease.Linear).SetLoops(-1);
 		}
 
-		private void DisEnable() 
+		private void OnDisable() 
 		{
 			GetComponent<RectTransform>().DOKill(); 
 		}
