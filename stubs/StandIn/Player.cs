@@ -249,6 +249,9 @@ namespace UnityEngine.StandIn
             {
                 try { u(); } catch (Exception e) { Debug.LogException(e); }
             }
+            // an Animator hands its motion to the scripts on its object
+            foreach (var an in Object.FindObjectsOfType<Animator>())
+                foreach (var mb in an.GetComponents<MonoBehaviour>()) if (mb.started && mb.isActiveAndEnabled) Messages.Call(mb, "OnAnimatorMove");
             foreach (var mb in Behaviours()) if (mb.started && mb.isActiveAndEnabled) Messages.Call(mb, "LateUpdate");
             Labels.Clear();
             foreach (var mb in Behaviours()) if (mb.started && mb.isActiveAndEnabled) Messages.Call(mb, "OnGUI");

@@ -551,7 +551,7 @@ namespace UnityEngine
         {
             if (clip == null) return;
             playing = true; paused = false;
-            startedAt = Time.time + delay;
+            startedAt = Time.time + Mathf.Max(0f, delay);
             Player.Tell("clip played: " + clip.name + (loop ? " (loop)" : "") + " on " + name);
         }
         public void PlayOneShot(AudioClip c) { PlayOneShot(c, 1f); }

@@ -83,8 +83,15 @@ namespace UnityEngine.Networking
 
 namespace UnityEngine.AI
 {
+    /// <summary>Walks straight to its destination at its speed, a step each frame.</summary>
     public class NavMeshAgent : Behaviour
     {
+        static readonly List<NavMeshAgent> agents = new List<NavMeshAgent>();
+        static NavMeshAgent()
+        {
+            Player.AddUpdater(() => { foreach (var a in agents.ToArray()) if (a) a.Step(); else agents.Remove(a); });
+            Player.AddResetter(() => agents.Clear());
+        }
         Vector3 destination;
         bool moving;
         public float speed = 3.5f, angularSpeed = 120f, acceleration = 8f, stoppingDistance, radius = 0.5f;
@@ -92,25 +99,30 @@ namespace UnityEngine.AI
         public bool hasPath { get { return moving; } }
         public bool pathPending { get { return false; } }
         public bool isOnNavMesh { get { return true; } }
-        public float remainingDistance { get { Step(); return moving ? Vector3.Distance(transform.position, destination) : 0f; } }
+        public Vector3 destinationPoint { get { return destination; } }
+        public float remainingDistance { get { return moving ? Vector3.Distance(transform.position, destination) : 0f; } }
         public Vector3 velocity { get; set; }
         public Vector3 desiredVelocity { get { return moving && !isStopped ? (destination - transform.position).normalized * speed : Vector3.zero; } }
-        public bool SetDestination(Vector3 target) { destination = target; moving = true; lastStep = Time.time; return true; }
-        public void ResetPath() { moving = false; }
-        public bool Warp(Vector3 p) { transform.position = p; moving = false; return true; }
+        public bool SetDestination(Vector3 target)
+        {
+            destination = target;
+            moving = true;
+            if (!agents.Contains(this)) agents.Add(this);
+            return true;
+        }
+        public void ResetPath() { moving = false; velocity = Vector3.zero; }
+        public bool Warp(Vector3 p) { transform.position = p; moving = false; velocity = Vector3.zero; return true; }
         public void Stop() { isStopped = true; }
         public void Resume() { isStopped = false; }
-        float lastStep;
-        // moves in a straight line for the time gone by since the last look
         void Step()
         {
-            if (!moving || isStopped) { lastStep = Time.time; return; }
-            float dt = Time.time - lastStep;
-            lastStep = Time.time;
-            transform.position = Vector3.MoveTowards(transform.position, destination, speed * dt);
+            if (!moving || isStopped || !enabled || !gameObject.activeInHierarchy) { velocity = Vector3.zero; return; }
+            Vector3 before = transform.position;
+            transform.position = Vector3.MoveTowards(before, destination, speed * Time.deltaTime);
+            velocity = Time.deltaTime > 0f ? (transform.position - before) / Time.deltaTime : Vector3.zero;
+            if (updateRotation && velocity.sqrMagnitude > 0f) transform.rotation = Quaternion.LookRotation(new Vector3(velocity.x, 0f, velocity.z).sqrMagnitude > 0f ? new Vector3(velocity.x, 0f, velocity.z) : velocity);
             if (Vector3.Distance(transform.position, destination) <= Mathf.Max(stoppingDistance, 1E-3f)) moving = false;
         }
-        internal static readonly List<NavMeshAgent> agents = new List<NavMeshAgent>();
     }
 }
 

@@ -1,0 +1,161 @@
+using System.Collections.Generic;
+using System.Linq;
+using DraveTia;
+using IceCream;
+using Talmenix.Alvedex;
+using Talmenix.Farm;
+using Talmenix.PathCreator;
+using UnityEngine;
+using UnityEngine.StandIn;
+using Xunit;
+
+namespace Talmenix.Tests
+{
+    /// <summary>The washing camera, the ice-cream customers, the DraveTia audio and the farm basket.</summary>
+    public class ClothesShopFarmTests
+    {
+        readonly List<string> logs = new List<string>();
+
+        public ClothesShopFarmTests()
+        {
+            Player.Reset();
+            Debug.Logged += (text, type) => logs.Add(text);
+        }
+
+        [Fact]
+        public void TheWashingCameraFollowsQiQiToTheClothesAndCallsBackAtTheMachine()
+        {
+            var control = Scene.Start<WashClothes.CameraControl>("QIQIControl WashClothes.QIQIControl");
+            var qiqi = Object.FindObjectOfType<WashClothes.QIQIControl>();
+            qiqi._time2 = 2f;
+            control._camera2.transform.position = new Vector3(4, 0, 0);
+            control._camera6.transform.position = new Vector3(0, 3, 0);
+            control._time6 = 1f;
+            control.Init();
+            control.ChangeCamera(WashClothes.CameraType.衣服分类镜头);
+            Player.Seconds(2f);
+            Assert.Equal(2f, control._currentCamera.transform.position.x, 1);
+            Player.Seconds(1.1f);
+            Assert.Equal(4f, control._currentCamera.transform.position.x, 3);
+            Assert.Equal(4f, control._clothesCamera.transform.position.x, 3);
+
+            bool arrived = false;
+            control.ChangeCamera(WashClothes.CameraType.洗衣机特写镜头, () => arrived = true);
+            Player.Seconds(1.1f);
+            Assert.True(arrived);
+            Assert.Equal(3f, control._currentCamera.transform.position.y, 3);
+            control.ChangeCamera(WashClothes.CameraType.晒衣服镜头);
+            Assert.True(control._sun.activeSelf);
+        }
+
+        static CurvePathAnimator Path(string name, Vector3 from, Vector3 to)
+        {
+            var path = new GameObject(name + "Path").AddComponent<CurvePath>();
+            path.points = new List<Vector3> { from, to };
+            var animator = path.gameObject.AddComponent<CurvePathAnimator>();
+            animator.path = path;
+            animator.duration = 1f;
+            return animator;
+        }
+
+        [Fact]
+        public void ACustomerWalksInBuysEatsAndLeavesAlongTheirPaths()
+        {
+            for (int i = 1; i <= 3; i++)
+            {
+                var prefab = Resources.Load<GameObject>("NpcItem" + i);
+                if (prefab.GetComponent<Animator>() == null) prefab.AddComponent<Animator>();
+            }
+            var shop = new GameObject("shop").AddComponent<IceSceneManage>();
+            var mgr = new GameObject("customers");
+            mgr.SetActive(false);
+            var customers = mgr.AddComponent<CustomerMgr>();
+            var paths = new[] { "pathAnimator", "pathAnimator_exit", "pathAnimator_gobuy", "pathAnimator_eat" };
+            var ends = new[] { new Vector3(0, 0, 0), new Vector3(10, 0, 0), new Vector3(0, 0, 2), new Vector3(3, 0, 2) };
+            for (int i = 0; i < 4; i++)
+                typeof(CustomerMgr).GetField(paths[i], System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                    .SetValue(customers, Path(paths[i], new Vector3(-5, 0, 0), ends[i]));
+            new GameObject("voices").AddComponent<SceneAudioManage>();
+            mgr.SetActive(true);
+            Player.Frame();
+
+            customers.Init();
+            customers.Spawn();
+            Assert.Equal("NpcItem1", customers.customer.name);
+            Assert.Equal(IceCreamSceneState.进门, shop.sceneState);
+            Player.Seconds(1.1f);
+            Assert.Equal(IceCreamSceneState.做冰淇淋, shop.sceneState);
+            Assert.True(Vector3.Distance(Vector3.zero, customers.customer.transform.position) < 0.01f);
+
+            customers.CustomerGoBuy();
+            Assert.False(customers.NpcIsMoveEnd());
+            Player.Seconds(1.1f);
+            Assert.True(customers.NpcIsMoveEnd());
+            customers.CustomerGoEat();
+            Player.Seconds(1.1f);
+            Assert.Equal(3f, customers.customer.transform.position.x, 3);
+            customers.CustomerExit();
+            Player.Seconds(1.2f);
+            Assert.False(customers.customer);
+            customers.Spawn();
+            Assert.Equal("NpcItem2", customers.customer.name);
+        }
+
+        [Fact]
+        public void TheAudioManagerSwapsInTheLanguageAndStopsByKey()
+        {
+            AssetBundleLoader.Main.LoadAssetBundle("audio", null);
+            Player.Frame();
+            AudioManager.Play("voice_$_hello");
+            var main = GameObject.Find("[Audio Manager]").GetComponent<AudioSource>();
+            Assert.Equal("voice_$_hello", main.clip.name);
+            Assert.True(main.isPlaying);
+            AudioManager.Play("ding", AudioPlayMode.Multiple);
+            AudioManager.Play("ding", AudioPlayMode.Multiple);
+            Assert.Equal(2, main.transform.childCount);
+            AudioManager.Stop("ding");
+            Assert.Equal(0, main.transform.childCount);
+            AudioManager.Stop("voice_$_hello");
+            Assert.False(main.isPlaying);
+            AssetBundleLoader.Unload();
+        }
+
+        [Fact]
+        public void FourCropsInTheBasketEndTheHarvest()
+        {
+            var basket = Scene.Start<BasketController>();
+            var harvest = new GameObject("harvest").AddComponent<HarvestState>();
+            new GameObject("farm").AddComponent<FarmGameController>().plantName = "草莓";
+            var plots = new GameObject("plots").AddComponent<FarmTudiController>();
+            plots.tudiItem = Enumerable.Range(0, 4).Select(i => new FarmTudiController.TudiItem { _plant = new GameObject("plant" + i, typeof(BoxCollider)) }).ToArray();
+            var camera = new GameObject("camera").AddComponent<FarmCameraController>();
+            camera.caizhaiPoints = Enumerable.Range(0, 4).Select(i => new GameObject("point" + i).transform).ToArray();
+            basket.草莓 = Enumerable.Range(0, 4).Select(i => Scene.Child(basket.transform, "slot" + i, new Vector3(i, 1, 0))).ToList();
+            Player.Frame();
+            for (int i = 0; i < 4; i++)
+            {
+                Assert.True(Scene.Until(() => !basket.isShowPlant, 3f), "ready for crop " + (i + 1));
+                basket.ShowVegetable(new GameObject("strawberry" + i));
+                Assert.True(basket.isShowPlant);
+                basket.ShowVegetable(new GameObject("extra"));
+            }
+            Assert.True(Scene.Until(() => !harvest.gameObject.activeSelf, 3f), "the fourth crop ends the harvest");
+            Assert.Equal(4, basket.transform.GetComponentsInChildren<Transform>().Count(t => t.name.StartsWith("strawberry")));
+            Assert.Equal(3f, basket.transform.Find("strawberry3").position.x, 2);
+        }
+
+        [Fact]
+        public void TheWalkerReportsItsSpeedAndHeadingToItsAnimator()
+        {
+            var walker = new GameObject("walker");
+            var animator = walker.AddComponent<Animator>();
+            var agent = walker.AddComponent<UnityEngine.AI.NavMeshAgent>();
+            walker.AddComponent<NavMeshExtension.AgentAnimator>();
+            Player.Frame();
+            agent.SetDestination(new Vector3(10, 0, 0));
+            Player.Frames(3);
+            Assert.Equal(3.5f, animator.GetFloat("Speed"), 2);
+            Assert.Equal(0f, animator.GetFloat("Direction"), 1);
+        }
+    }
+}
