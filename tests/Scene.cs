@@ -15,6 +15,18 @@ namespace Talmenix.Tests
             return (T)Play.Host.Start(typeof(T).FullName, makes.Select(m => "make " + m), FillAll);
         }
 
+        /// <summary>As Start, with a step after the filling and before anything wakes, for what the scene's files would hold.</summary>
+        public static T Start<T>(System.Action beforeWake, params string[] makes) where T : MonoBehaviour
+        {
+            return (T)Play.Host.Start(typeof(T).FullName, makes.Select(m => "make " + m), b => { FillAll(b); beforeWake(); });
+        }
+
+        /// <summary>The first component of a kind, also on an object not yet awake.</summary>
+        public static C Asleep<C>() where C : Component
+        {
+            return Player.RootObjects().SelectMany(r => r.GetComponentsInChildren<C>(true)).First();
+        }
+
         static void FillAll(MonoBehaviour behaviour)
         {
             var filled = new HashSet<MonoBehaviour> { behaviour };

@@ -56,4 +56,14 @@ namespace SortingClothes
         语音,
         音效,
     }
+
+    /// <summary>
+    /// The screen's shape, by its ratio.
+    /// </summary>
+    public enum ScreenType
+    {
+        Screen16X9,
+        Screen4X3,
+        Screen2X1,
+    }
 }
