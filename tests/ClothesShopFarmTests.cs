@@ -157,5 +157,50 @@ namespace Talmenix.Tests
             Assert.Equal(3.5f, animator.GetFloat("Speed"), 2);
             Assert.Equal(0f, animator.GetFloat("Direction"), 1);
         }
+
+        [Fact]
+        public void TheAgePickerShowsThroughItsSingletonAndConfirmsThePickedAge()
+        {
+            int confirmed = 0;
+            System.Action<int> ok = age => confirmed = age;
+            AgeSelectWin.OnClickOk += ok;
+            try
+            {
+                Scene.Start<AgeSelectWin>(() =>
+                {
+                    new GameObject("窗口").transform.SetParent(Scene.Asleep<AgeSelectWin>().transform);
+                    Scene.Asleep<ButtonEvent>().transform.GetChild(0).GetComponent<UnityEngine.UI.Image>().sprite = Resources.Load<Sprite>("4");
+                }, "ageButtonsContainer/四岁 UnityEngine.UI.Button ButtonEvent", "ageButtonsContainer/四岁/图 UnityEngine.UI.Image");
+                var picker = GameObject.Find("AgeSelectWin") ?? Player.RootObjects().First(r => r.name == "AgeSelectWin");
+                Assert.False(picker.activeSelf);
+                AgeSelectWin.Show();
+                Player.Seconds(0.6f);
+                Assert.True(picker.activeSelf);
+                var confirm = (UnityEngine.UI.Button)typeof(AgeSelectWin).GetField("confirmButton", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(AgeSelectWin.Ins);
+                Assert.False(confirm.gameObject.activeSelf);
+                Pointer.Click(GameObject.Find("四岁"));
+                Assert.True(confirm.gameObject.activeSelf);
+                Pointer.Click(confirm.gameObject);
+                Assert.Equal(4, confirmed);
+                Player.Seconds(0.3f);
+                Assert.False(picker.activeSelf);
+            }
+            finally
+            {
+                AgeSelectWin.OnClickOk -= ok;
+            }
+        }
+
+        [Fact]
+        public void TheDialogueFileMapsItsItemsAttributesAndAudio()
+        {
+            var xml = "<DialogCfg><Item character=\"奇奇\" animation=\"talk\"><content><simplified>你好</simplified><traditional>妳好</traditional></content><audio>hello</audio></Item>"
+                + "<Item character=\"顾客\" animation=\"idle\"><audio>buy</audio></Item></DialogCfg>";
+            var cfg = Utility.DeserializeXml<DialogCfg>(System.Text.Encoding.UTF8.GetBytes(xml));
+            Assert.Equal(new[] { "奇奇", "顾客" }, cfg.items.Select(i => i.character));
+            Assert.Equal("talk", cfg.items[0].animation);
+            Assert.Equal("妳好", cfg.items[0].content.traditional);
+            Assert.Equal("buy", cfg.items[1].audioName);
+        }
     }
 }
