@@ -117,6 +117,11 @@ namespace Talmenix.Tests
             Assert.Equal(0, main.transform.childCount);
             AudioManager.Stop("voice_$_hello");
             Assert.False(main.isPlaying);
+            AudioManager.Play("ding", AudioPlayMode.Multiple, true);
+            AudioManager.Play("voice_$_hello");
+            AudioManager.StopAll();
+            Assert.False(main.isPlaying);
+            Assert.Equal(0, main.transform.childCount);
             AssetBundleLoader.Unload();
         }
 
