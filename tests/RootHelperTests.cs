@@ -40,5 +40,23 @@ namespace Talmenix.Tests
             Player.Frame();
             Assert.Contains("ArrayOfTopic", ((TextAsset)loaded.asset).text);
         }
+
+        [Fact]
+        public void KikiWandersToAPointOnAFloorAndTheWalkEndsThere()
+        {
+            var kiki = new GameObject("Kiki", typeof(UnityEngine.AI.NavMeshAgent)).AddComponent<KikiController>();
+            var floors = new GameObject("floors");
+            var floor = new GameObject("floor", typeof(MeshFilter), typeof(MeshRenderer));
+            floor.transform.SetParent(floors.transform);
+            floor.transform.position = new Vector3(20, 0, 0);
+            var walk = floors.AddComponent<WalkAround>();
+            Player.Frame();
+            Assert.False(walk.enabled);
+            walk.enabled = true;
+            Assert.True(Scene.Until(() => !walk.enabled, 10f), "the walk ends on arrival");
+            var bounds = floor.GetComponent<MeshRenderer>().bounds;
+            Assert.InRange(kiki.transform.position.x, bounds.min.x, bounds.max.x);
+            Assert.InRange(kiki.transform.position.z, bounds.min.z, bounds.max.z);
+        }
     }
 }
