@@ -322,14 +322,13 @@ public class GameManager : MonoBehaviour
 
         dragFood = evenData.pointerCurrentRaycast.gameObject;
 
-        DOTween.Kill(dragFood.transform);
-
         if (dragFood == null)
         {
             return;
         }
         else
         {
+            DOTween.Kill(dragFood.transform);
             if (dragFood.name != "HYT")
             {
                 PlayEffectSound("点选食物");
@@ -576,7 +575,7 @@ public class GameManager : MonoBehaviour
 
     void RemoveEvent(GameObject obj)
     {
-        EventTriggerListener.Get(obj).onDown = null;
+        MyEventTriggerListener.Get(obj).onDown = null;
 
         for (int i = 0; i < foods.Count; i++)
         {

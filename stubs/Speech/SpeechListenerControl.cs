@@ -1,11 +1,11 @@
 // Stand-in for the device's speech recogniser that the scenes listen through: no microphone is heard on this
-// machine; a run or a test hands the words in with Hear, and a listening control passes them to its result callback.
+// machine; a run or a test hands the words in with Hear, and a listening recogniser passes them to its result callback.
 using System;
 using UnityEngine;
 
 namespace CommonSpeechListener
 {
-    public class SpeechListenerControl : MonoBehaviour
+    public class SpeechListenerBase : MonoBehaviour
     {
         Action<string> _result;
 
@@ -16,9 +16,11 @@ namespace CommonSpeechListener
             _result = result;
         }
 
-        public void StartSpeech()
+        /// <summary>Starts listening; true when listening began.</summary>
+        public bool StartSpeech()
         {
             isListening = true;
+            return true;
         }
 
         public void EndSpeech(bool isCancel)
@@ -31,5 +33,9 @@ namespace CommonSpeechListener
         {
             if (isListening && _result != null) _result(words);
         }
+    }
+
+    public class SpeechListenerControl : SpeechListenerBase
+    {
     }
 }

@@ -1,0 +1,55 @@
+using System.Collections.Generic;
+using System.Linq;
+using CommonSpeechListener;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.StandIn;
+using Xunit;
+
+namespace Talmenix.Tests
+{
+    /// <summary>The meal table: the foods laid on the plates, and the spoken reply heard through the table's listener.</summary>
+    public class MealTableTests
+    {
+        public MealTableTests()
+        {
+            Player.Reset();
+        }
+
+        static GameManager Table()
+        {
+            return Scene.Start<GameManager>(() =>
+            {
+                var table = Scene.Asleep<GameManager>();
+                table.positions = new List<Transform> { new GameObject("盘子1").transform, new GameObject("盘子2").transform, new GameObject("盘子3").transform };
+                table.positions[1].position = new Vector3(1, 0, 0);
+                table.positions[2].position = new Vector3(2, 0, 0);
+                table.surpiseTypes = new List<GameObject> { Resources.Load<GameObject>("惊喜蛋糕") };
+                table.breakFastTypes = new List<GameObject> { Resources.Load<GameObject>("包子"), Resources.Load<GameObject>("鸡蛋") };
+                table.lunchTypes = new List<GameObject> { Resources.Load<GameObject>("米饭"), Resources.Load<GameObject>("青菜") };
+                table.beiziMaterialObject.AddComponent<MeshRenderer>().materials = new[] { new Material(Shader.Find("Standard")), new Material(Shader.Find("Standard")) };
+                table._pzfg.AddComponent<ParticleSystem>();
+            }, "BGM AudioSource", "Scripts AudioSource", "FoodContainer", "DishContainer", "MouthPosition", "tableSpeech CommonSpeechListener.SpeechListenerBase", "Voices SceneAudioManage");
+        }
+
+        [Fact]
+        public void ThePlatesHoldOneSurpriseAndDistinctFoodsOfTheHourAndTheReplyEndsTheMeal()
+        {
+            var table = Table();
+            Player.Seconds(1f);
+            var foods = GameObject.Find("FoodContainer").transform.Cast<Transform>().Select(t => t.name.Split('(')[0]).ToList();
+            Assert.Equal(3, foods.Count);
+            Assert.Single(foods, "惊喜蛋糕");
+            var regular = System.DateTime.Now.Hour >= 11 ? new[] { "米饭", "青菜" } : new[] { "包子", "鸡蛋" };
+            Assert.Equal(regular, foods.Where(f => f != "惊喜蛋糕").OrderBy(f => f));
+
+            var speech = table.tableSpeech;
+            Player.Seconds(3f);
+            speech.StartSpeech();
+            speech.Hear("我吃饱啦");
+            Assert.False(speech.isListening);
+            Assert.True(Scene.Until(() => SceneManager.GetActiveScene().name == "loading", 5f), "back to the main room");
+            Assert.Equal("新主场景", LoadingManager.nextSceneName);
+        }
+    }
+}
