@@ -281,6 +281,7 @@ namespace UnityEngine.StandIn
             fixedClock = 0f;
             Time.ResetClock();
             Input.Reset();
+            UnityEngine.SceneManagement.SceneManager.Reset();
             foreach (var r in resetters) r();
         }
     }
