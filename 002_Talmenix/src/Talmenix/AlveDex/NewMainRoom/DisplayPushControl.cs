@@ -1,6 +1,7 @@
 using DG.Tweening;
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using Talmenix.Uno;
 using Talmenix.Alvedex.NewMainRoom;
@@ -72,7 +73,7 @@ namespace Talmenix.Alvedex.NewMainRoom
             {
                 // Other items go in behind a festival at the head, so the festival stays first.
                 var datas = _nowPushDataList.Find(n => n.pushType == DisplayPushType.节日);
-                if (_waitPushList.Contains(datas.pushName))
+                if (datas != null && _waitPushList.Contains(datas.pushName))
                 {
                     _waitPushList.Insert(1, itemName);
                 }
