@@ -58,5 +58,29 @@ namespace Talmenix.Tests
             Assert.InRange(kiki.transform.position.x, bounds.min.x, bounds.max.x);
             Assert.InRange(kiki.transform.position.z, bounds.min.z, bounds.max.z);
         }
+
+        [Fact]
+        public void TheVideoSwitchAnswersOnlyDuringACall()
+        {
+            var call = Scene.Start<VideoCalling>(() =>
+            {
+                var root = Scene.Asleep<VideoCalling>().transform;
+                new GameObject("视频", typeof(RawImage)).transform.SetParent(root);
+                new GameObject("视频遮罩").transform.SetParent(root);
+                new GameObject("视频按钮", typeof(Button)).transform.SetParent(root);
+            }, "Sounds SoundPlayer AudioSource");
+            Player.Frame();
+            var video = call.transform.Find("视频").gameObject;
+            var logs = new System.Collections.Generic.List<string>();
+            Player.Report += logs.Add;
+            DataPrefs.mainStatus = MainStatus.none;
+            Pointer.Click(video);
+            Assert.DoesNotContain(logs, l => l.Contains("45点击视频开关"));
+            DataPrefs.mainStatus = MainStatus.telephoning;
+            Pointer.Click(video);
+            DataPrefs.mainStatus = MainStatus.none;
+            Player.Report -= logs.Add;
+            Assert.Contains(logs, l => l.Contains("45点击视频开关"));
+        }
     }
 }
