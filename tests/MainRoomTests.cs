@@ -40,5 +40,24 @@ namespace Talmenix.Tests
             Assert.Null(screen._nowPushInfo);
             MainRoomData._everyDayPushCount = 0;
         }
+
+        [Fact]
+        public void TheClockGuidePlaysOnClockAndBirdAndAStatePointRunsItsActionOnce()
+        {
+            var clock = Scene.Start<ClockControl>(() => Scene.Asleep<ClockControl>().gameObject.AddComponent<Animator>(),
+                "_birdAnimator Animator", "Animators Talmenix.Alvedex.NewMainRoom.AnimatorControl");
+            Player.Frame();
+            int ran = 0;
+            AnimatorControl.Instance.AddMoveAction("引导开始", 0.5f, () => ran++);
+            clock.PlayClockIntroduce();
+            Assert.True(clock.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName("引导开始"));
+            Assert.True(clock._birdAnimator.GetCurrentAnimatorStateInfo(0).IsName("引导开始"));
+            Assert.Equal(0, ran);
+            Assert.True(Scene.Until(() => ran == 1, 3f), "the action runs at half the clip");
+            Player.Seconds(1f);
+            Assert.Equal(1, ran);
+            clock.CloseClockIntroduce();
+            Assert.True(clock._birdAnimator.GetCurrentAnimatorStateInfo(0).IsName("引导结束"));
+        }
     }
 }
