@@ -40,7 +40,7 @@ namespace Talmenix.Alvedex.SpringFestival
         public int BeforeAttacked = -1;  //之前攻击过的次数
 
         /// <summary>
-        /// Taps on the ice, reset only by Init.
+        /// Taps on the ice, reset by Init and by each break.
         /// </summary>
         private int _brokeCount;
 
@@ -352,9 +352,10 @@ namespace Talmenix.Alvedex.SpringFestival
         public void BrokeIce()
         {
             _brokeCount++;
-            // Breaks on exactly the tenth call since Init; later calls never match again.
+            // Breaks on the tenth tap; the count starts again for the next freeze.
             if (_brokeCount == 10)
             {
+                _brokeCount = 0;
                 // StopAllCoroutines stops every coroutine on this component, not only freeze ones.
                 StopAllCoroutines();
                 SoundController.Instance.Play(SoundType.点碎冰的声音);

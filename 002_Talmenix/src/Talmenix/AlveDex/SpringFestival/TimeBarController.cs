@@ -67,7 +67,8 @@ namespace Talmenix.Alvedex.SpringFestival
             {
                 ShowTimeCloserEffect();
             }
-            if (_fillAmount <= 0f)//结束输掉游戏
+            // Counted by the whole seconds left, since the float fill can stay a hair above 0.
+            if (_showNum <= 0)//结束输掉游戏
             {
                 PauseUpdateTime();
                 Singleton<PlayGameContrller>.Instance.Lost();

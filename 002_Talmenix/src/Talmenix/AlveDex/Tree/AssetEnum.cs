@@ -1,4 +1,5 @@
 using UnityEngine;
+using ItemData = Talmenix.Alvedex.SpringFestival.ItemData;
 
 namespace Talmenix.Alvedex.Tree
 {

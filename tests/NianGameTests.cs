@@ -1,0 +1,110 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Talmenix.Alvedex.SpringFestival;
+using UnityEngine;
+using UnityEngine.StandIn;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Talmenix.Tests
+{
+    using GameState = Talmenix.Alvedex.SpringFestival.GameState;
+    using SoundController = Talmenix.Alvedex.SpringFestival.SoundController;
+
+    /// <summary>The Nian pairs game: matches attack the Nian through its shuffle and two freezes to the win, and the time bar's end loses.</summary>
+    public class NianGameTests
+    {
+        public NianGameTests()
+        {
+            Player.Reset();
+        }
+
+        static PlayGameContrller Game(int seconds)
+        {
+            return Scene.Start<PlayGameContrller>(() =>
+            {
+                var sound = Scene.Asleep<SoundController>();
+                sound._soundList = Enum.GetNames(typeof(SoundType)).Select(n => AudioClip.Create(n, 4410, 1, 44100, false)).ToList();
+                sound._voiceList = Enum.GetNames(typeof(VoiceType)).Select(n => AudioClip.Create(n, 4410, 1, 44100, false)).ToList();
+                var nian = Scene.Asleep<NianController>();
+                nian.GetComponent<Animator>().runtimeAnimatorController = new RuntimeAnimatorController();
+                foreach (var i in Enumerable.Range(0, 3))
+                    new GameObject("生命" + i, typeof(Image)).transform.SetParent(Scene.Asleep<NianLife>().transform);
+                var bar = Scene.Asleep<TimeBarController>();
+                bar.Durition = seconds;
+                bar.transform.SetParent(new GameObject("时间栏").transform);
+                var items = Scene.Asleep<ItemsController>();
+                items.Items = new[] { "鞭炮", "鞭炮", "灯笼", "灯笼" }.Select((n, i) =>
+                {
+                    var item = new GameObject(n + i).AddComponent<ItemData>();
+                    item.ItemName = n;
+                    item.Type = n == "鞭炮" ? ItemType.鞭炮 : ItemType.非鞭炮;
+                    item.transform.position = new Vector3(i, 0, 0);
+                    return item;
+                }).ToList();
+            }, "Sounds Talmenix.Alvedex.SpringFestival.SoundController", "Nian Animator Talmenix.Alvedex.SpringFestival.NianController",
+               "Life Talmenix.Alvedex.SpringFestival.NianLife", "Bar Image Talmenix.Alvedex.SpringFestival.TimeBarController",
+               "Tips Talmenix.Alvedex.SpringFestival.TipController", "Effects Talmenix.Alvedex.SpringFestival.EffectController",
+               "Items Talmenix.Alvedex.SpringFestival.ItemsController");
+        }
+
+        static void Match()
+        {
+            var items = ItemsController.Instance;
+            var one = items.GetRandomItem();
+            var two = items.FindSameItemData(one);
+            Pointer.Click(one.gameObject);
+            Pointer.Click(two.gameObject);
+        }
+
+        [Fact]
+        public void TwelvePairsDriveTheNianOutThroughItsShuffleAndBothFreezes()
+        {
+            var game = Game(120);
+            Player.Frames(2);
+            Assert.Equal(GameState.开始游戏, game.State);
+            var nian = NianController.Instance;
+            nian.AttackType = 0;
+            var items = ItemsController.Instance;
+            for (int hit = 1; hit <= 12; hit++)
+            {
+                Match();
+                Assert.Equal(hit - 1, nian.AttackedCount);
+                if (hit == 5)
+                {
+                    Player.Frame();
+                    Assert.Equal(NianAttackType.打乱, nian.CurrentAttackType);
+                    Player.Seconds(1.2f);
+                }
+                if (hit == 8 || hit == 10)
+                {
+                    Player.Frames(2);
+                    Assert.True((hit == 8 ? items.AllIce : items.PartIce).activeSelf, "frozen after hit " + hit);
+                    for (int tap = 0; tap < 10; tap++)
+                        Pointer.Click(items.GetRandomItem().gameObject);
+                    Assert.False(items.AllIce.activeSelf || items.PartIce.activeSelf, "the ice breaks after hit " + hit);
+                }
+            }
+            Assert.Equal(GameState.成功, game.State);
+            Assert.True(NianLife.Instance.transform.GetChild(0).GetComponent<Image>().fillAmount < 0.05f);
+        }
+
+        [Fact]
+        public void ASelectionOfAnotherKindStartsANewPairAndTheEndOfTheTimeLoses()
+        {
+            var game = Game(3);
+            Player.Frames(2);
+            var items = ItemsController.Instance.Items;
+            Pointer.Click(items[0].gameObject);
+            Pointer.Click(items[2].gameObject);
+            Assert.Equal(items[2], game.selectedItem);
+            Assert.Equal(-1, NianController.Instance.AttackedCount);
+            Player.Seconds(2.9f);
+            Assert.Equal(GameState.开始游戏, game.State);
+            Player.Seconds(0.2f);
+            Assert.Equal(GameState.失败, game.State);
+            Assert.Equal("00", TimeBarController.Instance.NumText.text);
+        }
+    }
+}
