@@ -1,0 +1,82 @@
+using System.Collections.Generic;
+using Talmenix.Alvedex.HappyStreet;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.StandIn;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Talmenix.Tests
+{
+    /// <summary>The street stories: the tap circle drives the plot, and the debug panel's time scale and scene loads.</summary>
+    public class StoryTests
+    {
+        public StoryTests()
+        {
+            Player.Reset();
+        }
+
+        [Fact]
+        public void ATapOnTheCircleDrivesThePlotByHowTheLastPartEnded()
+        {
+            var tip = Scene.Start<TipController>("Plots Talmenix.Alvedex.HappyStreet.PlotRoleController", "Story Talmenix.Alvedex.HappyStreet.StoryController",
+                "Fireworks Talmenix.Alvedex.HappyStreet.FireWorkController", "Loader Talmenix.Alvedex.HappyStreet.StoryAssetbundleLoader");
+            Player.Frame();
+            var plots = PlotRoleController.Instance;
+            var started = new List<string>();
+            plots.StartPlotAction += i => started.Add("plot " + i);
+            plots.StartPlotClipAction = i => started.Add("clip " + i);
+            plots.StartInteractAction = () => started.Add("interact");
+
+            tip.ShowTip(new Vector3(100, 100, 10), PlotEndType.促进剧情点击);
+            Assert.True(tip.TipCircleEffect.activeSelf);
+            Pointer.Click(tip.TipCircleEffect);
+            Assert.False(tip.TipCircleEffect.activeSelf);
+            tip.ShowTip(new Vector3(100, 100, 10), PlotEndType.促进本段剧情继续);
+            Pointer.Click(tip.TipCircleEffect);
+            tip.ShowTip(new Vector3(100, 100, 10), PlotEndType.进入互动);
+            Pointer.Click(tip.TipCircleEffect);
+            Assert.Equal(new[] { "plot 1", "clip 1", "interact" }, started);
+
+            StoryController.Instance.CurrentStoryType = StoryType.烟花大赛;
+            FireWorkController.Instance.SceneList = new List<string> { "Main", "烟花大赛2" };
+            tip.ShowTip(new Vector3(100, 100, 10), PlotEndType.本场景剧情结束);
+            Pointer.Click(tip.TipCircleEffect);
+            Assert.Equal("烟花大赛2", SceneManager.GetActiveScene().name);
+        }
+
+        [Fact]
+        public void TheDebugPanelSwitchesTheTimeScaleAndLoadsTheBarbecueScenesAndThePlotBehindTheBlack()
+        {
+            var panel = Scene.Start<BriolTestChangeTime1>("Plots Talmenix.Alvedex.HappyStreet.PlotRoleController", "Broil Talmenix.Alvedex.HappyStreet.BroilController",
+                "Loader Talmenix.Alvedex.HappyStreet.StoryAssetbundleLoader", "Story Talmenix.Alvedex.HappyStreet.StoryController");
+            Player.Frame();
+            try
+            {
+                panel.ChangeTime();
+                Assert.Equal(5f, Time.timeScale);
+                Assert.Equal("5", panel.times.text);
+                panel.ChangeTime();
+                Assert.Equal(1f, Time.timeScale);
+            }
+            finally
+            {
+                Time.timeScale = 1f;
+            }
+
+            int started = -1;
+            PlotRoleController.Instance.CurrentPlot = 2;
+            PlotRoleController.Instance.StartPlotAction += i => started = i;
+            panel.ZUobi();
+            Assert.Equal(-1, started);
+            Player.Seconds(0.6f);
+            Assert.Equal(2, started);
+
+            BroilController.Instance.SceneList = new List<string> { "烧烤1", "烧烤2" };
+            panel.LoadScene(1);
+            Assert.Equal("烧烤2", SceneManager.GetActiveScene().name);
+            StoryAssetbundleLoader.Instance.LoadBackToStreet();
+            Assert.Equal("主街道", SceneManager.GetActiveScene().name);
+        }
+    }
+}
