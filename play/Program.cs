@@ -97,11 +97,46 @@ namespace Play
             var root = new GameObject(type.Name);
             root.SetActive(false);
             var behaviour = (MonoBehaviour)root.AddComponent(type);
+            sleeping = asleep;
             Fill(behaviour);
+            FillScene(behaviour);
+            sleeping = null;
             beforeWake?.Invoke(behaviour);
             foreach (GameObject go in asleep) go.SetActive(true);
             root.SetActive(true);
             return behaviour;
+        }
+
+        // placeholder objects made while the scene is filled sleep with it
+        static List<GameObject> sleeping;
+
+        /// <summary>Every other behaviour of the scene is filled the same way, once its references to a kind of behaviour
+        /// that the scene already holds point at that one, as the scene would have them.</summary>
+        static void FillScene(MonoBehaviour behaviour)
+        {
+            var filled = new HashSet<MonoBehaviour> { behaviour };
+            while (true)
+            {
+                var next = Player.RootObjects().SelectMany(r => r.GetComponentsInChildren<MonoBehaviour>(true)).Where(b => filled.Add(b)).ToList();
+                if (next.Count == 0) return;
+                foreach (var b in next)
+                {
+                    Link(b);
+                    Fill(b);
+                }
+            }
+        }
+
+        static void Link(MonoBehaviour b)
+        {
+            for (Type t = b.GetType(); t != typeof(MonoBehaviour); t = t.BaseType)
+                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                {
+                    if (!typeof(MonoBehaviour).IsAssignableFrom(f.FieldType) || (f.GetValue(b) as UnityEngine.Object)) continue;
+                    if (!Serialized(f)) continue;
+                    var existing = Player.RootObjects().SelectMany(r => r.GetComponentsInChildren(f.FieldType, true)).FirstOrDefault();
+                    if (existing != null) f.SetValue(b, existing);
+                }
         }
 
         // make a/b/c Comp1 Comp2: the objects along the path, the components on the last one
@@ -171,7 +206,15 @@ namespace Play
                     Component existing = go ? go.GetComponent(type) : null;
                     return existing;
                 }
-                if (!go) go = new GameObject(name);
+                if (!go)
+                {
+                    go = new GameObject(name);
+                    if (sleeping != null)
+                    {
+                        go.SetActive(false);
+                        sleeping.Add(go);
+                    }
+                }
                 return go.GetComponent(type) ?? go.AddComponent(type);
             }
             if (type.IsAbstract) return null;

@@ -1,58 +1,28 @@
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.StandIn;
 
 namespace Talmenix.Tests
 {
-    /// <summary>Builds the objects that a missing scene would hold: the behaviour as play starts it, and each placeholder
-    /// behaviour that this makes filled in turn the same way.</summary>
+    /// <summary>Builds the objects that a missing scene would hold, as play starts them.</summary>
     static class Scene
     {
         public static T Start<T>(params string[] makes) where T : MonoBehaviour
         {
-            return (T)Play.Host.Start(typeof(T).FullName, makes.Select(m => "make " + m), FillAll);
+            return (T)Play.Host.Start(typeof(T).FullName, makes.Select(m => "make " + m));
         }
 
         /// <summary>As Start, with a step after the filling and before anything wakes, for what the scene's files would hold.</summary>
         public static T Start<T>(System.Action beforeWake, params string[] makes) where T : MonoBehaviour
         {
-            return (T)Play.Host.Start(typeof(T).FullName, makes.Select(m => "make " + m), b => { FillAll(b); beforeWake(); });
+            return (T)Play.Host.Start(typeof(T).FullName, makes.Select(m => "make " + m), b => beforeWake());
         }
 
         /// <summary>The first component of a kind, also on an object not yet awake.</summary>
         public static C Asleep<C>() where C : Component
         {
             return Player.RootObjects().SelectMany(r => r.GetComponentsInChildren<C>(true)).First();
-        }
-
-        static void FillAll(MonoBehaviour behaviour)
-        {
-            var filled = new HashSet<MonoBehaviour> { behaviour };
-            while (true)
-            {
-                var next = Player.RootObjects().SelectMany(r => r.GetComponentsInChildren<MonoBehaviour>(true)).Where(b => filled.Add(b)).ToList();
-                if (next.Count == 0) return;
-                foreach (var b in next)
-                {
-                    Link(b);
-                    Play.Host.Fill(b);
-                }
-            }
-        }
-
-        // a reference to a behaviour of a kind the scene already holds points at that one, as the scene would have it
-        static void Link(MonoBehaviour b)
-        {
-            for (System.Type t = b.GetType(); t != typeof(MonoBehaviour); t = t.BaseType)
-                foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                {
-                    if (!typeof(MonoBehaviour).IsAssignableFrom(f.FieldType) || (f.GetValue(b) as Object)) continue;
-                    if (!f.IsPublic && !f.IsDefined(typeof(SerializeField), false)) continue;
-                    var existing = Player.RootObjects().SelectMany(r => r.GetComponentsInChildren(f.FieldType, true)).FirstOrDefault();
-                    if (existing != null) f.SetValue(b, existing);
-                }
         }
 
         public static Transform Child(Transform parent, string name, Vector3 position)

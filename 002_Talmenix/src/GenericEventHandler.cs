@@ -12,4 +12,13 @@ public static class GenericEventHandler
     {
         return mainStatus.Contains(DataPrefs.mainStatus);
     }
+
+    /// <summary>
+    /// Leaves what the room is doing; with isBackToRoom the room goes back to its idle state.
+    /// </summary>
+    public static void Exit(object sender, bool isBackToRoom)
+    {
+        if (isBackToRoom)
+            Talmenix.Alvedex.NewMainRoom.MainRoomManage.Instance.ExitSceneState();
+    }
 }

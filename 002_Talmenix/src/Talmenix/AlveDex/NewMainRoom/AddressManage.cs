@@ -61,12 +61,8 @@ namespace Talmenix.Alvedex.NewMainRoom
             // Each lunar year past referenceYear moves one slot on. For example, lunar year 2019
             // with reference 2018 gives 10 + 1 = 11 (猪).
             _referenceIndex = _referenceIndex + (offset - referenceYear);
-            // This wraps only once and only upward, so it assumes the shifted index stays below
-            // 24.
-            if (_referenceIndex >= _zodiacList.Length)
-            {
-                _referenceIndex = _referenceIndex - _zodiacList.Length;
-            }
+            // Wraps round the twelve animals for any later lunar year.
+            _referenceIndex = _referenceIndex % _zodiacList.Length;
 
             for (int i = 1; i < 7; i++)
             {

@@ -48,7 +48,7 @@ namespace Talmenix.Alvedex.NewMainRoom
             }
             // Clicks are ignored unless the room is idle, so they cannot interrupt another
             // sequence.
-            if (!MainRoomManage.IsCurrentStatusEqual(MainStatus.没有操作))
+            if (!MainRoomManage.IsCurrentStatusEqual(MainStatus.none))
             {
                 return;
             }

@@ -4,6 +4,7 @@ using DG.Tweening;
 using System;
 using Talmenix.Framework.Extension;
 using System.Collections;
+using System.Linq;
 
 namespace Talmenix.Alvedex.NewMainRoom
 {
