@@ -1,5 +1,8 @@
+using System.Linq;
 using Talmenix.Alvedex.NewMainRoom;
 using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
 using UnityEngine.StandIn;
 using Xunit;
 
@@ -58,6 +61,37 @@ namespace Talmenix.Tests
             Assert.Equal(1, ran);
             clock.CloseClockIntroduce();
             Assert.True(clock._birdAnimator.GetCurrentAnimatorStateInfo(0).IsName("引导结束"));
+        }
+
+        [Fact]
+        public void TheRoomOpensToTheMenuOfTheAgeAndAMenuClickTakesKikiToItsScene()
+        {
+            typeof(MainRoomManage).GetField("_isFirst", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, true);
+            var room = Scene.Start<MainRoomManage>(() =>
+            {
+                Scene.Asleep<MainRoomManage>()._isSkipIntroduce = true;
+                var menu = Scene.Asleep<MainUIManage>()._rectTransform;
+                foreach (var name in new[] { "游戏", "故事", "智慧岛", "视频", "学习" })
+                {
+                    var cell = new GameObject("格" + name, typeof(RectTransform));
+                    cell.transform.SetParent(menu, false);
+                    new GameObject(name, typeof(RectTransform), typeof(Image), typeof(Button)).transform.SetParent(cell.transform, false);
+                }
+            }, "Audio SceneAudioManage", "Sounds SoundPlayer AudioSource", "UI Talmenix.Alvedex.NewMainRoom.MainUIManage",
+               "_rectTransform UnityEngine.UI.GridLayoutGroup", "Guide Talmenix.Alvedex.NewMainRoom.NewContentGuide",
+               "Animators Talmenix.Alvedex.NewMainRoom.AnimatorControl", "Pets Talmenix.Alvedex.NewMainRoom.RoomPetStateControl");
+            Player.Frames(3);
+            var guide = NewContentGuide.Instance._guide;
+            if (guide.activeSelf)
+                Pointer.Click(guide);
+            Assert.True(Scene.Until(() => DataPrefs.mainStatus == MainStatus.none, 2f), "the room goes idle");
+            var shown = MainUIManage.Instance._rectTransform.GetComponentsInChildren<Button>().Select(b => b.name).ToList();
+            Assert.Equal(MainRoomData._isHighAge ? new[] { "游戏", "故事", "智慧岛", "视频" } : new[] { "游戏", "故事", "视频", "学习" }, shown);
+
+            Player.Seconds(0.6f);
+            Pointer.Click(GameObject.Find("视频"));
+            Assert.True(Scene.Until(() => SceneManager.GetActiveScene().name == "loading", 5f), "Kiki goes to the video");
+            Assert.Equal("video", LoadingManager.nextSceneName);
         }
     }
 }
