@@ -93,5 +93,32 @@ namespace Talmenix.Tests
             Assert.True(Scene.Until(() => SceneManager.GetActiveScene().name == "loading", 5f), "Kiki goes to the video");
             Assert.Equal("video", LoadingManager.nextSceneName);
         }
+
+        static string AgeCard(string age, string zodiac)
+        {
+            var card = Scene.Start<AddressManage>(() => Scene.Asleep<AddressManage>()._card.AddComponent<Animator>(),
+                "Room Talmenix.Alvedex.NewMainRoom.MainRoomManage", "Animators Talmenix.Alvedex.NewMainRoom.AnimatorControl",
+                "Audio SceneAudioManage", "Guide Talmenix.Alvedex.NewMainRoom.NewContentGuide", "Debug Talmenix.Cube.WindowDebug");
+            Player.Frame();
+            Assert.True(Scene.Until(() => card._ageTransform.gameObject.activeSelf, 3f), "the card comes out with the age question");
+            card.SetAge(new GameObject(age));
+            Assert.True(Scene.Until(() => card._zodiacTransform.gameObject.activeSelf, 3f), "the zodiac question follows the age");
+            card.SetZodiac(new GameObject(zodiac));
+            Assert.True(Scene.Until(() => card._resultText.text != "", 3f), "the answer is checked");
+            return card._resultText.text;
+        }
+
+        [Fact]
+        public void TheAgeCardMatchesAnAgeWithItsZodiacAndKeepsTheAgeOnlyOnAMatch()
+        {
+            var zodiac = new[] { "鼠", "牛", "虎", "兔", "龙", "蛇", "马", "羊", "猴", "鸡", "狗", "猪" };
+            int lunarYear = new System.Globalization.ChineseLunisolarCalendar().GetYear(System.DateTime.Now);
+            BabyInfoController.BabyAge = 0;
+            Assert.Equal("匹配失败", AgeCard("3", zodiac[(lunarYear + 3 - 4) % 12]));
+            Assert.Equal(0, BabyInfoController.BabyAge);
+            Assert.Equal("匹配成功", AgeCard("3", zodiac[(lunarYear - 3 - 4) % 12]));
+            Assert.Equal(3, BabyInfoController.BabyAge);
+            BabyInfoController.BabyAge = 0;
+        }
     }
 }
