@@ -63,8 +63,7 @@ namespace Talmenix.Tests
             Assert.True(clock._birdAnimator.GetCurrentAnimatorStateInfo(0).IsName("引导结束"));
         }
 
-        [Fact]
-        public void TheRoomOpensToTheMenuOfTheAgeAndAMenuClickTakesKikiToItsScene()
+        static MainRoomManage Room()
         {
             typeof(MainRoomManage).GetField("_isFirst", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, true);
             var room = Scene.Start<MainRoomManage>(() =>
@@ -77,20 +76,50 @@ namespace Talmenix.Tests
                     cell.transform.SetParent(menu, false);
                     new GameObject(name, typeof(RectTransform), typeof(Image), typeof(Button)).transform.SetParent(cell.transform, false);
                 }
+                foreach (var name in new[] { "电视", "奇奇" })
+                    new GameObject(name, typeof(BoxCollider)).transform.SetParent(Scene.Asleep<EnterObjectManage>().transform, false);
             }, "Audio SceneAudioManage", "Sounds SoundPlayer AudioSource", "UI Talmenix.Alvedex.NewMainRoom.MainUIManage",
                "_rectTransform UnityEngine.UI.GridLayoutGroup", "Guide Talmenix.Alvedex.NewMainRoom.NewContentGuide",
-               "Animators Talmenix.Alvedex.NewMainRoom.AnimatorControl", "Pets Talmenix.Alvedex.NewMainRoom.RoomPetStateControl");
+               "Animators Talmenix.Alvedex.NewMainRoom.AnimatorControl", "Pets Talmenix.Alvedex.NewMainRoom.RoomPetStateControl",
+               "Clock Talmenix.Alvedex.NewMainRoom.ClockTimeControl");
             Player.Frames(3);
             var guide = NewContentGuide.Instance._guide;
             if (guide.activeSelf)
                 Pointer.Click(guide);
             Assert.True(Scene.Until(() => DataPrefs.mainStatus == MainStatus.none, 2f), "the room goes idle");
+            return room;
+        }
+
+        [Fact]
+        public void TheRoomOpensToTheMenuOfTheAgeAndAMenuClickTakesKikiToItsScene()
+        {
+            Room();
             var shown = MainUIManage.Instance._rectTransform.GetComponentsInChildren<Button>().Select(b => b.name).ToList();
             Assert.Equal(MainRoomData._isHighAge ? new[] { "游戏", "故事", "智慧岛", "视频" } : new[] { "游戏", "故事", "视频", "学习" }, shown);
 
             Player.Seconds(0.6f);
             Pointer.Click(GameObject.Find("视频"));
             Assert.True(Scene.Until(() => SceneManager.GetActiveScene().name == "loading", 5f), "Kiki goes to the video");
+            Assert.Equal("video", LoadingManager.nextSceneName);
+        }
+
+        [Fact]
+        public void TheRoomObjectsAnswerOnlyAnIdleRoomAndTheClockShowsTheTime()
+        {
+            var room = Room();
+            var clock = Object.FindObjectOfType<ClockTimeControl>();
+            Assert.Equal(30 * clock._realHour % 360, clock._hourTran.localEulerAngles.z, 1);
+            Assert.Equal(6 * clock._nowMinutes % 360, clock._minutesTran.localEulerAngles.z, 1);
+
+            room.EnterSceneState(MainStatus.telephoning);
+            Pointer.Click(GameObject.Find("电视"));
+            Player.Seconds(0.5f);
+            Assert.Equal("Main", SceneManager.GetActiveScene().name);
+            room.ExitSceneState();
+            Pointer.Click(GameObject.Find("奇奇"));
+            Assert.True(room._newKiKiControl.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName("点击"));
+            Pointer.Click(GameObject.Find("电视"));
+            Assert.True(Scene.Until(() => SceneManager.GetActiveScene().name == "loading", 3f), "Kiki goes to the TV");
             Assert.Equal("video", LoadingManager.nextSceneName);
         }
 
