@@ -119,5 +119,16 @@ namespace Talmenix.Tests
             Player.Frame();
             Assert.False(overlay);
         }
+
+        [Fact]
+        public void TheLinkMatchMusicStopsWhenTheGameCloses()
+        {
+            new GameObject("声音").AddComponent<Talmenix.Alvedex.RevolvingRestaurant.SoundResource>().EffectSoundList = new List<AudioClip> { AudioClip.Create("GS10BGM03", 44100, 1, 44100, false) };
+            var game = new GameObject("连连看").AddComponent<Talmenix.Alvedex.HappyStreet.Smallcloud.LinematchControl>();
+            Assert.Single(SoundManager.Main.SearchSound("GS10BGM03"));
+            game.gameObject.SetActive(false);
+            Player.Frame();
+            Assert.Empty(SoundManager.Main.SearchSound("GS10BGM03"));
+        }
     }
 }

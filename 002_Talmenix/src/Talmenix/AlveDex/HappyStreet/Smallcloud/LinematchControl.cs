@@ -50,7 +50,7 @@ namespace Talmenix.Alvedex.HappyStreet.Smallcloud {
             SoundManager.Main.PlayFromPrefab(SoundType.音效, "GS10BGM03").SetLoop(true);
         }
         private void OnDisable() {
-            SoundManager.Main.DestorySound("GS10BGM04");
+            SoundManager.Main.DestorySound("GS10BGM03");
         }
         //初始化点击
         void Init(bool isColor) {
@@ -329,7 +329,7 @@ namespace Talmenix.Alvedex.HappyStreet.Smallcloud {
             }
             if (currentTime == 0) {
                 GameOver(Gameresult.失败);
-                SoundManager.Main.DestorySound("GS10BGM04");
+                SoundManager.Main.DestorySound("GS10BGM03");
             }
         }
     }
