@@ -1,7 +1,7 @@
 // The start: does what the Unity player does when a scene holding the named behaviour is loaded, and no more.
 //   dotnet run --project play -- <BehaviourName> ["action" ...]    (an action "@FILE" reads one action a line)
 // Actions: make PATH [Component ...] | frames N | click NAME | drag NAME DX,DY | mouse X,Y | key K |
-//          call NAME.Method [args] | scene NAME
+//          call NAME.Method [args] | scene NAME | set NAME.field value
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -20,7 +20,7 @@ namespace Play
         {
             if (args.Length == 0)
             {
-                Console.WriteLine("usage: play <BehaviourName> [\"make PATH [Component ...]\" | \"frames N\" | \"click NAME\" | \"drag NAME DX,DY\" | \"mouse X,Y\" | \"key K\" | \"call NAME.Method [args]\" | \"scene NAME\" | @FILE ...]");
+                Console.WriteLine("usage: play <BehaviourName> [\"make PATH [Component ...]\" | \"frames N\" | \"click NAME\" | \"drag NAME DX,DY\" | \"mouse X,Y\" | \"key K\" | \"call NAME.Method [args]\" | \"scene NAME\" | \"set NAME.field value\" | @FILE ...]");
                 return 2;
             }
             var actions = new List<string>();
@@ -31,8 +31,11 @@ namespace Play
             }
             try
             {
-                Host.Start(args[0], actions.Where(a => Verb(a) == "make"));
-                var rest = actions.Where(a => Verb(a) != "make").ToList();
+                Host.Start(args[0], actions.Where(a => Verb(a) == "make"), b =>
+                {
+                    foreach (string a in actions.Where(a => Verb(a) == "set")) Host.Set(a);
+                });
+                var rest = actions.Where(a => Verb(a) != "make" && Verb(a) != "set").ToList();
                 if (rest.Count == 0) rest.Add("frames 90");
                 foreach (string a in rest) Host.Act(a);
             }
@@ -253,6 +256,25 @@ namespace Play
                 case "scene": UnityEngine.SceneManagement.SceneManager.LoadScene(w[1]); break;
                 default: throw new HostException("unknown action: " + action);
             }
+        }
+
+        /// <summary>set NAME.field value: an inspector value of the scene (NAME is an object's name or a component's class
+        /// name), put in before the scene wakes.</summary>
+        public static void Set(string action)
+        {
+            string[] w = action.Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
+            int dot = w.Length == 3 ? w[1].LastIndexOf('.') : -1;
+            if (dot < 0) throw new HostException("set needs NAME.field value");
+            string name = w[1].Substring(0, dot), field = w[1].Substring(dot + 1);
+            foreach (Component c in Player.RootObjects().SelectMany(r => r.GetComponentsInChildren<Component>(true)))
+            {
+                if (c.gameObject.name != name && c.GetType().Name != name && c.GetType().FullName != name) continue;
+                FieldInfo f = c.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+                if (f == null) continue;
+                f.SetValue(c, Convert(w[2], f.FieldType));
+                return;
+            }
+            throw new HostException("no field " + w[1]);
         }
 
         // call NAME.Method args: NAME is an object's name, or a component's class name
