@@ -123,6 +123,57 @@ namespace Talmenix.Tests
             Assert.Equal("video", LoadingManager.nextSceneName);
         }
 
+        [Fact]
+        public void KikiTalksEveryTenSecondsWhileTheRoomIsIdleAndThePetTakesHerToItsScene()
+        {
+            var room = Room();
+            var heard = new System.Collections.Generic.List<string>();
+            Player.Report += heard.Add;
+            try
+            {
+                Player.Seconds(10.5f);
+                Assert.Contains(heard, l => l.Contains("快来呀，我有好多小游戏等你一起玩！"));
+                room.EnterSceneState(MainStatus.telephoning);
+                heard.Clear();
+                Player.Seconds(25f);
+                Assert.DoesNotContain(heard, l => l.StartsWith("clip played"));
+            }
+            finally
+            {
+                Player.Report -= heard.Add;
+            }
+            room.ExitSceneState();
+            var pet = room.GetNowPet;
+            Pointer.Click(pet);
+            Assert.True(Scene.Until(() => SceneManager.GetActiveScene().name == "loading", 3f), "Kiki takes the pet to its scene");
+            Assert.Equal("pet", LoadingManager.nextSceneName);
+        }
+
+        [Fact]
+        public void ATapGrowsWhatIsTappedAndThePromptPulsesEveryCoolDownUntilStopped()
+        {
+            var room = new GameObject("客厅").AddComponent<MainRoomTouchControl>();
+            var lamp = new GameObject("台灯", typeof(BoxCollider));
+            lamp.transform.SetParent(room.transform);
+            Pointer.Click(lamp);
+            Player.Seconds(0.15f);
+            Assert.True(lamp.transform.localScale.x > 1.01f, "the tapped object grows");
+            Player.Seconds(0.5f);
+            Assert.Equal(1f, lamp.transform.localScale.x, 2);
+
+            var item = new GameObject("游戏").AddComponent<Talmenix.alvedex.Prompt.ItemPromptClick>();
+            item.ShowScalePrompt(true, 2f);
+            Player.Frame();
+            Player.Seconds(0.2f);
+            Assert.True(item.transform.localScale.x > 1.2f, "the first pulse comes at once");
+            Player.Seconds(1f);
+            Assert.Equal(1f, item.transform.localScale.x, 2);
+            Player.Seconds(0.9f);
+            Assert.True(item.transform.localScale.x > 1.05f, "the next pulse after the cool-down");
+            item.StopPrompt();
+            Assert.Equal(1f, item.transform.localScale.x);
+        }
+
         static string AgeCard(string age, string zodiac)
         {
             var card = Scene.Start<AddressManage>(() => Scene.Asleep<AddressManage>()._card.AddComponent<Animator>(),

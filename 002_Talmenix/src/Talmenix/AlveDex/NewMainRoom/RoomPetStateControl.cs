@@ -1,21 +1,17 @@
 using UnityEngine;
-using UnityEngine.EventSystems;
 
 namespace Talmenix.Alvedex.NewMainRoom
 {
     /// <summary>
-    /// 宠物状态: a tap on the room's pet plays its happy state.
+    /// 宠物状态: a pet that comes into the room starts in its idle state.
     /// </summary>
     public class RoomPetStateControl : Singleton<RoomPetStateControl>
     {
         public void InitPetStateEvent(GameObject pet)
         {
-            MyEventTriggerListener.Get(pet).onClick = (PointerEventData evenData) =>
-            {
-                Animator animator = pet.GetComponentInChildren<Animator>();
-                if (animator != null)
-                    animator.Play("开心");
-            };
+            Animator animator = pet.GetComponentInChildren<Animator>();
+            if (animator != null)
+                animator.Play("待机");
         }
     }
 }
