@@ -60,6 +60,41 @@ namespace Talmenix.Tests
         }
 
         [Fact]
+        public void SoundsAreFoundAndEndedByNameGroupAndKindAndTheRestaurantCameraFitsTheScreen()
+        {
+            var clip = AudioClip.Create("上菜", 44100, 1, 44100, false);
+            SoundManager.Main.PlaySound(SoundType.音效, clip, "上菜").SetID("厨房");
+            SoundManager.Main.PlaySound(SoundType.音效, clip, "上菜2").SetID("厨房");
+            SoundManager.Main.PlaySound(SoundType.人声, clip, "欢迎光临");
+            Assert.Equal(2, SoundManager.Main.SearchSound("上菜").Count);
+            Assert.Equal(2, SoundManager.Main.SearchSoundByType(SoundType.音效).Count);
+            SoundManager.Main.DestorySoundByID("厨房");
+            Assert.Empty(SoundManager.Main.SearchSoundByID("厨房"));
+            Assert.True(SoundManager.Main.IsPlayingSoundByType(SoundType.人声));
+            SoundManager.Main.DestorySoundByType(SoundType.人声);
+            Assert.False(SoundManager.Main.IsPlayingSoundByType(SoundType.人声));
+
+            int width = Screen.width, height = Screen.height;
+            Screen.SetResolution(1024, 768, false);
+            try
+            {
+                Camera main = null;
+                var fov = Scene.Start<ScaleCameraFOV>(() =>
+                {
+                    main = new GameObject("Main Camera").AddComponent<Camera>();
+                    main.tag = "MainCamera";
+                });
+                Assert.Equal(23f, main.fieldOfView);
+                Assert.Equal(new Vector3(1.83f, 6.06f, -7.49f), main.transform.position);
+                Assert.Equal(main.transform.position, fov.MaskCamera.transform.position);
+            }
+            finally
+            {
+                Screen.SetResolution(width, height, false);
+            }
+        }
+
+        [Fact]
         public void AnAnimalSaysOneLineAtATime()
         {
             var animal = new GameObject("刺猬").AddComponent<AnimalSelf>();
