@@ -130,5 +130,21 @@ namespace Talmenix.Tests
             Player.Frame();
             Assert.Empty(SoundManager.Main.SearchSound("GS10BGM03"));
         }
+
+        [Fact]
+        public void TheCloudMenuOpensOneGameAtATime()
+        {
+            var menu = Scene.Start<Talmenix.Alvedex.HappyStreet.Smallcloud.CloudGamecontrol>();
+            Player.Frame();
+            Pointer.Click(menu.Linematchbtn.gameObject);
+            var first = menu.CurrentGame;
+            Assert.Equal("Linematch(Clone)", first.name);
+            Pointer.Click(menu.puzzlechbtn.gameObject);
+            Player.Frame();
+            Assert.False(first);
+            Assert.Equal("Puzzle(Clone)", menu.CurrentGame.name);
+            Pointer.Click(menu.Makegingerteabtn.gameObject);
+            Assert.Equal("Makegingertea(Clone)", menu.CurrentGame.name);
+        }
     }
 }
