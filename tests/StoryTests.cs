@@ -146,5 +146,41 @@ namespace Talmenix.Tests
             Pointer.Click(menu.Makegingerteabtn.gameObject);
             Assert.Equal("Makegingertea(Clone)", menu.CurrentGame.name);
         }
+
+        [Fact]
+        public void TheSplitScreenOpensOnTheSecondPlacementAndTheDressTakesTheBodysBones()
+        {
+            var split = Scene.Start<DoubleCameraManage>("LeftRawImage RectTransform UnityEngine.UI.RawImage", "RightRawImage RectTransform UnityEngine.UI.RawImage");
+            split.UiCanvasRectTransform.sizeDelta = new Vector2(1200, 600);
+            split.UiCanvasRectTransform.gameObject.SetActive(false);
+            Player.Frame();
+            split.GetLeftCameraTrans();
+            Assert.False(split.UiCanvasRectTransform.gameObject.activeSelf);
+            split.GetRightCameraTrans();
+            Assert.True(split.UiCanvasRectTransform.gameObject.activeSelf);
+            var right = split.RightRawImage.rectTransform;
+            Assert.Equal(600f, right.sizeDelta.x);
+            Assert.Equal(new Vector2(900, 0), right.anchoredPosition);
+            split.Hide();
+            Player.Frame();
+            Assert.False(split.LeftCamera.gameObject.activeSelf);
+
+            var bear = new GameObject("熊");
+            var hip = new GameObject("hip").transform;
+            hip.SetParent(bear.transform);
+            var body = new GameObject("身体");
+            body.transform.SetParent(bear.transform);
+            var dress = new GameObject("冬衣");
+            var coat = new GameObject("外套").AddComponent<SkinnedMeshRenderer>();
+            coat.transform.SetParent(dress.transform);
+            coat.bones = new[] { new GameObject("hip").transform };
+            bear.SetActive(false);
+            var normal = bear.AddComponent<Talmenix.Alvedex.HappyStreet.Hibernation.NormalDress>();
+            typeof(Talmenix.Alvedex.HappyStreet.Hibernation.NormalDress).GetField("_hideBodyGameObject", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(normal, new[] { body });
+            typeof(Talmenix.Alvedex.HappyStreet.Hibernation.NormalDress).GetField("_dressTransform", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(normal, dress.transform);
+            bear.SetActive(true);
+            Assert.False(body.activeSelf);
+            Assert.Same(hip, bear.transform.Find("外套").GetComponent<SkinnedMeshRenderer>().bones[0]);
+        }
     }
 }
