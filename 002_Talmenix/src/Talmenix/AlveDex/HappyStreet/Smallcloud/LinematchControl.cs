@@ -50,7 +50,9 @@ namespace Talmenix.Alvedex.HappyStreet.Smallcloud {
             SoundManager.Main.PlayFromPrefab(SoundType.音效, "GS10BGM03").SetLoop(true);
         }
         private void OnDisable() {
+            // The music started in OnEnable, or the countdown music that replaces it at 10 s.
             SoundManager.Main.DestorySound("GS10BGM03");
+            SoundManager.Main.DestorySound("GS10BGM04");
         }
         //初始化点击
         void Init(bool isColor) {
@@ -329,7 +331,7 @@ namespace Talmenix.Alvedex.HappyStreet.Smallcloud {
             }
             if (currentTime == 0) {
                 GameOver(Gameresult.失败);
-                SoundManager.Main.DestorySound("GS10BGM03");
+                SoundManager.Main.DestorySound("GS10BGM04");
             }
         }
     }
