@@ -146,6 +146,7 @@ namespace Talmenix.Tests
         [InlineData("2000乘5005", "一千零一万")]
         [InlineData("6减9", "负三")]
         [InlineData("0减15", "负十五")]
+        [InlineData("加油，3乘4等于几", "十二")]
         public void SpokenSumsAreReadInChinese(string question, string answer)
         {
             Assert.Equal(answer, Calculator.Calc(question));

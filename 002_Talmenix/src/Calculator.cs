@@ -29,13 +29,13 @@ public class Calculator
         int num1 = int.Parse(m2[0].Value);
         int num2 = int.Parse(m2[1].Value);
         int num3;
-        // The operator is checked in the whole message, with addition first. Anything else
+        // The operator is taken from the matched sum, with addition first. Anything else
         // multiplies, so "6减2" gives 4.
-        if (message.Contains("加") || message.Contains("+"))
+        if (m1.Value.Contains("加") || m1.Value.Contains("+"))
         {
             num3 = num1 + num2;
         }
-        else if (message.Contains("减") || message.Contains("-"))
+        else if (m1.Value.Contains("减") || m1.Value.Contains("-"))
         {
             num3 = num1 - num2;
         }
