@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using UnityEngine.StandIn;
 using UnityEngine.UI;
@@ -81,6 +82,17 @@ namespace Talmenix.Tests
             DataPrefs.mainStatus = MainStatus.none;
             Player.Report -= logs.Add;
             Assert.Contains(logs, l => l.Contains("45点击视频开关"));
+        }
+
+        [Fact]
+        public void ASoundWhoseNameIsNotItsClipsIsAddedOncePerCall()
+        {
+            var clip = AudioClip.Create("叮", 44100, 1, 44100, false);
+            SoundController.PlaySound(clip, "提示音", 0);
+            SoundController.PlaySound(clip, "提示音", 0);
+            var sources = GameObject.FindObjectsOfType<AudioSource>().Where(a => a.clip == clip).ToArray();
+            Assert.Equal(2, sources.Length);
+            Assert.All(sources, a => Assert.True(a.isPlaying));
         }
     }
 }

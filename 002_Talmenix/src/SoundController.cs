@@ -322,6 +322,7 @@ public class SoundController : MonoBehaviour {
 				// Removed 0.5 s after the delay plus the length. When no source existed, the
 				// margin below is 1 s.
 				Destroy(source,clips.length + time + 0.5f);
+				return;
 			}
 		}
 		if(soundObject.GetComponents<AudioSource>().Length == 0){
