@@ -94,5 +94,28 @@ namespace Talmenix.Tests
             Assert.Equal(2, sources.Length);
             Assert.All(sources, a => Assert.True(a.isPlaying));
         }
+
+        [Fact]
+        public void ThePenLeavesALineWhereThePathMovesIt()
+        {
+            var path = new GameObject("笔画").AddComponent<WriteWordPath>();
+            path.Paths = new System.Collections.Generic.List<RectTransform> { new GameObject("起点", typeof(RectTransform)).GetComponent<RectTransform>() };
+            path.Line = new GameObject("线", typeof(RectTransform));
+            path.Line.transform.SetParent(path.transform);
+            path.Line.AddComponent<AutoCustomLineMeshRenderer>();
+            path.Line.SetActive(false);
+            AutoCustomLineMeshRenderer.mesh.Clear();
+            path.Init();
+            Player.Frame();
+            path.DrawPathLine(new Vector3(10, 0, 0));
+            Player.Frame();
+            Assert.Empty(AutoCustomLineMeshRenderer.mesh);
+            path.DrawPathLine(new Vector3(40, 0, 0));
+            Player.Frame();
+            path.DrawPathLine(new Vector3(80, 0, 0));
+            Player.Frame();
+            Assert.Equal(2, AutoCustomLineMeshRenderer.mesh.Count);
+            Assert.Equal(new Vector3(80, 15, 0), AutoCustomLineMeshRenderer.mesh[1].GetComponent<MeshFilter>().mesh.vertices[2]);
+        }
     }
 }

@@ -69,6 +69,11 @@ public class WriteWordSystem : MonoBehaviour
 
                 yield return new WaitForSeconds(0.1f);
             }
+            else
+            {
+                // Later steps have no hint; the loop waits a frame instead of spinning.
+                yield return null;
+            }
         }
     }
 
