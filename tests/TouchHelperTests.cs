@@ -1,0 +1,84 @@
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.StandIn;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Talmenix.Tests
+{
+    /// <summary>The swim ring's tap, the drag relay and the position tween.</summary>
+    public class TouchHelperTests
+    {
+        public TouchHelperTests()
+        {
+            Player.Reset();
+        }
+
+        class ParentDrag : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDragHandler
+        {
+            public int drags;
+            public void OnBeginDrag(PointerEventData eventData) { drags++; }
+            public void OnDrag(PointerEventData eventData) { drags++; }
+            public void OnEndDrag(PointerEventData eventData) { drags++; }
+        }
+
+        [Fact]
+        public void TheSwimRingPlaysOnATapAndRestsThreeSeconds()
+        {
+            new GameObject("Main Camera").AddComponent<Camera>().transform.position = new Vector3(0, 0, -10);
+            var ring = new GameObject("游泳圈", typeof(BoxCollider), typeof(Animator));
+            var particle = new GameObject("水花").AddComponent<ParticleSystem>();
+            ring.SetActive(false);
+            ring.AddComponent<ClickYouYongQuanSelete>().particle = particle;
+            ring.SetActive(true);
+            Player.Frame();
+            Scene.Tap(Vector3.zero);
+            Assert.True(particle.isPlaying);
+            particle.Stop();
+            Scene.Tap(Vector3.zero);
+            Assert.False(particle.isPlaying);
+            Player.Seconds(3f);
+            Scene.Tap(Vector3.zero);
+            Assert.True(particle.isPlaying);
+        }
+
+        [Fact]
+        public void ADragIsHandedToTheParentAndItsEventsWhileTheButtonRests()
+        {
+            var parent = new GameObject("列表", typeof(RectTransform)).AddComponent<ParentDrag>();
+            var item = new GameObject("项", typeof(RectTransform), typeof(Image), typeof(Button));
+            item.transform.SetParent(parent.transform, false);
+            var trigger = item.AddComponent<DragEventTrigger>();
+            trigger.onBeginDrag = new DragEventTrigger.DragEvent();
+            trigger.onDrag = new DragEventTrigger.DragEvent();
+            trigger.onEndDrag = new DragEventTrigger.DragEvent();
+            int ends = 0;
+            bool interactableWhileDragging = true;
+            trigger.onDrag.AddListener(e => interactableWhileDragging = item.GetComponent<Button>().interactable);
+            trigger.onEndDrag.AddListener(e => ends++);
+            Player.Frame();
+            Pointer.Drag(item, new Vector2(50, 0), 5, Player.Frame);
+            Assert.Equal(7, parent.drags);
+            Assert.False(interactableWhileDragging);
+            Assert.Equal(1, ends);
+            Assert.True(item.GetComponent<Button>().interactable);
+        }
+
+        [Fact]
+        public void AnObjectTweensToItsTargetAndThenLetsGo()
+        {
+            var ball = new GameObject("球");
+            var tween = ball.AddComponent<PositionAnimation>();
+            tween.StartAnimating(new Vector3(10, 0, 0), 1f, PositionAnimation.AnimationType.Linear);
+            Player.Seconds(0.5f);
+            Assert.Equal(5f, ball.transform.position.x, 0);
+            Player.Seconds(0.6f);
+            Assert.Equal(10f, ball.transform.position.x);
+            Assert.Null(ball.GetComponent<PositionAnimation>());
+
+            ball.AddComponent<PositionAnimation>().StartAnimating(Vector3.zero, 1f, PositionAnimation.AnimationType.CubicEaseOut);
+            Player.Seconds(0.5f);
+            Assert.True(ball.transform.position.x < 2f, "ease-out covers most of the way in the first half");
+        }
+    }
+}
