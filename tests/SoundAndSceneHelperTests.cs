@@ -79,5 +79,45 @@ namespace Talmenix.Tests
             Assert.Equal(MainStatus.none, EnumEx.GetEnumName<MainStatus>("none"));
             Assert.Equal(default(MainStatus), EnumEx.GetEnumName<MainStatus>("没有的"));
         }
+
+        [Fact]
+        public void TheLoadingSceneGoesOnToTheNextSceneOrElseToPainting()
+        {
+            LoadingManager.nextSceneName = "唐诗";
+            Scene.Start<LoadingManager>();
+            Player.Frame();
+            Assert.Equal("唐诗", SceneManager.GetActiveScene().name);
+            LoadingManager.nextSceneName = string.Empty;
+            Scene.Start<LoadingManager>();
+            Player.Frame();
+            Assert.Equal("paintloading", SceneManager.GetActiveScene().name);
+        }
+
+        [Fact]
+        public void ThePipeRunsThroughCirclesAroundItsCurve()
+        {
+            var circle = Scene.Start<CalculateCircle>();
+            Player.Frame();
+            var point = circle.CacluatePoint(Vector3.up, new Vector3(1, 2, 3), 3, 1f);
+            Assert.Equal(3f, Vector3.Distance(point, new Vector3(1, 2, 3)), 3);
+            Assert.Equal(2f, point.y, 3);
+
+            var pipe = new GameObject("管子", typeof(MeshFilter));
+            pipe.SetActive(false);
+            var rotate = pipe.AddComponent<MROTATENew>();
+            rotate.starObject = new GameObject("起点");
+            rotate.endObject = new GameObject("终点");
+            rotate.endObject.transform.position = new Vector3(10, 0, 0);
+            rotate.BeizerControllerObject = new GameObject("控制点");
+            rotate.BeizerControllerObject.transform.position = new Vector3(5, 5, 0);
+            rotate.CenterObject = new GameObject("中心");
+            rotate.circleStep = 20;
+            pipe.SetActive(true);
+            Player.Frame();
+            var mesh = pipe.GetComponent<MeshFilter>().sharedMesh;
+            // A ring of 31 points around each of the 19 steps between the 20 points of the curve.
+            Assert.Equal(19 * 31, mesh.vertices.Length);
+            Assert.Equal(0.3f, Vector3.Distance(mesh.vertices[0], mesh.vertices[15]) / 2, 2);
+        }
     }
 }
