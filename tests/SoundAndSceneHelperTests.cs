@@ -119,5 +119,21 @@ namespace Talmenix.Tests
             Assert.Equal(19 * 31, mesh.vertices.Length);
             Assert.Equal(0.3f, Vector3.Distance(mesh.vertices[0], mesh.vertices[15]) / 2, 2);
         }
+
+        [Fact]
+        public void TheXmlModelsReadTheirAttributesWrappersAndText()
+        {
+            var item = Talmenix.Alvedex.Utility.DeserializeXml<AnimationItem>(System.Text.Encoding.UTF8.GetBytes(
+                "<AnimationItem name=\"挥手\" interact=\"true\"><Audio><string>你好</string><string>再见</string></Audio><SoundResPath>声音/挥手</SoundResPath></AnimationItem>"));
+            Assert.Equal("挥手", item.ToString());
+            Assert.True(item.isInteract);
+            Assert.False(item.isNeedSpace);
+            Assert.Equal(new[] { "你好", "再见" }, item.audios);
+
+            var lyrics = Talmenix.Alvedex.Utility.DeserializeXml<LyricBundle>(System.Text.Encoding.UTF8.GetBytes(
+                "<LyricBundle><Simplified><Lyric startTime=\"0.5\" endTime=\"2\">床前明月光</Lyric></Simplified><Traditional><Lyric startTime=\"0.5\" endTime=\"2\">床前明月光</Lyric></Traditional></LyricBundle>"));
+            Assert.Equal("床前明月光", lyrics.simplifiedLyric[0].text);
+            Assert.Equal(2f, lyrics.traditionalLyric[0].endTime);
+        }
     }
 }
