@@ -29,6 +29,8 @@ namespace Talmenix.Tests
                 table.lunchTypes = new List<GameObject> { Resources.Load<GameObject>("米饭"), Resources.Load<GameObject>("青菜") };
                 table.beiziMaterialObject.AddComponent<MeshRenderer>().materials = new[] { new Material(Shader.Find("Standard")), new Material(Shader.Find("Standard")) };
                 table._pzfg.AddComponent<ParticleSystem>();
+                table.beizi.AddComponent<Animator>();
+                new GameObject("Main Camera").AddComponent<Camera>().transform.position = new Vector3(0, 0, -10);
             }, "BGM AudioSource", "Scripts AudioSource", "FoodContainer", "DishContainer", "MouthPosition", "tableSpeech CommonSpeechListener.SpeechListenerBase", "Voices SceneAudioManage");
         }
 
@@ -50,6 +52,30 @@ namespace Talmenix.Tests
             Assert.False(speech.isListening);
             Assert.True(Scene.Until(() => SceneManager.GetActiveScene().name == "loading", 5f), "back to the main room");
             Assert.Equal("新主场景", LoadingManager.nextSceneName);
+        }
+
+        [Fact]
+        public void AFoodDroppedAtTheOpenMouthIsEatenAndOneDroppedElsewhereGoesBack()
+        {
+            Table();
+            Player.Seconds(3f);
+            var container = GameObject.Find("FoodContainer").transform;
+            var food = container.GetChild(0).gameObject;
+            var other = container.GetChild(1).gameObject;
+            var mouth = Camera.main.WorldToScreenPoint(GameObject.Find("MouthPosition").transform.position);
+
+            Vector3 home = other.transform.position;
+            Input.SetTouches(new Touch { position = Camera.main.WorldToScreenPoint(home + new Vector3(3, 0, 0)) });
+            Pointer.Drag(other, new Vector2(10, 0), 3, Player.Frame);
+            Player.Seconds(0.5f);
+            Assert.Equal(home, other.transform.position);
+
+            Input.SetTouches(new Touch { position = mouth });
+            Pointer.Drag(food, new Vector2(10, 0), 3, Player.Frame);
+            Input.SetTouches();
+            Player.Seconds(0.5f);
+            Assert.False(food);
+            Assert.True(other);
         }
     }
 }
