@@ -16,7 +16,7 @@ namespace Talmenix.Tests
             Player.Reset();
         }
 
-        static GameManager Table()
+        static GameManager Table(GameObject surprise = null)
         {
             return Scene.Start<GameManager>(() =>
             {
@@ -24,7 +24,7 @@ namespace Talmenix.Tests
                 table.positions = new List<Transform> { new GameObject("盘子1").transform, new GameObject("盘子2").transform, new GameObject("盘子3").transform };
                 table.positions[1].position = new Vector3(1, 0, 0);
                 table.positions[2].position = new Vector3(2, 0, 0);
-                table.surpiseTypes = new List<GameObject> { Resources.Load<GameObject>("惊喜蛋糕") };
+                table.surpiseTypes = new List<GameObject> { surprise ?? Resources.Load<GameObject>("惊喜蛋糕") };
                 table.breakFastTypes = new List<GameObject> { Resources.Load<GameObject>("包子"), Resources.Load<GameObject>("鸡蛋") };
                 table.lunchTypes = new List<GameObject> { Resources.Load<GameObject>("米饭"), Resources.Load<GameObject>("青菜") };
                 table.beiziMaterialObject.AddComponent<MeshRenderer>().materials = new[] { new Material(Shader.Find("Standard")), new Material(Shader.Find("Standard")) };
@@ -76,6 +76,22 @@ namespace Talmenix.Tests
             Player.Seconds(0.5f);
             Assert.False(food);
             Assert.True(other);
+        }
+
+        [Fact]
+        public void AChilliEatenBringsItsHotEffects()
+        {
+            var plate = Resources.Load<GameObject>("辣椒盘");
+            if (plate.transform.childCount == 0)
+                new GameObject("辣椒").transform.SetParent(plate.transform);
+            var table = Table(plate);
+            Player.Seconds(3f);
+            var chilli = GameObject.Find("辣椒");
+            Input.SetTouches(new Touch { position = Camera.main.WorldToScreenPoint(GameObject.Find("MouthPosition").transform.position) });
+            Pointer.Drag(chilli, new Vector2(10, 0), 3, Player.Frame);
+            Input.SetTouches();
+            Assert.NotNull(GameObject.Find(table.LJTXZBMH.name + "(Clone)"));
+            Assert.NotNull(GameObject.Find(table.LJTXTSMY.name + "(Clone)"));
         }
     }
 }
