@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.StandIn;
@@ -79,6 +80,30 @@ namespace Talmenix.Tests
             ball.AddComponent<PositionAnimation>().StartAnimating(Vector3.zero, 1f, PositionAnimation.AnimationType.CubicEaseOut);
             Player.Seconds(0.5f);
             Assert.True(ball.transform.position.x < 2f, "ease-out covers most of the way in the first half");
+        }
+
+        [Fact]
+        public void TheCarvingPaintsOnlyTheSolidPartAndTellsWhenMostOfItIsDone()
+        {
+            var texture = new Texture2D(16, 16);
+            texture.SetPixels(Enumerable.Range(0, 256).Select(i => i % 16 < 8 ? new Color(0, 0, 0, 1) : new Color(0, 0, 0, 0)).ToArray());
+            var board = new GameObject("Quad", typeof(MeshFilter), typeof(MeshRenderer));
+            board.GetComponent<MeshRenderer>().material = new Material(Shader.Find("Standard")) { mainTexture = texture };
+            var carve = board.AddComponent<TestPaint>();
+            var logs = new System.Collections.Generic.List<string>();
+            Debug.Logged += (text, type) => logs.Add(text);
+            Player.Frame();
+            Assert.Contains("颜色个数128", logs);
+            Assert.True(carve.CanDraw(new Vector2(3, 3)));
+            Assert.False(carve.CanDraw(new Vector2(12, 3)));
+
+            carve.Paint(new Vector2(0, 8), new Vector2(15, 8), Color.white, 2, Color.clear);
+            Assert.Equal(Color.white, carve._mainTex.GetPixel(4, 8));
+            Assert.Equal(0f, carve._mainTex.GetPixel(12, 8).a);
+            Assert.DoesNotContain(logs, l => l.StartsWith("你已经刻好啦"));
+            for (int y = 0; y < 16; y += 3)
+                carve.Paint(new Vector2(0, y), new Vector2(7, y), Color.white, 2, Color.clear);
+            Assert.Contains(logs, l => l.StartsWith("你已经刻好啦"));
         }
     }
 }
