@@ -93,5 +93,25 @@ namespace Talmenix.Tests
             Assert.NotNull(GameObject.Find(table.LJTXZBMH.name + "(Clone)"));
             Assert.NotNull(GameObject.Find(table.LJTXTSMY.name + "(Clone)"));
         }
+
+        [Fact]
+        public void WhenEverythingIsEatenTheTableListensForTheReply()
+        {
+            var table = Table();
+            Player.Seconds(3f);
+            var mouth = Camera.main.WorldToScreenPoint(GameObject.Find("MouthPosition").transform.position);
+            var foods = GameObject.Find("FoodContainer").transform.Cast<Transform>().Select(t => t.gameObject).Append(table.beizi).ToList();
+            foreach (var food in foods)
+            {
+                Input.SetTouches(new Touch { position = mouth });
+                Pointer.Drag(food, new Vector2(10, 0), 3, Player.Frame);
+                Input.SetTouches();
+                Player.Seconds(7f);
+            }
+            // The scene's animator controller goes to EndSpake once END is set.
+            Assert.True(table.animator.GetBool("END"));
+            table.animator.Play("EndSpake");
+            Assert.True(Scene.Until(() => table.tableSpeech.isListening, 15f), "the table listens once all is eaten");
+        }
     }
 }
