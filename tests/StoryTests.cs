@@ -182,5 +182,31 @@ namespace Talmenix.Tests
             Assert.False(body.activeSelf);
             Assert.Same(hip, bear.transform.Find("外套").GetComponent<SkinnedMeshRenderer>().bones[0]);
         }
+
+        [Fact]
+        public void AnEffectShowsWhileAnNpcIsInItsStateAndGoesWhenItLeaves()
+        {
+            var plots = Scene.Start<PlotRoleController>();
+            var npc = new GameObject("妙妙", typeof(Animator)).AddComponent<AinmationPlayer>();
+            npc.AnimCom.AddBehaviour(ScriptableObject.CreateInstance<AnimationStateMachine>());
+            plots.Npcs.Add(npc.gameObject);
+            var sparkle = new GameObject("星星");
+            sparkle.SetActive(false);
+            var holder = new GameObject("特效");
+            holder.SetActive(false);
+            var effect = holder.AddComponent<AnimatorEffect>();
+            effect.EffectGameObject = sparkle;
+            effect.StartNpcAni = new NpcAni { CurType = NpcType.妙妙, AniName = "跳舞", IsEnter = true };
+            effect.EndNpcAni = new NpcAni { CurType = NpcType.妙妙, AniName = "跳舞", IsEnter = false };
+            holder.SetActive(true);
+            Player.Frame();
+
+            npc.AnimCom.Play("挥手");
+            Assert.False(sparkle.activeSelf);
+            npc.AnimCom.Play("跳舞");
+            Assert.True(sparkle.activeSelf);
+            npc.AnimCom.Play("待机");
+            Assert.False(sparkle.activeSelf);
+        }
     }
 }
