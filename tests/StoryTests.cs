@@ -208,5 +208,34 @@ namespace Talmenix.Tests
             npc.AnimCom.Play("待机");
             Assert.False(sparkle.activeSelf);
         }
+
+        [Fact]
+        public void TwelveMatchedPiecesBringTheAppearanceChoiceAndTheRightOneEndsThePuzzle()
+        {
+            var puzzle = Scene.Start<Talmenix.Alvedex.HappyStreet.Smallcloud.PuzzleControl>(() =>
+            {
+                var game = Scene.Asleep<Talmenix.Alvedex.HappyStreet.Smallcloud.PuzzleControl>();
+                var slots = new GameObject("栏");
+                game.pieceUIPos.Add(new GameObject("位置").transform);
+                game.pieceUIPos[0].SetParent(slots.transform);
+                game._DMWmodel.AddComponent<Animator>().runtimeAnimatorController = new RuntimeAnimatorController();
+                game.pieceUIfram.gameObject.AddComponent<RectTransform>();
+            });
+            Player.Frame();
+            puzzle.AppearanceUI.SetActive(false);
+            puzzle._DMWmodel.SetActive(false);
+            for (int i = 0; i < 11; i++)
+                puzzle.UpdateShowPiece(null, new GameObject("碎片" + i).transform);
+            Player.Seconds(1f);
+            Assert.False(puzzle.AppearanceUI.activeSelf);
+            puzzle.UpdateShowPiece(null, new GameObject("碎片11").transform);
+            Player.Seconds(1f);
+            Assert.True(puzzle.AppearanceUI.activeSelf);
+
+            puzzle.ShowDMWappearance();
+            Assert.False(puzzle._canDrag);
+            Player.Seconds(3.5f);
+            Assert.True(puzzle._DMWmodel.activeSelf);
+        }
     }
 }
