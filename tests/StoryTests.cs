@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Collections.Generic;
 using Talmenix.Alvedex.HappyStreet;
 using UnityEngine;
@@ -236,6 +237,28 @@ namespace Talmenix.Tests
             Assert.False(puzzle._canDrag);
             Player.Seconds(3.5f);
             Assert.True(puzzle._DMWmodel.activeSelf);
+        }
+
+        [Fact]
+        public void LinkMatchTurnsToTheCountdownMusicAtTenSecondsAndIsLostAtTheEndOfItsTwoMinutes()
+        {
+            var game = Scene.Start<Talmenix.Alvedex.HappyStreet.Smallcloud.LinematchControl>(() =>
+                {
+                    Scene.Asleep<Talmenix.Alvedex.HappyStreet.Smallcloud.LinematchControl>()._cloudObj.AddComponent<Animator>();
+                    var sounds = new GameObject("声音").AddComponent<Talmenix.Alvedex.RevolvingRestaurant.SoundResource>();
+                    sounds.EffectSoundList = new[] { "GS10BGM03", "GS10BGM04", "GS10BGM06", "GS1003009" }.Select(n => AudioClip.Create(n, 44100, 1, 44100, false)).ToList();
+                    sounds.PersonSoundList = new List<AudioClip> { AudioClip.Create("GS10016", 44100, 1, 44100, false) };
+                },
+                "Level Talmenix.Alvedex.HappyStreet.Smallcloud.LevelControl", "Interfere Talmenix.Alvedex.HappyStreet.Smallcloud.InterfereCotrol");
+            Player.Frame();
+            game.ShowGuide(2, false);
+            Player.Seconds(105f);
+            Assert.True(Scene.Until(() => SoundManager.Main.SearchSound("GS10BGM04").Count == 1, 15f), "the countdown music at ten seconds left");
+            Assert.Empty(SoundManager.Main.SearchSound("GS10BGM03"));
+            Assert.NotEqual(Talmenix.Alvedex.HappyStreet.Smallcloud.Gameresult.失败, game._gameResult);
+            Assert.True(Scene.Until(() => game._gameResult == Talmenix.Alvedex.HappyStreet.Smallcloud.Gameresult.失败, 15f), "lost when the time is up");
+            Assert.True(game._qiqi_Dmw.activeSelf);
+            Assert.Empty(SoundManager.Main.SearchSound("GS10BGM04"));
         }
     }
 }
