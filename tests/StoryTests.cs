@@ -260,5 +260,49 @@ namespace Talmenix.Tests
             Assert.True(game._qiqi_Dmw.activeSelf);
             Assert.Empty(SoundManager.Main.SearchSound("GS10BGM04"));
         }
+
+        static GameObject Electrode(string name, Vector3 at, int color, Talmenix.Alvedex.HappyStreet.Smallcloud.electrodeType electrode)
+        {
+            var pole = new GameObject(name, typeof(BoxCollider));
+            pole.transform.position = at;
+            new GameObject("光圈").transform.SetParent(pole.transform);
+            var nature = pole.AddComponent<Talmenix.Alvedex.HappyStreet.Smallcloud.ElectricNatrue>();
+            nature._selfColor = (Talmenix.Alvedex.HappyStreet.Smallcloud.EleColorType)color;
+            nature._selfElectrode = electrode;
+            return pole;
+        }
+
+        [Fact]
+        public void LinkMatchCancelsOppositePolesOfOneColourOnly()
+        {
+            var game = Scene.Start<Talmenix.Alvedex.HappyStreet.Smallcloud.LinematchControl>(() =>
+                {
+                    var sounds = new GameObject("声音").AddComponent<Talmenix.Alvedex.RevolvingRestaurant.SoundResource>();
+                    sounds.EffectSoundList = new List<AudioClip>();
+                    sounds.PersonSoundList = new List<AudioClip>();
+                    new GameObject("Main Camera").AddComponent<Camera>().transform.position = new Vector3(0, 0, -10);
+                },
+                "Level Talmenix.Alvedex.HappyStreet.Smallcloud.LevelControl", "Interfere Talmenix.Alvedex.HappyStreet.Smallcloud.InterfereCotrol",
+                "Line Talmenix.Alvedex.HappyStreet.Smallcloud.ElectricLine", "_electricLine1 LineRenderer", "_electricLine2 LineRenderer", "_mindleLine LineRenderer");
+            var plus = Electrode("蓝正极", new Vector3(-2, 0, 0), 0, Talmenix.Alvedex.HappyStreet.Smallcloud.electrodeType.Positive);
+            var minus = Electrode("蓝负极", new Vector3(2, 0, 0), 0, Talmenix.Alvedex.HappyStreet.Smallcloud.electrodeType.Negative);
+            var red = Electrode("红负极", new Vector3(0, 2, 0), 1, Talmenix.Alvedex.HappyStreet.Smallcloud.electrodeType.Negative);
+            var level = Talmenix.Alvedex.HappyStreet.Smallcloud.LevelControl.Instance;
+            level.ElectronicsList.AddRange(new[] { plus, minus, red, Electrode("红正极", new Vector3(0, -2, 0), 1, Talmenix.Alvedex.HappyStreet.Smallcloud.electrodeType.Positive) });
+            Player.Frame();
+
+            Scene.Tap(plus.transform.position);
+            Scene.Tap(red.transform.position);
+            Player.Seconds(0.5f);
+            Assert.True(plus && red);
+            Assert.Null(game.firstClickObj);
+
+            Scene.Tap(plus.transform.position);
+            Scene.Tap(minus.transform.position);
+            Player.Seconds(0.5f);
+            Assert.False(plus);
+            Assert.False(minus);
+            Assert.Equal(2, level.ElectronicsList.Count);
+        }
     }
 }

@@ -311,7 +311,7 @@ namespace UnityEngine
     }
     public class LineRenderer : Renderer
     {
-        Vector3[] points = new Vector3[0];
+        Vector3[] points = new Vector3[2];   // a new line renderer has two points, as the engine's
         public bool useWorldSpace = true, loop;
         public float startWidth = 1f, endWidth = 1f, widthMultiplier = 1f;
         public Color startColor = Color.white, endColor = Color.white;
