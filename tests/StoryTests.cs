@@ -304,5 +304,29 @@ namespace Talmenix.Tests
             Assert.False(minus);
             Assert.Equal(2, level.ElectronicsList.Count);
         }
+
+        [Fact]
+        public void EachLinkMatchLevelLaysOutItsPairsAndPassingTheThirdWins()
+        {
+            var game = Scene.Start<Talmenix.Alvedex.HappyStreet.Smallcloud.LinematchControl>(() =>
+                {
+                    var sounds = new GameObject("声音").AddComponent<Talmenix.Alvedex.RevolvingRestaurant.SoundResource>();
+                    sounds.EffectSoundList = new List<AudioClip>();
+                    sounds.PersonSoundList = new List<AudioClip>();
+                    Scene.Asleep<Talmenix.Alvedex.HappyStreet.Smallcloud.LinematchControl>()._cloudObj.AddComponent<Animator>();
+                },
+                "Level Talmenix.Alvedex.HappyStreet.Smallcloud.LevelControl", "电子原始位置", "Interfere Talmenix.Alvedex.HappyStreet.Smallcloud.InterfereCotrol");
+            Player.Frame();
+            var level = Talmenix.Alvedex.HappyStreet.Smallcloud.LevelControl.Instance;
+            game._BlackMask.SetActive(false);
+            level.UpdateLevel(3);
+            Assert.Equal(14, level.ElectronicsList.Count);
+            level.UpdateLevel(4);
+            Player.Seconds(0.5f);
+            Assert.False(game._BlackMask.activeSelf);
+            Player.Seconds(0.5f);
+            Assert.True(game._BlackMask.activeSelf);
+            Assert.Equal(Talmenix.Alvedex.HappyStreet.Smallcloud.Gameresult.成功, game._gameResult);
+        }
     }
 }
