@@ -266,6 +266,10 @@ namespace Talmenix.Tests
             var pole = new GameObject(name, typeof(BoxCollider));
             pole.transform.position = at;
             new GameObject("光圈").transform.SetParent(pole.transform);
+            new GameObject("冰块", typeof(MeshFilter), typeof(MeshRenderer)).transform.SetParent(pole.transform);
+            new GameObject("冰冻球破碎效果").transform.SetParent(pole.transform);
+            new GameObject("冰渣碎裂的效果").transform.SetParent(pole.transform);
+            pole.transform.GetChild(1).gameObject.SetActive(false);
             var nature = pole.AddComponent<Talmenix.Alvedex.HappyStreet.Smallcloud.ElectricNatrue>();
             nature._selfColor = (Talmenix.Alvedex.HappyStreet.Smallcloud.EleColorType)color;
             nature._selfElectrode = electrode;
@@ -327,6 +331,42 @@ namespace Talmenix.Tests
             Player.Seconds(0.5f);
             Assert.True(game._BlackMask.activeSelf);
             Assert.Equal(Talmenix.Alvedex.HappyStreet.Smallcloud.Gameresult.成功, game._gameResult);
+        }
+
+        [Fact]
+        public void AFreezeIsTappedAwayPieceByPieceAndAGaleMovesThePiecesThenPasses()
+        {
+            var game = Scene.Start<Talmenix.Alvedex.HappyStreet.Smallcloud.LinematchControl>(() =>
+                {
+                    var sounds = new GameObject("声音").AddComponent<Talmenix.Alvedex.RevolvingRestaurant.SoundResource>();
+                    sounds.EffectSoundList = new List<AudioClip>();
+                    sounds.PersonSoundList = new List<AudioClip>();
+                    new GameObject("Main Camera").AddComponent<Camera>().transform.position = new Vector3(0, 0, -10);
+                },
+                "Level Talmenix.Alvedex.HappyStreet.Smallcloud.LevelControl", "Interfere Talmenix.Alvedex.HappyStreet.Smallcloud.InterfereCotrol");
+            var plus = Electrode("蓝正极", new Vector3(-2, 0, 0), 0, Talmenix.Alvedex.HappyStreet.Smallcloud.electrodeType.Positive);
+            var minus = Electrode("蓝负极", new Vector3(2, 0, 0), 0, Talmenix.Alvedex.HappyStreet.Smallcloud.electrodeType.Negative);
+            var level = Talmenix.Alvedex.HappyStreet.Smallcloud.LevelControl.Instance;
+            level.ElectronicsList.AddRange(new[] { plus, minus });
+            Player.Frame();
+            var interfere = Talmenix.Alvedex.HappyStreet.Smallcloud.InterfereCotrol.Instance;
+
+            interfere.PruduceInterfere(Talmenix.Alvedex.HappyStreet.Smallcloud.InterfereType.冰封);
+            Player.Seconds(0.4f);
+            Assert.True(plus.transform.GetChild(1).gameObject.activeSelf, "the pieces are iced");
+            Scene.Tap(plus.transform.position);
+            Assert.Equal(Talmenix.Alvedex.HappyStreet.Smallcloud.FrozenState.Semifrozen, plus.GetComponent<Talmenix.Alvedex.HappyStreet.Smallcloud.ElectricNatrue>()._selfFroze);
+            Scene.Tap(plus.transform.position);
+            Assert.False(plus.transform.GetChild(1).gameObject.activeSelf);
+            Assert.Equal(1, game._ThawNumber);
+
+            level.ResetposPoint = new[] { new GameObject("槽1").transform, new GameObject("槽2").transform };
+            level.ResetposPoint[1].position = new Vector3(0, 3, 0);
+            interfere.PruduceInterfere(Talmenix.Alvedex.HappyStreet.Smallcloud.InterfereType.位置重排);
+            Player.Seconds(2.1f);
+            Assert.Equal(new Vector3(0, 3, 0), minus.transform.position);
+            Player.Seconds(0.5f);
+            Assert.Equal(Talmenix.Alvedex.HappyStreet.Smallcloud.InterfereType.正常, game._currentGamestate);
         }
     }
 }
