@@ -368,5 +368,45 @@ namespace Talmenix.Tests
             Player.Seconds(0.5f);
             Assert.Equal(Talmenix.Alvedex.HappyStreet.Smallcloud.InterfereType.正常, game._currentGamestate);
         }
+
+        [Fact]
+        public void TheSandIsWipedAwayByDraggingAcrossIt()
+        {
+            var game = Scene.Start<Talmenix.Alvedex.HappyStreet.Smallcloud.LinematchControl>(() =>
+                {
+                    var sounds = new GameObject("声音").AddComponent<Talmenix.Alvedex.RevolvingRestaurant.SoundResource>();
+                    sounds.EffectSoundList = new List<AudioClip>();
+                    sounds.PersonSoundList = new List<AudioClip>();
+                    var sand = Scene.Asleep<Talmenix.Alvedex.HappyStreet.Smallcloud.InterfereCotrol>();
+                    sand.sandObject.AddComponent<MeshRenderer>().material = new Material(Shader.Find("Particles/Additive"));
+                    sand.UIcamera.orthographic = true;
+                    sand.UIcamera.orthographicSize = Screen.height / 2f;
+                    sand.UIcamera.transform.position = new Vector3(Screen.width / 2f, Screen.height / 2f, -10);
+                },
+                "Level Talmenix.Alvedex.HappyStreet.Smallcloud.LevelControl", "Interfere Talmenix.Alvedex.HappyStreet.Smallcloud.InterfereCotrol");
+            Player.Frame();
+            var interfere = Talmenix.Alvedex.HappyStreet.Smallcloud.InterfereCotrol.Instance;
+            interfere.PruduceInterfere(Talmenix.Alvedex.HappyStreet.Smallcloud.InterfereType.视线干扰);
+            Player.Seconds(0.6f);
+            Assert.True(interfere.sandObject.activeSelf);
+            Assert.Equal(Talmenix.Alvedex.HappyStreet.Smallcloud.InterfereType.视线干扰, game._currentGamestate);
+
+            Input.SetMouse(new Vector2(50, 50));
+            Input.PressMouse(0);
+            Player.Frame();
+            for (int pass = 0; pass < 12 && interfere.sandObject.activeSelf; pass++)
+            {
+                for (int step = 1; step <= 12; step++)
+                {
+                    float x = pass % 2 == 0 ? 50 + step * 100 : 1250 - step * 100;
+                    Input.SetMouse(new Vector2(x, 50 + pass * 50));
+                    Player.Frame();
+                }
+            }
+            Input.ReleaseMouse(0);
+            Player.Seconds(1.6f);
+            Assert.False(interfere.sandObject.activeSelf);
+            Assert.Equal(Talmenix.Alvedex.HappyStreet.Smallcloud.InterfereType.正常, game._currentGamestate);
+        }
     }
 }
