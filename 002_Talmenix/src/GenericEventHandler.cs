@@ -1,16 +1,13 @@
-using System.Linq;
+using Talmenix.Alvedex.NewMainRoom;
 
 /// <summary>
 /// Questions about the main room's current status (DataPrefs.mainStatus) for the room's objects.
 /// </summary>
 public static class GenericEventHandler
 {
-    /// <summary>
-    /// True if the current status is any of the given ones; with none given it is false.
-    /// </summary>
     public static bool IsCurrentStatusEqual(params MainStatus[] mainStatus)
     {
-        return mainStatus.Contains(DataPrefs.mainStatus);
+        return MainRoomManage.IsCurrentStatusEqual(mainStatus);
     }
 
     /// <summary>
@@ -19,6 +16,6 @@ public static class GenericEventHandler
     public static void Exit(object sender, bool isBackToRoom)
     {
         if (isBackToRoom)
-            Talmenix.Alvedex.NewMainRoom.MainRoomManage.Instance.ExitSceneState();
+            MainRoomManage.Instance.ExitSceneState();
     }
 }

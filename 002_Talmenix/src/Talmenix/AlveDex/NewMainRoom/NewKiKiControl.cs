@@ -1,5 +1,5 @@
 using System;
-using System.Linq;
+using Talmenix.Alvedex.HappyStreet.Smallcloud;
 using UnityEngine;
 
 namespace Talmenix.Alvedex.NewMainRoom
@@ -84,10 +84,8 @@ namespace Talmenix.Alvedex.NewMainRoom
 
         private float AnimationLength(string animation)
         {
-            if (_animator.runtimeAnimatorController == null)
-                return 0;
-            AnimationClip clip = _animator.runtimeAnimatorController.animationClips.FirstOrDefault(n => n.name == animation);
-            return clip != null ? clip.length : 0;
+            // A Kiki without a controller has no clip to wait for.
+            return _animator.runtimeAnimatorController == null ? 0 : _animator.GetAnimationLenghtByName(animation);
         }
     }
 }
