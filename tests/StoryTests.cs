@@ -242,14 +242,10 @@ namespace Talmenix.Tests
         [Fact]
         public void LinkMatchTurnsToTheCountdownMusicAtTenSecondsAndIsLostAtTheEndOfItsTwoMinutes()
         {
-            var game = Scene.Start<Talmenix.Alvedex.HappyStreet.Smallcloud.LinematchControl>(() =>
-                {
-                    Scene.Asleep<Talmenix.Alvedex.HappyStreet.Smallcloud.LinematchControl>()._cloudObj.AddComponent<Animator>();
-                    var sounds = new GameObject("声音").AddComponent<Talmenix.Alvedex.RevolvingRestaurant.SoundResource>();
-                    sounds.EffectSoundList = new[] { "GS10BGM03", "GS10BGM04", "GS10BGM06", "GS1003009" }.Select(n => AudioClip.Create(n, 44100, 1, 44100, false)).ToList();
-                    sounds.PersonSoundList = new List<AudioClip> { AudioClip.Create("GS10016", 44100, 1, 44100, false) };
-                },
-                "Level Talmenix.Alvedex.HappyStreet.Smallcloud.LevelControl", "Interfere Talmenix.Alvedex.HappyStreet.Smallcloud.InterfereCotrol");
+            var game = LinkMatch(new[] { "GS10BGM03", "GS10BGM04", "GS10BGM06", "GS1003009" }, () =>
+            {
+                Scene.Asleep<Talmenix.Alvedex.HappyStreet.Smallcloud.LinematchControl>()._cloudObj.AddComponent<Animator>();
+            });
             Player.Frame();
             game.ShowGuide(2, false);
             Player.Seconds(105f);
@@ -259,6 +255,19 @@ namespace Talmenix.Tests
             Assert.True(Scene.Until(() => game._gameResult == Talmenix.Alvedex.HappyStreet.Smallcloud.Gameresult.失败, 15f), "lost when the time is up");
             Assert.True(game._qiqi_Dmw.activeSelf);
             Assert.Empty(SoundManager.Main.SearchSound("GS10BGM04"));
+        }
+
+        /// <summary>The link-match scene with its level and interference controls and the sounds it plays (its
+        /// guide's voice GS10016 among them).</summary>
+        static Talmenix.Alvedex.HappyStreet.Smallcloud.LinematchControl LinkMatch(string[] effects, System.Action before, params string[] makes)
+        {
+            return Scene.Start<Talmenix.Alvedex.HappyStreet.Smallcloud.LinematchControl>(() =>
+            {
+                var sounds = new GameObject("声音").AddComponent<Talmenix.Alvedex.RevolvingRestaurant.SoundResource>();
+                sounds.EffectSoundList = effects.Select(n => AudioClip.Create(n, 44100, 1, 44100, false)).ToList();
+                sounds.PersonSoundList = new List<AudioClip> { AudioClip.Create("GS10016", 44100, 1, 44100, false) };
+                before?.Invoke();
+            }, new[] { "Level Talmenix.Alvedex.HappyStreet.Smallcloud.LevelControl", "Interfere Talmenix.Alvedex.HappyStreet.Smallcloud.InterfereCotrol" }.Concat(makes).ToArray());
         }
 
         static GameObject Electrode(string name, Vector3 at, int color, Talmenix.Alvedex.HappyStreet.Smallcloud.electrodeType electrode)
@@ -279,15 +288,10 @@ namespace Talmenix.Tests
         [Fact]
         public void LinkMatchCancelsOppositePolesOfOneColourOnly()
         {
-            var game = Scene.Start<Talmenix.Alvedex.HappyStreet.Smallcloud.LinematchControl>(() =>
-                {
-                    var sounds = new GameObject("声音").AddComponent<Talmenix.Alvedex.RevolvingRestaurant.SoundResource>();
-                    sounds.EffectSoundList = new List<AudioClip>();
-                    sounds.PersonSoundList = new List<AudioClip>();
-                    new GameObject("Main Camera").AddComponent<Camera>().transform.position = new Vector3(0, 0, -10);
-                },
-                "Level Talmenix.Alvedex.HappyStreet.Smallcloud.LevelControl", "Interfere Talmenix.Alvedex.HappyStreet.Smallcloud.InterfereCotrol",
-                "Line Talmenix.Alvedex.HappyStreet.Smallcloud.ElectricLine", "_electricLine1 LineRenderer", "_electricLine2 LineRenderer", "_mindleLine LineRenderer");
+            var game = LinkMatch(new string[0], () =>
+            {
+                new GameObject("Main Camera").AddComponent<Camera>().transform.position = new Vector3(0, 0, -10);
+            }, "Line Talmenix.Alvedex.HappyStreet.Smallcloud.ElectricLine", "_electricLine1 LineRenderer", "_electricLine2 LineRenderer", "_mindleLine LineRenderer");
             var plus = Electrode("蓝正极", new Vector3(-2, 0, 0), 0, Talmenix.Alvedex.HappyStreet.Smallcloud.electrodeType.Positive);
             var minus = Electrode("蓝负极", new Vector3(2, 0, 0), 0, Talmenix.Alvedex.HappyStreet.Smallcloud.electrodeType.Negative);
             var red = Electrode("红负极", new Vector3(0, 2, 0), 1, Talmenix.Alvedex.HappyStreet.Smallcloud.electrodeType.Negative);
@@ -312,14 +316,10 @@ namespace Talmenix.Tests
         [Fact]
         public void EachLinkMatchLevelLaysOutItsPairsAndPassingTheThirdWins()
         {
-            var game = Scene.Start<Talmenix.Alvedex.HappyStreet.Smallcloud.LinematchControl>(() =>
-                {
-                    var sounds = new GameObject("声音").AddComponent<Talmenix.Alvedex.RevolvingRestaurant.SoundResource>();
-                    sounds.EffectSoundList = new List<AudioClip>();
-                    sounds.PersonSoundList = new List<AudioClip>();
-                    Scene.Asleep<Talmenix.Alvedex.HappyStreet.Smallcloud.LinematchControl>()._cloudObj.AddComponent<Animator>();
-                },
-                "Level Talmenix.Alvedex.HappyStreet.Smallcloud.LevelControl", "电子原始位置", "Interfere Talmenix.Alvedex.HappyStreet.Smallcloud.InterfereCotrol");
+            var game = LinkMatch(new string[0], () =>
+            {
+                Scene.Asleep<Talmenix.Alvedex.HappyStreet.Smallcloud.LinematchControl>()._cloudObj.AddComponent<Animator>();
+            }, "电子原始位置");
             Player.Frame();
             var level = Talmenix.Alvedex.HappyStreet.Smallcloud.LevelControl.Instance;
             game._BlackMask.SetActive(false);
@@ -336,14 +336,10 @@ namespace Talmenix.Tests
         [Fact]
         public void AFreezeIsTappedAwayPieceByPieceAndAGaleMovesThePiecesThenPasses()
         {
-            var game = Scene.Start<Talmenix.Alvedex.HappyStreet.Smallcloud.LinematchControl>(() =>
-                {
-                    var sounds = new GameObject("声音").AddComponent<Talmenix.Alvedex.RevolvingRestaurant.SoundResource>();
-                    sounds.EffectSoundList = new List<AudioClip>();
-                    sounds.PersonSoundList = new List<AudioClip>();
-                    new GameObject("Main Camera").AddComponent<Camera>().transform.position = new Vector3(0, 0, -10);
-                },
-                "Level Talmenix.Alvedex.HappyStreet.Smallcloud.LevelControl", "Interfere Talmenix.Alvedex.HappyStreet.Smallcloud.InterfereCotrol");
+            var game = LinkMatch(new string[0], () =>
+            {
+                new GameObject("Main Camera").AddComponent<Camera>().transform.position = new Vector3(0, 0, -10);
+            });
             var plus = Electrode("蓝正极", new Vector3(-2, 0, 0), 0, Talmenix.Alvedex.HappyStreet.Smallcloud.electrodeType.Positive);
             var minus = Electrode("蓝负极", new Vector3(2, 0, 0), 0, Talmenix.Alvedex.HappyStreet.Smallcloud.electrodeType.Negative);
             var level = Talmenix.Alvedex.HappyStreet.Smallcloud.LevelControl.Instance;
@@ -372,18 +368,14 @@ namespace Talmenix.Tests
         [Fact]
         public void TheSandIsWipedAwayByDraggingAcrossIt()
         {
-            var game = Scene.Start<Talmenix.Alvedex.HappyStreet.Smallcloud.LinematchControl>(() =>
-                {
-                    var sounds = new GameObject("声音").AddComponent<Talmenix.Alvedex.RevolvingRestaurant.SoundResource>();
-                    sounds.EffectSoundList = new List<AudioClip>();
-                    sounds.PersonSoundList = new List<AudioClip>();
-                    var sand = Scene.Asleep<Talmenix.Alvedex.HappyStreet.Smallcloud.InterfereCotrol>();
-                    sand.sandObject.AddComponent<MeshRenderer>().material = new Material(Shader.Find("Particles/Additive"));
-                    sand.UIcamera.orthographic = true;
-                    sand.UIcamera.orthographicSize = Screen.height / 2f;
-                    sand.UIcamera.transform.position = new Vector3(Screen.width / 2f, Screen.height / 2f, -10);
-                },
-                "Level Talmenix.Alvedex.HappyStreet.Smallcloud.LevelControl", "Interfere Talmenix.Alvedex.HappyStreet.Smallcloud.InterfereCotrol");
+            var game = LinkMatch(new string[0], () =>
+            {
+                var sand = Scene.Asleep<Talmenix.Alvedex.HappyStreet.Smallcloud.InterfereCotrol>();
+                sand.sandObject.AddComponent<MeshRenderer>().material = new Material(Shader.Find("Particles/Additive"));
+                sand.UIcamera.orthographic = true;
+                sand.UIcamera.orthographicSize = Screen.height / 2f;
+                sand.UIcamera.transform.position = new Vector3(Screen.width / 2f, Screen.height / 2f, -10);
+            });
             Player.Frame();
             var interfere = Talmenix.Alvedex.HappyStreet.Smallcloud.InterfereCotrol.Instance;
             interfere.PruduceInterfere(Talmenix.Alvedex.HappyStreet.Smallcloud.InterfereType.视线干扰);
