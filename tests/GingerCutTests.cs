@@ -1,11 +1,13 @@
 using System.Linq;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.StandIn;
+using Smallcloud = Talmenix.Alvedex.HappyStreet.Smallcloud;
 using Xunit;
 
 namespace Talmenix.Tests
 {
-    /// <summary>The ginger slicer: a plane cuts the mesh in two closed halves.</summary>
+    /// <summary>The ginger tea: a plane cuts the ginger mesh in two closed halves, then the tea is brewed.</summary>
     public class GingerCutTests
     {
         public GingerCutTests()
@@ -50,6 +52,102 @@ namespace Talmenix.Tests
 
             var thinner = pieces[0].GetComponent<ShatterTool>().Split(new[] { new Plane(Vector3.right, new Vector3(10.4f, 0, 0)) });
             Assert.Equal(2, thinner.Length);
+        }
+
+        /// <summary>The tea after the sixth cut: the ginger onto the plate, the plate tipped into the pot, two add-ins
+        /// and the confirm button, seven turns of stirring, and QiQi drinks.</summary>
+        [Fact]
+        public void AfterTheCutTheTeaIsBrewedStepByStepUntilQiQiDrinks()
+        {
+            var told = new System.Collections.Generic.List<string>();
+            Player.Report += told.Add;
+            var game = Scene.Start<Smallcloud.MakegingerteaControl>(() =>
+            {
+                var tea = Scene.Asleep<Smallcloud.MakegingerteaControl>();
+                tea._mainCamera.tag = "MainCamera";
+                var ginger = tea._Ginger.GetComponent<Smallcloud.DragGinger>();
+                ginger.Target = tea._bowl.transform.Find("生姜");
+                ginger._miancamera = tea._bowl.GetComponent<Smallcloud.DragTobowl>()._miancamera = tea._mainCamera;
+                tea.QIQIDrinktea.transform.Find("qiqi").GetComponent<Animator>().runtimeAnimatorController = new RuntimeAnimatorController();
+                var addIns = Scene.Asleep<Smallcloud.SelectAccessories>();
+                addIns.AccessoriesList = new[] { "枸杞", "红枣" }.Select(n =>
+                {
+                    var item = new GameObject(n);
+                    new GameObject("果", typeof(MeshCollider), typeof(Rigidbody), typeof(MeshRenderer)).transform.SetParent(item.transform);
+                    return item;
+                }).ToArray();
+                addIns.foodcamera.orthographic = true;
+                tea.cookmachineTrigger.name = "煮锅触发器";
+            }, "ControlUV ControlUV", "盘子初始点", "生姜点", "装生姜点", "放生姜的点", "盘子中心", "倒生姜镜头", "完成镜头", "TargetTran",
+               "_Ginger BoxCollider Talmenix.Alvedex.HappyStreet.Smallcloud.DragGinger", "_Ginger/片1 Rigidbody", "_Ginger/片2 Rigidbody",
+               "_bowl BoxCollider Talmenix.Alvedex.HappyStreet.Smallcloud.DragTobowl", "_bowl/collider", "_bowl/生姜", "Vegetableplate/生姜展示特效",
+               "SureBut UnityEngine.UI.Button", "waterPot MeshRenderer", "QIQIDrinktea/qiqi Animator", "QIQIDrinktea/Teacup Animator",
+               "辅料 RectTransform Talmenix.Alvedex.HappyStreet.Smallcloud.SelectAccessories", "辅料/框 RectTransform UnityEngine.UI.Image",
+               "辅料/框/枸杞 RectTransform", "辅料/框/红枣 RectTransform", "辅料/滚动 RectTransform", "辅料/滚动/页 RectTransform Talmenix.Alvedex.HappyStreet.Smallcloud.AccessoriesPagemove",
+               "cookmachineTrigger BoxCollider Talmenix.Alvedex.HappyStreet.Smallcloud.CookmachineOperation", "_timeRotateSlider/fill RectTransform UnityEngine.UI.Image");
+            foreach (var (name, at) in new[] { ("盘子初始点", new Vector3(0, -1, 3)), ("生姜点", new Vector3(-1.5f, 0, 3)), ("装生姜点", new Vector3(0.6f, 0, 3)),
+                ("放生姜的点", new Vector3(0.3f, 0, 3)), ("TargetTran", new Vector3(0.15f, 0, 3)), ("倒生姜镜头", new Vector3(0, 0, -0.5f)), ("完成镜头", new Vector3(0, 0, -2)) })
+                GameObject.Find(name).transform.position = at;
+            var pot = Smallcloud.SelectAccessories.Instance.TargetPos;
+            game.QIQIDrinktea.SetActive(false);
+            game.SureBut.SetActive(false);
+            Player.Frame();
+            Assert.Equal(Smallcloud.CookingStep.切生姜, game.currentStep);
+
+            // The sixth cut moves the game on as CuttingGinger does; the bowl comes over, and then the ginger can be carried.
+            game.ChangeGamestate(Smallcloud.CookingStep.装生姜);
+            Player.Seconds(3.5f);
+            var gingerAt = game._Ginger.transform.position;
+            Pointer.Drag(game._Ginger, new Vector2(10, 0), 2, () => { });
+            Assert.Equal(gingerAt, game._Ginger.transform.position);
+            Vector2 toBowl = Camera.main.WorldToScreenPoint(game._bowl.transform.position) - Camera.main.WorldToScreenPoint(gingerAt);
+            Pointer.Drag(game._Ginger, toBowl, 4, () => { });
+            Assert.Equal(game._bowl.transform.Find("生姜"), game._Ginger.transform.parent);
+            Assert.True(Scene.Until(() => game.currentStep == Smallcloud.CookingStep.放生姜, 3));
+
+            // The scene turns to the pot under QiQi's wipe; the plate comes over and is tipped in.
+            Player.Seconds(3.5f);
+            Assert.True(game.Saucepan.activeSelf);
+            Assert.False(game.Vegetableplate.activeSelf);
+            Assert.Equal(GameObject.Find("倒生姜镜头").transform.position, game._mainCamera.transform.position);
+            Pointer.Drag(game._bowl, new Vector2(-20, 0), 4, () => { });
+            Assert.True(Scene.Until(() => game.currentStep == Smallcloud.CookingStep.添加辅料, 3));
+            Assert.Equal(GameObject.Find("TargetTran").transform, game._Ginger.transform.parent.parent);
+
+            // Add-ins: one dropped beside the pot is thrown away, the second one in the pot brings the confirm button.
+            Player.Seconds(2.5f);
+            var addIns = Smallcloud.SelectAccessories.Instance;
+            var berries = addIns.transform.Find("框/枸杞").gameObject;
+            var dates = addIns.transform.Find("框/红枣").gameObject;
+            Vector2 drop = berries.transform.position + new Vector3(0, 200, 0);
+            pot.position = addIns.foodcamera.ScreenToWorldPoint(drop) - new Vector3(0, 3, 0);
+            Pointer.Drag(berries, new Vector2(0, 400), 4, () => { });
+            Assert.Empty(addIns._Addaccessories);
+            Pointer.Drag(berries, new Vector2(0, 200), 4, () => { });
+            Assert.Equal(4, addIns._Addaccessories.Count);
+            Assert.False(game.SureBut.activeSelf);
+            Pointer.Drag(dates, drop - (Vector2)dates.transform.position, 4, () => { });
+            Assert.True(game.SureBut.activeSelf);
+            Pointer.Click(game.SureBut);
+            Assert.True(Scene.Until(() => game.currentStep == Smallcloud.CookingStep.煮锅搅拌, 1));
+
+            // Seven turns of stirring around the pot finish the tea; after the closing line QiQi drinks it.
+            var stir = game.cookmachineTrigger.GetComponent<Smallcloud.CookmachineOperation>();
+            Vector2 centre = stir.mainCamera.WorldToScreenPoint(stir.transform.position);
+            var e = new PointerEventData(EventSystem.current) { position = centre + new Vector2(100, 0), pointerCurrentRaycast = new RaycastResult { gameObject = stir.gameObject } };
+            stir.OnPointerDown(e);
+            for (int i = 1; i <= 90; i++)
+            {
+                e.position = centre + 100 * new Vector2(Mathf.Cos(i * Mathf.PI / 6), Mathf.Sin(i * Mathf.PI / 6));
+                stir.OnDrag(e);
+            }
+            stir.OnPointerUp(e);
+            Assert.True(stir._showTeaEffect.activeSelf);
+            Assert.True(Scene.Until(() => game.currentStep == Smallcloud.CookingStep.完成, 4));
+            Player.Seconds(2.5f);
+            Assert.True(game.QIQIDrinktea.activeSelf);
+            Assert.Contains("qiqi animator trigger drink", told);
+            Assert.Contains("Teacup animator trigger drink", told);
         }
     }
 }

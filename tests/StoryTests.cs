@@ -290,7 +290,7 @@ namespace Talmenix.Tests
         {
             var game = LinkMatch(new string[0], () =>
             {
-                new GameObject("Main Camera").AddComponent<Camera>().transform.position = new Vector3(0, 0, -10);
+                new GameObject("Main Camera") { tag = "MainCamera" }.AddComponent<Camera>().transform.position = new Vector3(0, 0, -10);
             }, "Line Talmenix.Alvedex.HappyStreet.Smallcloud.ElectricLine", "_electricLine1 LineRenderer", "_electricLine2 LineRenderer", "_mindleLine LineRenderer");
             var plus = Electrode("蓝正极", new Vector3(-2, 0, 0), 0, Talmenix.Alvedex.HappyStreet.Smallcloud.electrodeType.Positive);
             var minus = Electrode("蓝负极", new Vector3(2, 0, 0), 0, Talmenix.Alvedex.HappyStreet.Smallcloud.electrodeType.Negative);
@@ -338,7 +338,7 @@ namespace Talmenix.Tests
         {
             var game = LinkMatch(new string[0], () =>
             {
-                new GameObject("Main Camera").AddComponent<Camera>().transform.position = new Vector3(0, 0, -10);
+                new GameObject("Main Camera") { tag = "MainCamera" }.AddComponent<Camera>().transform.position = new Vector3(0, 0, -10);
             });
             var plus = Electrode("蓝正极", new Vector3(-2, 0, 0), 0, Talmenix.Alvedex.HappyStreet.Smallcloud.electrodeType.Positive);
             var minus = Electrode("蓝负极", new Vector3(2, 0, 0), 0, Talmenix.Alvedex.HappyStreet.Smallcloud.electrodeType.Negative);

@@ -58,7 +58,8 @@ namespace UnityEngine
         public Ray ScreenPointToRay(Vector3 p)
         {
             if (orthographic) return new Ray(ScreenToWorldPoint(new Vector3(p.x, p.y, nearClipPlane)), transform.forward);
-            return new Ray(transform.position, ScreenToWorldPoint(new Vector3(p.x, p.y, 1f)) - transform.position);
+            Vector3 near = ScreenToWorldPoint(new Vector3(p.x, p.y, nearClipPlane));
+            return new Ray(near, near - transform.position);
         }
         public Ray ViewportPointToRay(Vector3 p) { return ScreenPointToRay(new Vector3(p.x * pixelWidth, p.y * pixelHeight, p.z)); }
         public void Render() { }
