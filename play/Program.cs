@@ -9,6 +9,8 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Text.Json;
+using System.Text.Json.Serialization;
 using UnityEngine;
 using UnityEngine.StandIn;
 
@@ -105,8 +107,7 @@ namespace Play
             FillScene(behaviour);
             sleeping = null;
             beforeWake?.Invoke(behaviour);
-            foreach (GameObject go in asleep) go.SetActive(true);
-            root.SetActive(true);
+            Player.WakeScene(asleep.Concat(new[] { root }));
             return behaviour;
         }
 
@@ -309,12 +310,35 @@ namespace Play
             throw new HostException("no method " + method + " with " + args.Length + " argument(s) on " + name);
         }
 
+        static readonly JsonSerializerOptions Json = new JsonSerializerOptions { IncludeFields = true, Converters = { new JsonStringEnumConverter() } };
+
+        // an inspector value: a word, a number, JSON for data (a config asset, a list of poses), or names of the scene's
+        // objects (a list of them comma-separated); a name the scene does not hold is a blank asset of that name (a prefab)
         static object Convert(string s, Type type)
         {
             if (type == typeof(string)) return s;
             if (type.IsEnum) return Enum.Parse(type, s, true);
             if (type == typeof(Vector2)) return Pair(s);
+            if (s.StartsWith("{") || s.StartsWith("[")) return JsonSerializer.Deserialize(s, type, Json);
+            if (typeof(UnityEngine.Object).IsAssignableFrom(type)) return Reference(s, type);
+            Type item = type.IsArray ? type.GetElementType() : type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>) ? type.GetGenericArguments()[0] : null;
+            if (item != null && typeof(UnityEngine.Object).IsAssignableFrom(item))
+            {
+                var list = (IList)Activator.CreateInstance(typeof(List<>).MakeGenericType(item));
+                foreach (string n in s.Split(',')) list.Add(Reference(n.Trim(), item));
+                if (!type.IsArray) return list;
+                Array array = Array.CreateInstance(item, list.Count);
+                list.CopyTo(array, 0);
+                return array;
+            }
             return System.Convert.ChangeType(s, type, CultureInfo.InvariantCulture);
+        }
+
+        static object Reference(string name, Type type)
+        {
+            if (!made.TryGetValue(name, out GameObject go) || !go) return UnityEngine.StandIn.Placeholder.Make(type, name);
+            if (type == typeof(GameObject)) return go;
+            return go.GetComponent(type) ?? go.AddComponent(type);
         }
 
         /// <summary>The active scene and the object tree: name, active flag, position and what can be seen or heard.</summary>

@@ -65,11 +65,13 @@ namespace Talmenix.Tests
             Assert.True(answer._titlePage.activeSelf);
 
             Assert.True(Scene.Until(() => Shown("香蕉") != null, 2f), "the first question's options come after its voice");
+            Player.Frame();
             Assert.Null(Shown("西瓜"));
             Pointer.Click(Shown("香蕉").gameObject);
             Assert.False(answer._isRight);
             Assert.True(Scene.Until(() => ProgressControl.Instance._dmwProgress.fillAmount == 1 / 8f, 4f), "the villain moves up");
             Assert.True(Scene.Until(() => Shown("西瓜") != null, 3f), "the second question has three options");
+            Player.Frame();
             Pointer.Click(Shown("苹果").gameObject);
             Assert.False(answer._isRight);
 
@@ -77,6 +79,7 @@ namespace Talmenix.Tests
             {
                 var title = right % 2 == 1 ? "苹果" : "香蕉";
                 Assert.True(Scene.Until(() => Shown(title) != null && !Object.FindObjectsOfType<Option>().Any(o => o.gameObject.activeInHierarchy && o._wrongIcon.activeSelf), 6f), "question " + right);
+                Player.Frame();
                 Pointer.Click(Shown(title).gameObject);
                 Assert.True(answer._isRight);
             }

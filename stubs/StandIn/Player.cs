@@ -57,6 +57,14 @@ namespace UnityEngine.StandIn
             if (mb.enabledFlag && !mb.destroyed && mb.gameObject.activeInHierarchy) Messages.Call(mb, "OnEnable");
         }
 
+        /// <summary>A loaded scene wakes as the engine wakes it: every object is active before the first Awake runs.</summary>
+        public static void WakeScene(IEnumerable<GameObject> roots)
+        {
+            var waking = roots.Where(g => !g.activeSelfFlag && !g.destroyed).ToList();
+            foreach (GameObject g in waking) g.activeSelfFlag = true;
+            foreach (GameObject g in waking) ActiveChanged(g, true);
+        }
+
         internal static void ActiveChanged(GameObject go, bool nowActive)
         {
             foreach (Transform t in go.transform.SelfAndDescendants().ToArray())
