@@ -165,7 +165,7 @@ namespace Play
                         asleep.Add(go);
                     }
                 }
-                made[n] = go;
+                if (!made.TryGetValue(n, out GameObject first) || !first) made[n] = go;
                 parent = go.transform;
             }
             foreach (string c in parts.Skip(1))
@@ -312,11 +312,12 @@ namespace Play
 
         static readonly JsonSerializerOptions Json = new JsonSerializerOptions { IncludeFields = true, Converters = { new JsonStringEnumConverter() } };
 
-        // an inspector value: a word, a number, JSON for data (a config asset, a list of poses), or names of the scene's
+        // an inspector value: a word, a number, None (no object), JSON for data (a config asset, a list of poses), or names of the scene's
         // objects (a list of them comma-separated); a name the scene does not hold is a blank asset of that name (a prefab)
         static object Convert(string s, Type type)
         {
             if (type == typeof(string)) return s;
+            if (s == "None" && !type.IsValueType) return null;
             if (type.IsEnum) return Enum.Parse(type, s, true);
             if (type == typeof(Vector2)) return Pair(s);
             if (s.StartsWith("{") || s.StartsWith("[")) return JsonSerializer.Deserialize(s, type, Json);

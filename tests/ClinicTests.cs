@@ -1,0 +1,135 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using TransformInformation = Talmenix.AlveDex.LittleGame.TransformInformation;
+using Talmenix.AlveDex.LittleGame.EmergencyClinic;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.StandIn;
+using Xunit;
+
+namespace Talmenix.Tests
+{
+    /// <summary>The emergency clinic as play/clinic.txt holds it, with the patients' and tools' prefabs (art) as blank
+    /// objects holding what the code finds on them.</summary>
+    static class Clinic
+    {
+        public static readonly Dictionary<RoleType, IllnessType[]> Illnesses = new Dictionary<RoleType, IllnessType[]>
+        {
+            { RoleType.兔子, new[] { IllnessType.烫伤, IllnessType.植物刺伤, IllnessType.小伤口 } },
+            { RoleType.老鼠, new[] { IllnessType.窒息, IllnessType.结石, IllnessType.心脏病 } },
+            { RoleType.美美老师, new[] { IllnessType.过敏, IllnessType.红眼病, IllnessType.发烧 } },
+        };
+
+        public static GameControl Start(System.Action<SourceManage> beforeWake = null)
+        {
+            var lines = File.ReadAllLines(Path.Combine(System.AppContext.BaseDirectory, "clinic.txt")).Select(l => l.Trim()).Where(l => l.Length > 0 && !l.StartsWith("#")).ToList();
+            return (GameControl)Play.Host.Start("GameControl", lines.Where(l => l.StartsWith("make ")), b =>
+            {
+                foreach (string l in lines.Where(l => l.StartsWith("set "))) Play.Host.Set(l);
+                var sources = Scene.Asleep<SourceManage>();
+                sources.m_RolePrefabsList = new List<GameObject> { Patient<TuziRole>(RoleType.兔子), Patient<LaoshuRole>(RoleType.老鼠), Patient<MeiMeiRole>(RoleType.美美老师) };
+                sources.m_PropPrefabsList = System.Enum.GetValues(typeof(PropType)).Cast<PropType>().Select(t => Tool<PropBase>(t)).ToList();
+                var poses = Scene.Asleep<CameraManage>().GetComponent<GameObjectPosition>().informations;
+                foreach (RoleType role in Illnesses.Keys)
+                    foreach (PropType prop in System.Enum.GetValues(typeof(PropType)))
+                        poses.Add(new TransformInformation { _desc = role.ToString() + prop, _position = new Vector3(0, 1, -3), _rotation = Quaternion.identity });
+                beforeWake?.Invoke(sources);
+            });
+        }
+
+        /// <summary>A patient's prefab: its pose at the treatment place, its model with the animator, and its target points.</summary>
+        public static GameObject Patient<R>(RoleType role, params string[] points) where R : Role
+        {
+            var patient = Placeholder.Prefab(role.ToString());
+            new GameObject("模型", typeof(Animator)).transform.SetParent(patient.transform, false);
+            var at = new GameObject("位置").transform;
+            at.SetParent(patient.transform, false);
+            Scene.Child(patient.transform, "植物刺伤位置", Vector3.zero);
+            foreach (string p in points.Concat(new[] { "植物刺伤细菌", "小伤口细菌" })) Scene.Child(at, p, Vector3.zero);
+            patient.AddComponent<GameObjectPosition>().informations.Add(new TransformInformation { _desc = "治疗位置", _position = new Vector3(0, 0.5f, 0), _rotation = Quaternion.identity, _localScale = Vector3.one });
+            Play.Host.Fill(patient.AddComponent<R>());
+            return patient;
+        }
+
+        /// <summary>A tool's prefab: the tool with its drag.</summary>
+        public static GameObject Tool<P>(PropType type) where P : PropBase
+        {
+            var tool = Placeholder.Prefab(type.ToString());
+            tool.AddComponent<DragStuffBase>().isCanDrag = true;
+            tool.AddComponent<P>();
+            return tool;
+        }
+
+        /// <summary>The slot that holds a tool, once the shelf is filled.</summary>
+        public static PropUI Slot(PropType type)
+        {
+            return PropManage.Instance.m_PropUIList.Select(s => s.GetComponent<PropUI>()).First(s => s.m_CurrentPropType == type);
+        }
+
+        /// <summary>A case card clicked, once the cards take clicks, and the time until the shelf's doors are open.</summary>
+        public static void Treat(RoleType role)
+        {
+            var card = RoleAssaginIllnessManage.Instance.m_PatientList.First(c => c.m_CurrentRoleType == role);
+            Pointer.Click(card.m_ClickIntoButton.gameObject);
+            Assert.True(Scene.Until(() => PropManage.Instance.m_PropUIList.All(s => s.GetComponent<PropUI>().m_IsCanDrag), 10), "the shelf opens");
+        }
+    }
+
+    public class ClinicTests
+    {
+        public ClinicTests()
+        {
+            Player.Reset();
+        }
+
+        [Fact]
+        public void ARoundCuresThreePatientsEndsAndStartsANewOneWithOtherIllnesses()
+        {
+            BabyInfoController.BabyAge = 3;
+            var told = new List<string>();
+            Player.Report += told.Add;
+            var game = Clinic.Start();
+            game.EndingAni.SetActive(false);
+            Play.Host.Fill(game.EndingAni.AddComponent<Ending>());
+            Player.Seconds(1.5f);
+            var first = new Dictionary<RoleType, IllnessType>(game.m_CurrentPatientList);
+            foreach (var pick in first) Assert.Contains(pick.Value, Clinic.Illnesses[pick.Key]);
+            Assert.Contains("analytics bbbs198 {3-4周岁: 开场进入数}", told);
+
+            int cured = 0;
+            foreach (var card in RoleAssaginIllnessManage.Instance.m_PatientList.ToList())
+            {
+                Player.Seconds(8);
+                Clinic.Treat(card.m_CurrentRoleType);
+                var role = RoleManage.Instance.m_CurrentCureRole;
+                Assert.Equal(card.m_CurrentRoleType.ToString(), role.name);
+                Assert.Equal(new Vector3(0, 0.5f, 0), role.transform.position);
+                Assert.Equal(card.m_CurrentIllnessType + "待机", role.GetComponentInChildren<Animator>().CurrentState);
+                var slots = PropManage.Instance.m_PropUIList.Select(s => s.GetComponent<PropUI>()).ToList();
+                var needed = game.m_IllnessTargetPropConfig.m_IllnessProp.First(p => p.m_IllnessType == card.m_CurrentIllnessType);
+                Assert.Equal(needed.m_TargetPropType.Concat(needed.m_CommonPropType).OrderBy(t => t), slots.Select(s => s.m_CurrentPropType).OrderBy(t => t));
+                Assert.Equal(needed.m_TargetPropType.OrderBy(t => t), slots.Where(s => s.isTargetProp).Select(s => s.m_CurrentPropType).OrderBy(t => t));
+                foreach (PropType target in needed.m_TargetPropType)
+                {
+                    var slot = Clinic.Slot(target);
+                    Pointer.Drag(slot.gameObject, Vector2.zero, 1, () => { });
+                    var tool = slot.m_CurrentPropObject.GetComponent<PropBase>();
+                    Assert.Equal(target, tool.m_CurrentPropType);
+                    game.CompletePropStep(tool);
+                    Object.Destroy(tool.gameObject);
+                    Player.Frame();
+                    Assert.True(slot.m_IsComplete);
+                }
+                Assert.Equal(++cured, game.CureCount);
+                Assert.Contains("analytics bbbs" + (198 + (int)EventName.治疗完成数) + " {3-4周岁: 治疗完成数}", told);
+                Assert.True(Scene.Until(() => card.isComplete, 9));
+            }
+            Assert.True(Scene.Until(() => game.EndingAni.activeSelf, 10), "the ending shows");
+            Assert.True(Scene.Until(() => game.CureCount == 0, 12), "a new round starts");
+            foreach (var pick in game.m_CurrentPatientList) Assert.NotEqual(first[pick.Key], pick.Value);
+            Assert.All(RoleAssaginIllnessManage.Instance.m_PatientList, c => Assert.False(c.isComplete));
+            BabyInfoController.BabyAge = 0;
+        }
+    }
+}
