@@ -21,14 +21,14 @@ namespace Talmenix.Tests
             { RoleType.美美老师, new[] { IllnessType.过敏, IllnessType.红眼病, IllnessType.发烧 } },
         };
 
-        public static GameControl Start(System.Action<SourceManage> beforeWake = null)
+        public static GameControl Start(System.Action<SourceManage> beforeWake = null, params string[] points)
         {
             var lines = File.ReadAllLines(Path.Combine(System.AppContext.BaseDirectory, "clinic.txt")).Select(l => l.Trim()).Where(l => l.Length > 0 && !l.StartsWith("#")).ToList();
             return (GameControl)Play.Host.Start("GameControl", lines.Where(l => l.StartsWith("make ")), b =>
             {
                 foreach (string l in lines.Where(l => l.StartsWith("set "))) Play.Host.Set(l);
                 var sources = Scene.Asleep<SourceManage>();
-                sources.m_RolePrefabsList = new List<GameObject> { Patient<TuziRole>(RoleType.兔子), Patient<LaoshuRole>(RoleType.老鼠), Patient<MeiMeiRole>(RoleType.美美老师) };
+                sources.m_RolePrefabsList = new List<GameObject> { Patient<TuziRole>(RoleType.兔子, points), Patient<LaoshuRole>(RoleType.老鼠, points), Patient<MeiMeiRole>(RoleType.美美老师, points) };
                 sources.m_PropPrefabsList = System.Enum.GetValues(typeof(PropType)).Cast<PropType>().Select(t => Tool<PropBase>(t)).ToList();
                 var poses = Scene.Asleep<CameraManage>().GetComponent<GameObjectPosition>().informations;
                 foreach (RoleType role in Illnesses.Keys)
@@ -59,6 +59,40 @@ namespace Talmenix.Tests
             tool.AddComponent<DragStuffBase>().isCanDrag = true;
             tool.AddComponent<P>();
             return tool;
+        }
+
+        /// <summary>The clinic with one patient's case clicked and the shelf open; the tool of the given type is made by build.
+        /// Each tool that ends its step is told to done.</summary>
+        public static PropUI Ready<P>(RoleType role, IllnessType illness, PropType type, System.Action<GameObject> build, List<PropType> done, params string[] points) where P : PropBase
+        {
+            var game = Start(sources =>
+            {
+                var control = Scene.Asleep<GameControl>();
+                control.isTest = true;
+                if (role == RoleType.兔子) control.m_TestTuziIlness = illness;
+                if (role == RoleType.老鼠) control.m_TestLaoshuIlness = illness;
+                if (role == RoleType.美美老师) control.m_TestYangIlness = illness;
+                var tool = Tool<P>(type);
+                build?.Invoke(tool);
+                sources.m_PropPrefabsList[(int)type] = tool;
+            }, points);
+            Player.Seconds(9);
+            Treat(role);
+            game.CompletePropStep += p => done.Add(p.m_CurrentPropType);
+            return Slot(type);
+        }
+
+        /// <summary>A finger from the slot or the tool to the screen point of a place in the world, and up.</summary>
+        public static void Drop(GameObject from, Vector3 world)
+        {
+            Vector2 start = from.GetComponent<RectTransform>() != null ? (Vector2)from.transform.position : (Vector2)Camera.main.WorldToScreenPoint(from.transform.position);
+            Pointer.Drag(from, (Vector2)Camera.main.WorldToScreenPoint(world) - start, 6, Player.Frame);
+        }
+
+        /// <summary>A point of the patient in the world.</summary>
+        public static Vector3 At(string path)
+        {
+            return RoleManage.Instance.m_CurrentCureRole.transform.Find(path).position;
         }
 
         /// <summary>The slot that holds a tool, once the shelf is filled.</summary>
@@ -130,6 +164,25 @@ namespace Talmenix.Tests
             foreach (var pick in game.m_CurrentPatientList) Assert.NotEqual(first[pick.Key], pick.Value);
             Assert.All(RoleAssaginIllnessManage.Instance.m_PatientList, c => Assert.False(c.isComplete));
             BabyInfoController.BabyAge = 0;
+        }
+    
+        [Fact]
+        public void TheIceBagLaidOnTheForeheadThawsAndEndsItsStepButNotWhenDroppedAway()
+        {
+            var done = new List<PropType>();
+            var slot = Clinic.Ready<IcebagProp>(RoleType.美美老师, IllnessType.发烧, PropType.冰袋, tool =>
+            {
+                var bag = new GameObject("冰袋模型", typeof(SkinnedMeshRenderer));
+                bag.transform.SetParent(tool.transform, false);
+                tool.GetComponent<IcebagProp>().m_skinnedMeshRenderer = bag.GetComponent<SkinnedMeshRenderer>();
+            }, done, "冰袋");
+            Clinic.Drop(slot.gameObject, Clinic.At("位置/冰袋") + new Vector3(1, 0.6f, 0));
+            var bag = slot.m_CurrentPropObject;
+            Player.Seconds(10);
+            Assert.Empty(done);
+            Clinic.Drop(bag, Clinic.At("位置/冰袋"));
+            Assert.True(Scene.Until(() => bag.GetComponentInChildren<SkinnedMeshRenderer>().GetBlendShapeWeight(0) > 19.9f, 6), "the bag thaws");
+            Assert.True(Scene.Until(() => done.Contains(PropType.冰袋), 4));
         }
     }
 }
