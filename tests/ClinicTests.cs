@@ -89,6 +89,23 @@ namespace Talmenix.Tests
             Pointer.Drag(from, (Vector2)Camera.main.WorldToScreenPoint(world) - start, 6, Player.Frame);
         }
 
+        /// <summary>A finger that takes the tool to a place and keeps it there, moving a little, for the given time, and up.</summary>
+        public static void Hold(GameObject from, Vector3 world, float seconds)
+        {
+            int frames = Mathf.CeilToInt(seconds * 30);
+            Vector2 start = Camera.main.WorldToScreenPoint(from.transform.position);
+            Pointer.Drag(from, (Vector2)Camera.main.WorldToScreenPoint(world) - start, frames * 8, i => { if (i >= frames * 7) Player.Frame(); });
+        }
+
+        /// <summary>A child of a tool's prefab, with components.</summary>
+        public static GameObject Part(GameObject tool, string path, params System.Type[] components)
+        {
+            Transform parent = tool.transform;
+            foreach (string n in path.Split('/')) parent = parent.Find(n) ?? Scene.Child(parent, n, parent.position);
+            foreach (var c in components) parent.gameObject.AddComponent(c);
+            return parent.gameObject;
+        }
+
         /// <summary>A point of the patient in the world.</summary>
         public static Vector3 At(string path)
         {
@@ -183,6 +200,88 @@ namespace Talmenix.Tests
             Clinic.Drop(bag, Clinic.At("位置/冰袋"));
             Assert.True(Scene.Until(() => bag.GetComponentInChildren<SkinnedMeshRenderer>().GetBlendShapeWeight(0) > 19.9f, 6), "the bag thaws");
             Assert.True(Scene.Until(() => done.Contains(PropType.冰袋), 4));
+        }
+
+        [Fact]
+        public void TheThermometerHeldAtTheForeheadReadsAFeverAndEndsItsStep()
+        {
+            var done = new List<PropType>();
+            var slot = Clinic.Ready<ThermometerProp>(RoleType.美美老师, IllnessType.发烧, PropType.体温计, tool =>
+            {
+                var thermometer = tool.GetComponent<ThermometerProp>();
+                thermometer.m_TextMesh = Clinic.Part(tool, "读数", typeof(TextMesh), typeof(MeshRenderer)).GetComponent<TextMesh>();
+                thermometer.hongwaiEffect = Clinic.Part(tool, "红外");
+                Clinic.Part(tool, "红外/len");
+                Clinic.Part(tool, "红外/框");
+                thermometer.ComparePoint = Clinic.Part(tool, "测温点").transform;
+                var face = Clinic.Part(tool, "表情/脸", typeof(MeshRenderer), typeof(FaceMove)).GetComponent<FaceMove>();
+                face.m_CurrentMeshRender = face.GetComponent<MeshRenderer>();
+            }, done, "体温计");
+            Clinic.Drop(slot.gameObject, Clinic.At("位置/体温计") + new Vector3(1, 0.6f, 0));
+            var thermometerObject = slot.m_CurrentPropObject;
+            Player.Seconds(3);
+            Assert.Empty(done);
+            Clinic.Hold(thermometerObject, Clinic.At("位置/体温计"), 0.5f);
+            Player.Seconds(3.5f);
+            Assert.Equal("39", thermometerObject.GetComponentInChildren<TextMesh>().text);
+            Assert.True(Scene.Until(() => done.Contains(PropType.体温计), 4));
+        }
+
+        [Fact]
+        public void TheCryosprayHeldOverTheBurnLongEnoughEndsItsStep()
+        {
+            var done = new List<PropType>();
+            var slot = Clinic.Ready<CryosprayProp>(RoleType.兔子, IllnessType.烫伤, PropType.冷冻干雾, tool =>
+            {
+                var spray = tool.GetComponent<CryosprayProp>();
+                spray.CapTrans = Clinic.Part(tool, "盖子").transform;
+                spray.NozzleTrans = Clinic.Part(tool, "喷嘴").transform;
+                spray.LengdongEffect = Clinic.Part(tool, "喷雾", typeof(ParticleSystem)).GetComponent<ParticleSystem>();
+                spray.m_ComparePos = Clinic.Part(tool, "对准点").transform;
+            }, done, "冷冻干雾");
+            Clinic.Drop(slot.gameObject, Clinic.At("位置/冷冻干雾") + new Vector3(1, 0.6f, 0));
+            var spray = slot.m_CurrentPropObject;
+            Player.Seconds(4);
+            Clinic.Hold(spray, Clinic.At("位置/冷冻干雾") + new Vector3(1, 0.6f, 0), 4);
+            Assert.Empty(done);
+            Clinic.Hold(spray, Clinic.At("位置/冷冻干雾"), 14);
+            Assert.True(Scene.Until(() => done.Contains(PropType.冷冻干雾), 5));
+        }
+
+        [Fact]
+        public void TheBurnOintmentSpreadOnTheBurnForThreeSecondsEndsItsStep()
+        {
+            var done = new List<PropType>();
+            var slot = Clinic.Ready<ScaldointmentProp>(RoleType.兔子, IllnessType.烫伤, PropType.烫伤药膏, tool =>
+            {
+                Clinic.Part(tool, "药膏", typeof(Animator));
+                Clinic.Part(tool, "瓶口点");
+            }, done, "烫伤药膏");
+            Clinic.Drop(slot.gameObject, Clinic.At("位置/烫伤药膏") + new Vector3(1, 0.6f, 0));
+            var ointment = slot.m_CurrentPropObject;
+            Player.Seconds(3);
+            Clinic.Hold(ointment, Clinic.At("位置/烫伤药膏") + new Vector3(1, 0.6f, 0), 4);
+            Assert.Empty(done);
+            Clinic.Hold(ointment, Clinic.At("位置/烫伤药膏"), 3.5f);
+            Assert.True(Scene.Until(() => done.Contains(PropType.烫伤药膏), 8));
+        }
+
+        [Fact]
+        public void TheAllergySalveSpreadOnTheRashForTwoSecondsEndsItsStep()
+        {
+            var done = new List<PropType>();
+            var slot = Clinic.Ready<DermatitisSalveProp>(RoleType.美美老师, IllnessType.过敏, PropType.过敏药膏, tool =>
+            {
+                Clinic.Part(tool, "药膏", typeof(Animator));
+                Clinic.Part(tool, "瓶口点");
+            }, done, "过敏药膏");
+            Clinic.Drop(slot.gameObject, Clinic.At("位置/过敏药膏") + new Vector3(1, 0.6f, 0));
+            var salve = slot.m_CurrentPropObject;
+            Player.Seconds(3);
+            Clinic.Hold(salve, Clinic.At("位置/过敏药膏") + new Vector3(0.3f, 0.2f, 0), 3);
+            Assert.Empty(done);
+            Clinic.Hold(salve, Clinic.At("位置/过敏药膏"), 2.5f);
+            Assert.True(Scene.Until(() => done.Contains(PropType.过敏药膏), 8));
         }
     }
 }
