@@ -106,6 +106,15 @@ namespace Talmenix.Tests
             return parent.gameObject;
         }
 
+        /// <summary>The patient's animator, as its controller has it: its clips and its state machine behaviour.</summary>
+        public static Animator Animator()
+        {
+            var animator = RoleManage.Instance.m_CurrentCureRole.GetComponentInChildren<Animator>();
+            animator.runtimeAnimatorController = new RuntimeAnimatorController();
+            animator.AddBehaviour(new AnimationStateMachine());
+            return animator;
+        }
+
         /// <summary>A point of the patient in the world.</summary>
         public static Vector3 At(string path)
         {
@@ -282,6 +291,44 @@ namespace Talmenix.Tests
             Assert.Empty(done);
             Clinic.Hold(salve, Clinic.At("位置/过敏药膏"), 2.5f);
             Assert.True(Scene.Until(() => done.Contains(PropType.过敏药膏), 8));
+        }
+
+        [Fact]
+        public void TheTissueBroughtToTheRedEyesWipesThemAndEndsItsStep()
+        {
+            var done = new List<PropType>();
+            var slot = Clinic.Ready<PaperProp>(RoleType.美美老师, IllnessType.红眼病, PropType.抽纸, tool =>
+            {
+                Clinic.Part(tool, "美美老师抽纸", typeof(Animator));
+                tool.GetComponent<PaperProp>().m_PropTransform = Clinic.Part(tool, "纸").transform;
+            }, done, "抽纸");
+            Clinic.Drop(slot.gameObject, Clinic.At("位置/抽纸") + new Vector3(-1, 0.6f, 0));
+            var tissue = slot.m_CurrentPropObject;
+            Player.Seconds(8);
+            Assert.Empty(done);
+            Clinic.Drop(tissue, Clinic.At("位置/抽纸"));
+            Assert.True(Scene.Until(() => done.Contains(PropType.抽纸), 7));
+        }
+
+        [Fact]
+        public void TheWaterGlassAtTheMouthIsDrunkAndEndsItsStep()
+        {
+            var done = new List<PropType>();
+            var slot = Clinic.Ready<WaterglassProp>(RoleType.美美老师, IllnessType.发烧, PropType.水杯, tool =>
+            {
+                Clinic.Part(tool, "美美老师水杯/杯", typeof(SkinnedMeshRenderer));
+                Clinic.Part(tool, "美美老师水杯", typeof(Animator));
+                tool.GetComponent<WaterglassProp>().m_PropModel = Clinic.Part(tool, "dj_水杯");
+            }, done, "水杯");
+            var animator = Clinic.Animator();
+            Clinic.Drop(slot.gameObject, Clinic.At("位置/水杯") + new Vector3(-1, 0.6f, 0));
+            var glass = slot.m_CurrentPropObject;
+            Player.Seconds(3);
+            Assert.False(animator.GetBool("1衔接进入喝水"));
+            Clinic.Drop(glass, Clinic.At("位置/水杯"));
+            Assert.True(animator.GetBool("1衔接进入喝水"));
+            animator.Play("喝水");
+            Assert.True(Scene.Until(() => done.Contains(PropType.水杯), 1));
         }
     }
 }
