@@ -31,9 +31,11 @@ namespace Talmenix.Tests
                 sources.m_RolePrefabsList = new List<GameObject> { Patient<TuziRole>(RoleType.兔子, points), Patient<LaoshuRole>(RoleType.老鼠, points), Patient<MeiMeiRole>(RoleType.美美老师, points) };
                 sources.m_PropPrefabsList = System.Enum.GetValues(typeof(PropType)).Cast<PropType>().Select(t => Tool<PropBase>(t)).ToList();
                 var poses = Scene.Asleep<CameraManage>().GetComponent<GameObjectPosition>().informations;
+                var names = new List<string> { "老鼠心脏起搏器反馈镜头", "输液扎针镜头", "老鼠看输液" };
                 foreach (RoleType role in Illnesses.Keys)
                     foreach (PropType prop in System.Enum.GetValues(typeof(PropType)))
-                        poses.Add(new TransformInformation { _desc = role.ToString() + prop, _position = new Vector3(0, 1, -3), _rotation = Quaternion.identity });
+                        names.AddRange(Illnesses[role].Select(i => role.ToString() + i + prop).Concat(new[] { role.ToString() + prop }));
+                poses.AddRange(names.Select(n => new TransformInformation { _desc = n, _position = new Vector3(0, 1, -3), _rotation = Quaternion.identity }));
                 beforeWake?.Invoke(sources);
             });
         }
@@ -46,7 +48,19 @@ namespace Talmenix.Tests
             var at = new GameObject("位置").transform;
             at.SetParent(patient.transform, false);
             Scene.Child(patient.transform, "植物刺伤位置", Vector3.zero);
-            foreach (string p in points.Concat(new[] { "植物刺伤细菌", "小伤口细菌" })) Scene.Child(at, p, Vector3.zero);
+            foreach (string p in points) Scene.Child(at, p, Vector3.zero);
+            foreach (string germs in new[] { "植物刺伤细菌", "小伤口细菌" })
+            {
+                var community = Scene.Child(Scene.Child(at, germs, Vector3.zero), "细菌0", Vector3.zero).gameObject;
+                community.AddComponent<BoxCollider>().size = Vector3.one * 0.3f;
+                for (int i = 0; i < 3; i++)
+                {
+                    var germ = Scene.Child(community.transform, "菌" + i, Vector3.zero).gameObject.AddComponent<Germ>();
+                    germ.gameObject.AddComponent<MeshRenderer>();
+                    germ.m_CircleEffect = Scene.Child(germ.transform, "圈", Vector3.zero).gameObject.AddComponent<ParticleSystem>();
+                    germ.m_MeltEffect = Scene.Child(germ.transform, "消融", Vector3.zero).gameObject.AddComponent<ParticleSystem>();
+                }
+            }
             patient.AddComponent<GameObjectPosition>().informations.Add(new TransformInformation { _desc = "治疗位置", _position = new Vector3(0, 0.5f, 0), _rotation = Quaternion.identity, _localScale = Vector3.one });
             Play.Host.Fill(patient.AddComponent<R>());
             return patient;
@@ -329,6 +343,48 @@ namespace Talmenix.Tests
             Assert.True(animator.GetBool("1衔接进入喝水"));
             animator.Play("喝水");
             Assert.True(Scene.Until(() => done.Contains(PropType.水杯), 1));
+        }
+
+        [Fact]
+        public void TheDisinfectantSprayedOnTheGermsMeltsThemAllAndEndsItsStep()
+        {
+            var done = new List<PropType>();
+            var slot = Clinic.Ready<DynalysorProp>(RoleType.兔子, IllnessType.小伤口, PropType.消毒喷雾, tool =>
+            {
+                var spray = tool.GetComponent<DynalysorProp>();
+                spray.m_Mouse = Clinic.Part(tool, "喷嘴").transform;
+                spray.m_PenwuEffect = Clinic.Part(tool, "喷雾", typeof(ParticleSystem)).GetComponent<ParticleSystem>();
+            }, done);
+            var germs = Clinic.At("位置/小伤口细菌/细菌0");
+            Clinic.Drop(slot.gameObject, germs + new Vector3(-1, 0.6f, 0));
+            var spray = slot.m_CurrentPropObject;
+            Player.Seconds(3);
+            Clinic.Hold(spray, germs + new Vector3(-1, 0.6f, 0), 2);
+            Assert.Empty(done);
+            Clinic.Hold(spray, germs, 3);
+            Assert.All(RoleManage.Instance.m_CurrentCureRole.GetComponentsInChildren<Germ>().Where(g => g.transform.parent.parent.name == "小伤口细菌"), g => Assert.True(g.isMelt));
+            Assert.True(Scene.Until(() => done.Contains(PropType.消毒喷雾), 3));
+        }
+
+        [Fact]
+        public void TheBandageLaidOnTheWoundAndUnrolledEndsTheIllness()
+        {
+            var done = new List<PropType>();
+            var slot = Clinic.Ready<BandageProp>(RoleType.兔子, IllnessType.小伤口, PropType.创口贴, tool =>
+            {
+                var bandage = tool.GetComponent<BandageProp>();
+                bandage.m_PorpSkinmesh = Clinic.Part(tool, "贴", typeof(SkinnedMeshRenderer)).GetComponent<SkinnedMeshRenderer>();
+                bandage.m_ArrowGuide = Clinic.Part(tool, "箭头");
+            }, done, "创口贴");
+            Clinic.Drop(slot.gameObject, Clinic.At("位置/创口贴") + new Vector3(-1, 0.6f, 0));
+            var bandageObject = slot.m_CurrentPropObject;
+            Player.Seconds(3);
+            Assert.Null(bandageObject.transform.parent.GetComponent<Role>());
+            Clinic.Drop(bandageObject, Clinic.At("位置/创口贴"));
+            Assert.Equal(RoleManage.Instance.m_CurrentCureRole.transform.Find("位置/创口贴"), bandageObject.transform.parent);
+            Clinic.Hold(bandageObject, Clinic.At("位置/创口贴") + new Vector3(0.1f, 0, 0), 1);
+            Assert.True(Scene.Until(() => done.Contains(PropType.创口贴), 6));
+            Assert.Equal(GameControl.Instance.TargetCount, GameControl.Instance.m_CurrentTargetCount);
         }
     }
 }
