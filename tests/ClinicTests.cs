@@ -47,7 +47,13 @@ namespace Talmenix.Tests
             new GameObject("模型", typeof(Animator)).transform.SetParent(patient.transform, false);
             var at = new GameObject("位置").transform;
             at.SetParent(patient.transform, false);
-            Scene.Child(patient.transform, "植物刺伤位置", Vector3.zero);
+            var thorns = Scene.Child(patient.transform, "植物刺伤位置", Vector3.zero);
+            foreach (var (place, offset) in new[] { ("头顶", new Vector3(0, 0.4f, 0)), ("脸", new Vector3(0, 0.2f, 0)), ("手臂", new Vector3(0.3f, 0, 0)) })
+            {
+                var spot = Scene.Child(thorns, place, offset);
+                Scene.Child(spot, "包", offset).gameObject.AddComponent<SkinnedMeshRenderer>();
+                Scene.Child(spot, "刺", offset).gameObject.AddComponent<BoxCollider>().size = Vector3.one * 0.1f;
+            }
             foreach (string p in points) Scene.Child(at, p, Vector3.zero);
             foreach (string germs in new[] { "植物刺伤细菌", "小伤口细菌" })
             {
@@ -385,6 +391,38 @@ namespace Talmenix.Tests
             Clinic.Hold(bandageObject, Clinic.At("位置/创口贴") + new Vector3(0.1f, 0, 0), 1);
             Assert.True(Scene.Until(() => done.Contains(PropType.创口贴), 6));
             Assert.Equal(GameControl.Instance.TargetCount, GameControl.Instance.m_CurrentTargetCount);
+        }
+
+        [Fact]
+        public void TheTweezersCarryTheThreeThornsToTheTrayAndEndTheirStep()
+        {
+            var done = new List<PropType>();
+            var slot = Clinic.Ready<TweezersProp>(RoleType.兔子, IllnessType.植物刺伤, PropType.镊子, tool =>
+            {
+                var tweezers = tool.GetComponent<TweezersProp>();
+                tweezers.m_NieziMouseTrans = Clinic.Part(tool, "尖").transform;
+                tweezers.m_NieziSkinMesh = Clinic.Part(tool, "镊", typeof(SkinnedMeshRenderer)).GetComponent<SkinnedMeshRenderer>();
+            }, done);
+            var tray = Placeholder.Prefab("医用盘");
+            for (int i = 0; i < 3; i++) Clinic.Part(tray, "位置/" + i);
+            SourceManage.Instance.m_OtherPrefabsList[0] = tray;
+            Camera.main.GetComponent<GameObjectPosition>().GetInformation("兔子镊子")._position = new Vector3(0.4f, 0.35f, -3);
+            Clinic.Drop(slot.gameObject, Clinic.At("植物刺伤位置/手臂/刺") + new Vector3(0.2f, -0.7f, 0));
+            var tweezersObject = slot.m_CurrentPropObject;
+            Player.Seconds(3);
+            Assert.Null(tweezersObject.GetComponent<TweezersProp>().m_CurrentCi);
+            var plate = Object.FindObjectsOfType<Transform>().First(t => t.name == "医用盘(Clone)");
+            for (int i = 0; i < 3; i++)
+            {
+                var thorn = RoleManage.Instance.m_CurrentCureRole.GetComponentsInChildren<BoxCollider>().First(c => c.name == "刺" && c.enabled);
+                Clinic.Hold(tweezersObject, thorn.transform.position, 0.3f);
+                Assert.NotNull(tweezersObject.GetComponent<TweezersProp>().m_CurrentCi);
+                Player.Seconds(1);
+                Clinic.Hold(tweezersObject, plate.position, 0.3f);
+                Assert.Null(tweezersObject.GetComponent<TweezersProp>().m_CurrentCi);
+            }
+            Assert.Equal(3, plate.Find("位置").GetComponentsInChildren<Transform>().Count(t => t.name == "刺"));
+            Assert.True(Scene.Until(() => done.Contains(PropType.镊子), 9));
         }
     }
 }
