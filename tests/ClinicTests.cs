@@ -54,7 +54,11 @@ namespace Talmenix.Tests
                 Scene.Child(spot, "包", offset).gameObject.AddComponent<SkinnedMeshRenderer>();
                 Scene.Child(spot, "刺", offset).gameObject.AddComponent<BoxCollider>().size = Vector3.one * 0.1f;
             }
-            foreach (string p in points) Scene.Child(at, p, Vector3.zero);
+            foreach (string p in points)
+            {
+                Transform parent = at;
+                foreach (string n in p.Split('/')) parent = parent.Find(n) ?? Scene.Child(parent, n, parent.position);
+            }
             foreach (string germs in new[] { "植物刺伤细菌", "小伤口细菌" })
             {
                 var community = Scene.Child(Scene.Child(at, germs, Vector3.zero), "细菌0", Vector3.zero).gameObject;
@@ -423,6 +427,70 @@ namespace Talmenix.Tests
             }
             Assert.Equal(3, plate.Find("位置").GetComponentsInChildren<Transform>().Count(t => t.name == "刺"));
             Assert.True(Scene.Until(() => done.Contains(PropType.镊子), 9));
+        }
+
+        [Fact]
+        public void TheMedicineBottleFeedsFiveTimesWhileThePatientDrinksAndEndsItsStep()
+        {
+            var done = new List<PropType>();
+            var slot = Clinic.Ready<MedicineBottleProp>(RoleType.老鼠, IllnessType.结石, PropType.药瓶, tool =>
+            {
+                var bottle = tool.GetComponent<MedicineBottleProp>();
+                Clinic.Part(tool, "瓶", typeof(Animator));
+                bottle.m_BottleFitPos = Clinic.Part(tool, "准心").transform;
+                Clinic.Part(tool, "准心/圈");
+                bottle.m_BottlePos = Clinic.Part(tool, "瓶口").transform;
+                bottle.m_CorkBone = Clinic.Part(tool, "塞子").transform;
+            }, done, "药瓶/0", "药瓶/1");
+            var animator = Clinic.Animator();
+            Clinic.Drop(slot.gameObject, Clinic.At("位置/药瓶") + new Vector3(-1, 0.6f, 0));
+            var bottleObject = slot.m_CurrentPropObject;
+            Player.Seconds(3);
+            animator.Play("MM_heyao_xianjie");
+            Clinic.Hold(bottleObject, Clinic.At("位置/药瓶") + new Vector3(-1, 0.6f, 0), 3);
+            Assert.Equal(0, bottleObject.GetComponent<MedicineBottleProp>().GetType().GetField("feedCount", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(bottleObject.GetComponent<MedicineBottleProp>()));
+            Clinic.Hold(bottleObject, Clinic.At("位置/药瓶"), 8);
+            Assert.True(Scene.Until(() => done.Contains(PropType.药瓶), 3));
+        }
+
+        [Fact]
+        public void TheSyringeSnapsToTheArmAndThePressInjects()
+        {
+            var done = new List<PropType>();
+            var slot = Clinic.Ready<WorkdrumProp>(RoleType.美美老师, IllnessType.过敏, PropType.针筒, tool =>
+            {
+                var syringe = tool.GetComponent<WorkdrumProp>();
+                Clinic.Part(tool, "白色箭头引导");
+                Clinic.Part(tool, "针筒注射特效", typeof(ParticleSystem));
+                syringe.m_SkinnedMeshRenderer = Clinic.Part(tool, "活塞", typeof(SkinnedMeshRenderer)).GetComponent<SkinnedMeshRenderer>();
+                syringe.m_YetiRenderer = Clinic.Part(tool, "液体", typeof(MeshRenderer)).GetComponent<MeshRenderer>();
+            }, done, "针筒");
+            Clinic.Drop(slot.gameObject, Clinic.At("位置/针筒") + new Vector3(-1, 0.6f, 0));
+            var syringeObject = slot.m_CurrentPropObject;
+            Assert.Equal(RoleManage.Instance.m_CurrentCureRole.transform.Find("位置/针筒"), syringeObject.transform.parent);
+            Player.Seconds(5);
+            Assert.Empty(done);
+            Pointer.Drag(syringeObject, new Vector2(10, 0), 2, () => { });
+            Assert.True(Scene.Until(() => done.Contains(PropType.针筒), 5));
+        }
+
+        [Fact]
+        public void TheEyeDropsFallThreeTimesIntoEachEyeAndEndTheirStep()
+        {
+            var done = new List<PropType>();
+            var slot = Clinic.Ready<EyedropsProp>(RoleType.美美老师, IllnessType.红眼病, PropType.眼药水, tool =>
+            {
+                var drops = tool.GetComponent<EyedropsProp>();
+                drops.m_BottleSkinnedMeshRenderer = Clinic.Part(tool, "瓶", typeof(SkinnedMeshRenderer)).GetComponent<SkinnedMeshRenderer>();
+                drops.yanyaoshuiEffect = Clinic.Part(tool, "药水", typeof(ParticleSystem)).GetComponent<ParticleSystem>();
+            }, done, "眼药水/左眼", "眼药水/右眼");
+            Clinic.Drop(slot.gameObject, Clinic.At("位置/眼药水/左眼") + new Vector3(-1, 0.6f, 0));
+            var drops = slot.m_CurrentPropObject;
+            Player.Seconds(3);
+            Clinic.Hold(drops, Clinic.At("位置/眼药水/左眼") + new Vector3(-1, 0.6f, 0), 2);
+            Assert.Null(drops.GetComponent<EyedropsProp>().m_CurrentCureEye);
+            Clinic.Hold(drops, Clinic.At("位置/眼药水/左眼") + new Vector3(0, 0.2f, 0), 10);
+            Assert.True(Scene.Until(() => done.Contains(PropType.眼药水), 6));
         }
     }
 }
