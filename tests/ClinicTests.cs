@@ -492,5 +492,60 @@ namespace Talmenix.Tests
             Clinic.Hold(drops, Clinic.At("位置/眼药水/左眼") + new Vector3(0, 0.2f, 0), 10);
             Assert.True(Scene.Until(() => done.Contains(PropType.眼药水), 6));
         }
+
+        [Fact]
+        public void TheOxygenMaskFitsAndThreeSqueezesOfTheBulbEndItsStep()
+        {
+            var done = new List<PropType>();
+            var slot = Clinic.Ready<OxygenProp>(RoleType.老鼠, IllnessType.窒息, PropType.氧气罩, tool =>
+            {
+                tool.AddComponent<BoxCollider>();
+                Clinic.Part(tool, "氧气罩/罩子", typeof(BoxCollider), typeof(DragStuffBase));
+                var bulb = Clinic.Part(tool, "捏球", typeof(BoxCollider), typeof(Nieqiu)).GetComponent<Nieqiu>();
+                Clinic.Part(tool, "捏球/球", typeof(SkinnedMeshRenderer));
+                bulb.m_yanqizhaoEffect = Clinic.Part(tool, "捏球/烟", typeof(ParticleSystem)).GetComponent<ParticleSystem>();
+            }, done, "氧气罩");
+            Clinic.Drop(slot.gameObject, Clinic.At("位置/氧气罩") + new Vector3(-1, 0.6f, 0));
+            var oxygen = slot.m_CurrentPropObject;
+            var bulbObject = oxygen.GetComponentInChildren<Nieqiu>().gameObject;
+            var mask = oxygen.transform.Find("氧气罩/罩子");
+            Pointer.Click(bulbObject);
+            Player.Seconds(2);
+            Assert.Equal(RoleManage.Instance.m_CurrentCureRole.transform.Find("位置/氧气罩"), mask.parent);
+            for (int i = 0; i < 2; i++)
+            {
+                Pointer.Click(bulbObject);
+                Player.Seconds(1.5f);
+            }
+            Player.Seconds(8);
+            Assert.Empty(done);
+            Pointer.Click(bulbObject);
+            Assert.True(Scene.Until(() => done.Contains(PropType.氧气罩), 8));
+        }
+
+        [Fact]
+        public void ThePacemakerHeadGivesThreeShocksAtTheHeartAndEndsItsStep()
+        {
+            var done = new List<PropType>();
+            var slot = Clinic.Ready<PacemakerProp>(RoleType.老鼠, IllnessType.心脏病, PropType.心脏起搏器, tool =>
+            {
+                tool.AddComponent<BoxCollider>();
+                var pacemaker = tool.GetComponent<PacemakerProp>();
+                pacemaker.m_HeadDrag = Clinic.Part(tool, "头", typeof(DragStuffBase)).GetComponent<DragStuffBase>();
+                pacemaker.m_electricityEffect = Clinic.Part(tool, "电流", typeof(ParticleSystem)).GetComponent<ParticleSystem>();
+            }, done, "心脏起搏器");
+            Clinic.Drop(slot.gameObject, Clinic.At("位置/心脏起搏器") + new Vector3(-1, 0.6f, 0));
+            var head = slot.m_CurrentPropObject.GetComponent<PacemakerProp>().m_HeadDrag.gameObject;
+            Player.Seconds(2);
+            Clinic.Hold(head, Clinic.At("位置/心脏起搏器") + new Vector3(-1, 0.6f, 0), 1);
+            Player.Seconds(2);
+            Assert.Null(head.transform.parent.GetComponentInParent<Role>());
+            for (int i = 0; i < 3; i++)
+            {
+                Clinic.Hold(head, Clinic.At("位置/心脏起搏器"), 0.3f);
+                Player.Seconds(3);
+            }
+            Assert.True(Scene.Until(() => done.Contains(PropType.心脏起搏器), 6));
+        }
     }
 }

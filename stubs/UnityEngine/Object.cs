@@ -104,9 +104,9 @@ namespace UnityEngine
         {
             get
             {
-                if (destroyed || isAsset) return false;
+                if (destroyed) return false;
                 for (Transform t = transformRef; t != null; t = t.parentRef)
-                    if (!t.gameObjectRef.activeSelfFlag) return false;
+                    if (!t.gameObjectRef.activeSelfFlag || t.gameObjectRef.isAsset) return false;
                 return true;
             }
         }
