@@ -547,5 +547,47 @@ namespace Talmenix.Tests
             }
             Assert.True(Scene.Until(() => done.Contains(PropType.心脏起搏器), 6));
         }
+
+        [Fact]
+        public void TheHeartScannerWantsItsThreeVesselsBridgedOntoTheHeart()
+        {
+            var done = new List<PropType>();
+            var slot = Clinic.Ready<XinzangguajiProp>(RoleType.老鼠, IllnessType.心脏病, PropType.扫描仪_胸外心脏挂机, tool =>
+            {
+                tool.AddComponent<BoxCollider>();
+                var scanner = tool.GetComponent<XinzangguajiProp>();
+                scanner.Heart = Clinic.Part(tool, "心脏");
+                Clinic.Part(tool, "心脏/dj_心脏", typeof(MeshRenderer));
+                scanner.OpenScreen = Clinic.Part(tool, "开屏");
+                scanner.CloseScreen = Clinic.Part(tool, "关屏");
+                scanner.AniHeart = Clinic.Part(tool, "跳动的心脏");
+                scanner.RangePosPar = Clinic.Part(tool, "随机位置").transform;
+                for (int i = 0; i < 3; i++) Clinic.Part(tool, "随机位置/" + i).transform.localPosition = new Vector3(0.06f * (i - 1), -0.04f, 0);
+                var target = Clinic.Part(tool, "血管组/接口").transform;
+                target.localPosition = new Vector3(0, 0.04f, 0);
+                for (int i = 0; i < 3; i++)
+                {
+                    var vessel = Clinic.Part(tool, "血管组/血管" + i, typeof(BoxCollider), typeof(DragXueguan)).GetComponent<DragXueguan>();
+                    Clinic.Part(tool, "血管组/血管" + i + "/dj_血管/桥接位置");
+                    vessel.m_TargetTrans = target;
+                }
+            }, done);
+            Clinic.Drop(slot.gameObject, Clinic.At("位置") + new Vector3(-1, 0.6f, 0));
+            var scannerObject = slot.m_CurrentPropObject;
+            Player.Seconds(2.2f);
+            var vessels = scannerObject.GetComponentsInChildren<DragXueguan>();
+            var joint = scannerObject.transform.Find("血管组/接口").position;
+            Vector2 down = Camera.main.WorldToScreenPoint(joint) - Camera.main.WorldToScreenPoint(joint - new Vector3(0, 0.3f, 0));
+            Pointer.Drag(vessels[1].gameObject, -down, 6, Player.Frame);
+            Player.Seconds(1);
+            Assert.Equal(0, scannerObject.GetComponent<XinzangguajiProp>().SucceedCount);
+            foreach (var vessel in vessels)
+            {
+                Pointer.Drag(vessel.gameObject, (Vector2)(Camera.main.WorldToScreenPoint(joint) - Camera.main.WorldToScreenPoint(vessel.transform.position)), 6, Player.Frame);
+                Player.Seconds(0.6f);
+            }
+            Assert.Equal(3, scannerObject.GetComponent<XinzangguajiProp>().SucceedCount);
+            Assert.True(Scene.Until(() => done.Contains(PropType.扫描仪_胸外心脏挂机), 14));
+        }
     }
 }

@@ -179,7 +179,9 @@ namespace UnityEngine.StandIn
     {
         static PointerEventData Event(GameObject target, Vector2 position)
         {
-            var rr = new RaycastResult { gameObject = target, screenPosition = position, worldPosition = target != null ? target.transform.position : Vector3.zero };
+            Camera cam = Camera.main;
+            var rr = new RaycastResult { gameObject = target, screenPosition = position, worldPosition = target != null ? target.transform.position : Vector3.zero,
+                distance = target != null && cam != null && target.GetComponent<RectTransform>() == null ? Vector3.Distance(cam.transform.position, target.transform.position) : 0f };
             return new PointerEventData(EventSystem.current) { position = position, pressPosition = position, pointerCurrentRaycast = rr, pointerPressRaycast = rr, eligibleForClick = true, clickCount = 1 };
         }
         static Vector2 ScreenOf(GameObject target)
