@@ -589,5 +589,48 @@ namespace Talmenix.Tests
             Assert.Equal(3, scannerObject.GetComponent<XinzangguajiProp>().SucceedCount);
             Assert.True(Scene.Until(() => done.Contains(PropType.扫描仪_胸外心脏挂机), 14));
         }
+
+        [Fact]
+        public void TheStoneBreakerAimedAtEachStoneLongEnoughBreaksThemAndEndsItsStep()
+        {
+            var done = new List<PropType>();
+            var slot = Clinic.Ready<StoneScannerProp>(RoleType.老鼠, IllnessType.结石, PropType.扫描仪_碎石震荡机, tool =>
+            {
+                tool.AddComponent<BoxCollider>();
+                var scanner = tool.GetComponent<StoneScannerProp>();
+                scanner.OpenScreen = Clinic.Part(tool, "开屏");
+                scanner.CloseScreen = Clinic.Part(tool, "关屏");
+                scanner.Jieshi = Clinic.Part(tool, "结石");
+                var machine = Clinic.Part(tool, "震荡机", typeof(BoxCollider), typeof(DragStuffBase), typeof(StoneBreakMachine)).GetComponent<StoneBreakMachine>();
+                machine.m_FirePointTran = Clinic.Part(tool, "震荡机/发射点").transform;
+                machine.zhunxin = Clinic.Part(tool, "震荡机/准心");
+                machine.m_MachineObject = Clinic.Part(tool, "震荡机/机身");
+                machine.m_WaveformEffect = Clinic.Part(tool, "震荡机/波", typeof(ParticleSystem)).GetComponent<ParticleSystem>();
+                machine.m_StoneList = new List<Stone>();
+                foreach (var (name, x) in new[] { ("大石", -0.1f), ("小石", 0.1f) })
+                {
+                    var stone = Clinic.Part(tool, "结石/" + name, typeof(BoxCollider), typeof(MeshRenderer), typeof(Stone)).GetComponent<Stone>();
+                    stone.transform.localPosition = new Vector3(x, 0, 0);
+                    stone.GetComponent<BoxCollider>().size = Vector3.one * 0.05f;
+                    stone.m_ShakeEffect = Clinic.Part(tool, "结石/" + name + "/震", typeof(ParticleSystem)).GetComponent<ParticleSystem>();
+                    stone.m_BreakEffect = Clinic.Part(tool, "结石/" + name + "/碎", typeof(ParticleSystem)).GetComponent<ParticleSystem>();
+                    machine.m_StoneList.Add(stone);
+                }
+            }, done);
+            Clinic.Drop(slot.gameObject, Clinic.At("位置") + new Vector3(-1, 0.6f, 0));
+            var scannerObject = slot.m_CurrentPropObject;
+            Player.Seconds(3);
+            var machineObject = scannerObject.GetComponentInChildren<StoneBreakMachine>().gameObject;
+            var stones = scannerObject.GetComponentsInChildren<Stone>();
+            Clinic.Hold(machineObject, stones[0].transform.position + new Vector3(0, 0.3f, 0), 2);
+            Assert.All(stones, s => Assert.False(s.m_isBreaked));
+            Clinic.Hold(machineObject, stones[1].transform.position, 1.6f);
+            Assert.True(stones[1].m_isBreaked);
+            Clinic.Hold(machineObject, stones[0].transform.position, 2);
+            Assert.False(stones[0].m_isBreaked);
+            Clinic.Hold(machineObject, stones[0].transform.position, 2);
+            Assert.True(stones[0].m_isBreaked);
+            Assert.True(Scene.Until(() => done.Contains(PropType.扫描仪_碎石震荡机), 9));
+        }
     }
 }
