@@ -632,5 +632,41 @@ namespace Talmenix.Tests
             Assert.True(stones[0].m_isBreaked);
             Assert.True(Scene.Until(() => done.Contains(PropType.扫描仪_碎石震荡机), 9));
         }
+
+        [Fact]
+        public void TheInfusionBottleHungOnTheStandAndTheNeedleInTheArmRunTheDrip()
+        {
+            var done = new List<PropType>();
+            var slot = Clinic.Ready<TransfusionProp>(RoleType.老鼠, IllnessType.窒息, PropType.输液, tool =>
+            {
+                tool.GetComponent<TransfusionProp>().m_Bottle = Clinic.Part(tool, "瓶");
+            }, done, "输液针头位置");
+            var stand = Placeholder.Prefab("输液架子");
+            stand.transform.position = new Vector3(0.5f, 0.6f, 0);
+            Clinic.Part(stand, "瓶子目标点").transform.localPosition = new Vector3(0, 0.2f, 0);
+            Clinic.Part(stand, "白色箭头引导");
+            var needle = Clinic.Part(stand, "针头", typeof(BoxCollider), typeof(DragStuffBase), typeof(Transfusionneedle)).GetComponent<Transfusionneedle>();
+            needle.m_Bottle = Clinic.Part(stand, "挂瓶", typeof(SkinnedMeshRenderer));
+            needle.m_Bottle.GetComponent<SkinnedMeshRenderer>().materials = new[] { new Material((Shader)null), new Material((Shader)null), new Material((Shader)null) };
+            needle.m_LittleBottle = Clinic.Part(stand, "小瓶");
+            needle.m_zhuruEffect = Clinic.Part(stand, "针头/注入", typeof(ParticleSystem)).GetComponent<ParticleSystem>();
+            needle.m_WaterRenerer = Clinic.Part(stand, "挂瓶/水", typeof(MeshRenderer)).GetComponent<MeshRenderer>();
+            SourceManage.Instance.m_OtherPrefabsList[1] = stand;
+            Clinic.Drop(slot.gameObject, Clinic.At("位置/输液针头位置") + new Vector3(-1, 0.6f, 0));
+            var bottle = slot.m_CurrentPropObject;
+            var hook = GameObject.Find("瓶子目标点").transform;
+            Player.Seconds(3);
+            Assert.True(bottle.GetComponent<TransfusionProp>().m_Bottle.activeSelf);
+            Clinic.Drop(bottle, hook.position);
+            Assert.False(bottle.GetComponent<TransfusionProp>().m_Bottle.activeSelf);
+            Player.Seconds(2);
+            var needleObject = bottle.GetComponent<TransfusionProp>().m_Transfusionneedle.gameObject;
+            Clinic.Drop(needleObject, Clinic.At("位置/输液针头位置") + new Vector3(-1, 0.6f, 0));
+            Player.Seconds(3);
+            Assert.NotEqual(RoleManage.Instance.m_CurrentCureRole.transform.Find("位置/输液针头位置"), needleObject.transform.parent);
+            Clinic.Drop(needleObject, Clinic.At("位置/输液针头位置"));
+            Assert.Equal(RoleManage.Instance.m_CurrentCureRole.transform.Find("位置/输液针头位置"), needleObject.transform.parent);
+            Assert.True(Scene.Until(() => done.Contains(PropType.输液), 12));
+        }
     }
 }
