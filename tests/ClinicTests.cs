@@ -668,5 +668,35 @@ namespace Talmenix.Tests
             Assert.Equal(RoleManage.Instance.m_CurrentCureRole.transform.Find("位置/输液针头位置"), needleObject.transform.parent);
             Assert.True(Scene.Until(() => done.Contains(PropType.输液), 12));
         }
+
+        [Fact]
+        public void TheStethoscopeHearsNothingAtAWrongSpotAndTheIllnessAtTheRightOne()
+        {
+            var done = new List<PropType>();
+            var slot = Clinic.Ready<EchometerProp>(RoleType.美美老师, IllnessType.发烧, PropType.听诊器, tool =>
+            {
+                tool.AddComponent<BoxCollider>();
+                tool.AddComponent<GameObjectPosition>().informations.Add(new TransformInformation { _desc = "美美老师听诊器位置", _position = new Vector3(0.3f, 0.3f, -0.5f), _rotation = Quaternion.identity });
+                tool.GetComponent<EchometerProp>().m_DragHead = Clinic.Part(tool, "dj_听诊器上", typeof(BoxCollider), typeof(DragStuffBase)).GetComponent<DragStuffBase>();
+                Clinic.Part(tool, "dj_听诊器上/上");
+                Clinic.Part(tool, "dj_听诊器下");
+                Clinic.Part(tool, "管", typeof(BezierPipe));
+            }, done, "听诊器位置/0", "听诊器位置/1", "听诊器位置/2", "听诊器位置/3");
+            foreach (Transform spot in RoleManage.Instance.m_CurrentCureRole.transform.Find("位置/听诊器位置"))
+            {
+                spot.localPosition = new Vector3(spot.GetSiblingIndex() % 2 == 0 ? -0.15f : 0.15f, spot.GetSiblingIndex() < 2 ? 0.1f : -0.1f, 0);
+                spot.gameObject.AddComponent<BoxCollider>().size = Vector3.one * 0.05f;
+            }
+            Clinic.Drop(slot.gameObject, Clinic.At("位置") + new Vector3(-1, 0.6f, 0));
+            var stethoscope = slot.m_CurrentPropObject.GetComponent<EchometerProp>();
+            Player.Seconds(3);
+            var wrong = stethoscope.m_CurrentListenTarget.First(t => t != stethoscope.m_RightListenTarget);
+            Clinic.Hold(stethoscope.m_DragHead.gameObject, wrong._transform.position, 0.5f);
+            Player.Seconds(3);
+            Assert.Empty(done);
+            Assert.False(wrong._collider.enabled);
+            Clinic.Hold(stethoscope.m_DragHead.gameObject, stethoscope.m_RightListenTarget._transform.position, 0.5f);
+            Assert.True(Scene.Until(() => done.Contains(PropType.听诊器), 5));
+        }
     }
 }
