@@ -1,7 +1,7 @@
 // The start: does what the Unity player does when a scene holding the named behaviour is loaded, and no more.
 //   dotnet run --project play -- <BehaviourName> ["action" ...]    (an action "@FILE" reads one action a line)
 // Actions: make PATH [Component ...] | frames N | click NAME | drag NAME DX,DY | mouse X,Y | key K |
-//          call NAME.Method [args] | scene NAME | set NAME.field value
+//          call NAME.Method [args] | scene NAME | set NAME.field value (a word, None, JSON, or object names)
 using System;
 using System.Collections;
 using System.Collections.Generic;
