@@ -253,6 +253,8 @@ namespace Talmenix.Tests
             Clinic.Drop(slot.gameObject, Clinic.At("位置/体温计") + new Vector3(1, 0.6f, 0));
             var thermometerObject = slot.m_CurrentPropObject;
             Player.Seconds(3);
+            Clinic.Hold(thermometerObject, Clinic.At("位置/体温计") + new Vector3(1, 0.6f, 0), 0.5f);
+            Player.Seconds(7);
             Assert.Empty(done);
             Clinic.Hold(thermometerObject, Clinic.At("位置/体温计"), 0.5f);
             Player.Seconds(3.5f);
@@ -389,7 +391,8 @@ namespace Talmenix.Tests
             Clinic.Drop(slot.gameObject, Clinic.At("位置/创口贴") + new Vector3(-1, 0.6f, 0));
             var bandageObject = slot.m_CurrentPropObject;
             Player.Seconds(3);
-            Assert.Null(bandageObject.transform.parent.GetComponent<Role>());
+            Clinic.Drop(bandageObject, Clinic.At("位置/创口贴") + new Vector3(1, 0.6f, 0));
+            Assert.NotEqual(RoleManage.Instance.m_CurrentCureRole.transform.Find("位置/创口贴"), bandageObject.transform.parent);
             Clinic.Drop(bandageObject, Clinic.At("位置/创口贴"));
             Assert.Equal(RoleManage.Instance.m_CurrentCureRole.transform.Find("位置/创口贴"), bandageObject.transform.parent);
             Clinic.Hold(bandageObject, Clinic.At("位置/创口贴") + new Vector3(0.1f, 0, 0), 1);
@@ -414,6 +417,7 @@ namespace Talmenix.Tests
             Clinic.Drop(slot.gameObject, Clinic.At("植物刺伤位置/手臂/刺") + new Vector3(0.2f, -0.7f, 0));
             var tweezersObject = slot.m_CurrentPropObject;
             Player.Seconds(3);
+            Clinic.Hold(tweezersObject, Clinic.At("植物刺伤位置/手臂/刺") + new Vector3(0.2f, -0.6f, 0), 0.5f);
             Assert.Null(tweezersObject.GetComponent<TweezersProp>().m_CurrentCi);
             var plate = Object.FindObjectsOfType<Transform>().First(t => t.name == "医用盘(Clone)");
             for (int i = 0; i < 3; i++)
@@ -537,14 +541,17 @@ namespace Talmenix.Tests
             Clinic.Drop(slot.gameObject, Clinic.At("位置/心脏起搏器") + new Vector3(-1, 0.6f, 0));
             var head = slot.m_CurrentPropObject.GetComponent<PacemakerProp>().m_HeadDrag.gameObject;
             Player.Seconds(2);
-            Clinic.Hold(head, Clinic.At("位置/心脏起搏器") + new Vector3(-1, 0.6f, 0), 1);
+            var told = new List<string>();
+            Player.Report += told.Add;
+            Clinic.Hold(head, Clinic.At("位置/心脏起搏器") + new Vector3(1, 0.6f, 0), 1);
             Player.Seconds(2);
-            Assert.Null(head.transform.parent.GetComponentInParent<Role>());
+            Assert.DoesNotContain(told, l => l.Contains("YX1703002"));
             for (int i = 0; i < 3; i++)
             {
                 Clinic.Hold(head, Clinic.At("位置/心脏起搏器"), 0.3f);
                 Player.Seconds(3);
             }
+            Assert.Equal(3, told.Count(l => l.Contains("YX1703002")));
             Assert.True(Scene.Until(() => done.Contains(PropType.心脏起搏器), 6));
         }
 
