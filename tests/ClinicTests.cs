@@ -194,6 +194,7 @@ namespace Talmenix.Tests
                 var needed = game.m_IllnessTargetPropConfig.m_IllnessProp.First(p => p.m_IllnessType == card.m_CurrentIllnessType);
                 Assert.Equal(needed.m_TargetPropType.Concat(needed.m_CommonPropType).OrderBy(t => t), slots.Select(s => s.m_CurrentPropType).OrderBy(t => t));
                 Assert.Equal(needed.m_TargetPropType.OrderBy(t => t), slots.Where(s => s.isTargetProp).Select(s => s.m_CurrentPropType).OrderBy(t => t));
+                Assert.Equal(needed.m_TargetPropType, PropProgressManage.Instance.m_PropProgresstList.Select(b => b.m_CurrentPropType));
                 foreach (PropType target in needed.m_TargetPropType)
                 {
                     var slot = Clinic.Slot(target);
@@ -232,6 +233,7 @@ namespace Talmenix.Tests
             Assert.Empty(done);
             Clinic.Drop(bag, Clinic.At("位置/冰袋"));
             Assert.True(Scene.Until(() => bag.GetComponentInChildren<SkinnedMeshRenderer>().GetBlendShapeWeight(0) > 19.9f, 6), "the bag thaws");
+            Assert.Equal(1, PropProgressManage.Instance.m_SinglePropProgress.m_ProgressValue, 2);
             Assert.True(Scene.Until(() => done.Contains(PropType.冰袋), 4));
         }
 
