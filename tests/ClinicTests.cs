@@ -14,13 +14,6 @@ namespace Talmenix.Tests
     /// objects holding what the code finds on them.</summary>
     static class Clinic
     {
-        public static readonly Dictionary<RoleType, IllnessType[]> Illnesses = new Dictionary<RoleType, IllnessType[]>
-        {
-            { RoleType.兔子, new[] { IllnessType.烫伤, IllnessType.植物刺伤, IllnessType.小伤口 } },
-            { RoleType.老鼠, new[] { IllnessType.窒息, IllnessType.结石, IllnessType.心脏病 } },
-            { RoleType.美美老师, new[] { IllnessType.过敏, IllnessType.红眼病, IllnessType.发烧 } },
-        };
-
         public static GameControl Start(System.Action<SourceManage> beforeWake = null, params string[] points)
         {
             var lines = File.ReadAllLines(Path.Combine(System.AppContext.BaseDirectory, "clinic.txt")).Select(l => l.Trim()).Where(l => l.Length > 0 && !l.StartsWith("#")).ToList();
@@ -32,9 +25,9 @@ namespace Talmenix.Tests
                 sources.m_PropPrefabsList = System.Enum.GetValues(typeof(PropType)).Cast<PropType>().Select(t => Tool<PropBase>(t)).ToList();
                 var poses = Scene.Asleep<CameraManage>().GetComponent<GameObjectPosition>().informations;
                 var names = new List<string> { "老鼠心脏起搏器反馈镜头", "输液扎针镜头", "老鼠看输液" };
-                foreach (RoleType role in Illnesses.Keys)
+                foreach (RoleIllness role in Scene.Asleep<GameControl>().m_IllnessConfig.m_RoleIllness)
                     foreach (PropType prop in System.Enum.GetValues(typeof(PropType)))
-                        names.AddRange(Illnesses[role].Select(i => role.ToString() + i + prop).Concat(new[] { role.ToString() + prop }));
+                        names.AddRange(role.m_IllnessTypeList.Select(i => role.roleType.ToString() + i + prop).Concat(new[] { role.roleType.ToString() + prop }));
                 poses.AddRange(names.Select(n => new TransformInformation { _desc = n, _position = new Vector3(0, 1, -3), _rotation = Quaternion.identity }));
                 beforeWake?.Invoke(sources);
             });
@@ -54,11 +47,7 @@ namespace Talmenix.Tests
                 Scene.Child(spot, "包", offset).gameObject.AddComponent<SkinnedMeshRenderer>();
                 Scene.Child(spot, "刺", offset).gameObject.AddComponent<BoxCollider>().size = Vector3.one * 0.1f;
             }
-            foreach (string p in points)
-            {
-                Transform parent = at;
-                foreach (string n in p.Split('/')) parent = parent.Find(n) ?? Scene.Child(parent, n, parent.position);
-            }
+            foreach (string p in points) Part(at.gameObject, p);
             foreach (string germs in new[] { "植物刺伤细菌", "小伤口细菌" })
             {
                 var community = Scene.Child(Scene.Child(at, germs, Vector3.zero), "细菌0", Vector3.zero).gameObject;
@@ -109,22 +98,20 @@ namespace Talmenix.Tests
         /// <summary>A finger from the slot or the tool to the screen point of a place in the world, and up.</summary>
         public static void Drop(GameObject from, Vector3 world)
         {
-            Vector2 start = from.GetComponent<RectTransform>() != null ? (Vector2)from.transform.position : (Vector2)Camera.main.WorldToScreenPoint(from.transform.position);
-            Pointer.Drag(from, (Vector2)Camera.main.WorldToScreenPoint(world) - start, 6, Player.Frame);
+            Pointer.Drag(from, (Vector2)Camera.main.WorldToScreenPoint(world) - Pointer.ScreenOf(from), 6, Player.Frame);
         }
 
         /// <summary>A finger that takes the tool to a place and keeps it there, moving a little, for the given time, and up.</summary>
         public static void Hold(GameObject from, Vector3 world, float seconds)
         {
             int frames = Mathf.CeilToInt(seconds * 30);
-            Vector2 start = Camera.main.WorldToScreenPoint(from.transform.position);
-            Pointer.Drag(from, (Vector2)Camera.main.WorldToScreenPoint(world) - start, frames * 8, i => { if (i >= frames * 7) Player.Frame(); });
+            Pointer.Drag(from, (Vector2)Camera.main.WorldToScreenPoint(world) - Pointer.ScreenOf(from), frames * 8, i => { if (i >= frames * 7) Player.Frame(); });
         }
 
-        /// <summary>A child of a tool's prefab, with components.</summary>
-        public static GameObject Part(GameObject tool, string path, params System.Type[] components)
+        /// <summary>A child of a prefab (a tool's, or a point of a patient's), with components.</summary>
+        public static GameObject Part(GameObject prefab, string path, params System.Type[] components)
         {
-            Transform parent = tool.transform;
+            Transform parent = prefab.transform;
             foreach (string n in path.Split('/')) parent = parent.Find(n) ?? Scene.Child(parent, n, parent.position);
             foreach (var c in components) parent.gameObject.AddComponent(c);
             return parent.gameObject;
@@ -145,10 +132,16 @@ namespace Talmenix.Tests
             return RoleManage.Instance.m_CurrentCureRole.transform.Find(path).position;
         }
 
+        /// <summary>The shelf's six slots.</summary>
+        public static List<PropUI> Slots()
+        {
+            return PropManage.Instance.m_PropUIList.Select(s => s.GetComponent<PropUI>()).ToList();
+        }
+
         /// <summary>The slot that holds a tool, once the shelf is filled.</summary>
         public static PropUI Slot(PropType type)
         {
-            return PropManage.Instance.m_PropUIList.Select(s => s.GetComponent<PropUI>()).First(s => s.m_CurrentPropType == type);
+            return Slots().First(s => s.m_CurrentPropType == type);
         }
 
         /// <summary>A case card clicked, once the cards take clicks, and the time until the shelf's doors are open.</summary>
@@ -156,7 +149,7 @@ namespace Talmenix.Tests
         {
             var card = RoleAssaginIllnessManage.Instance.m_PatientList.First(c => c.m_CurrentRoleType == role);
             Pointer.Click(card.m_ClickIntoButton.gameObject);
-            Assert.True(Scene.Until(() => PropManage.Instance.m_PropUIList.All(s => s.GetComponent<PropUI>().m_IsCanDrag), 10), "the shelf opens");
+            Assert.True(Scene.Until(() => Slots().All(s => s.m_IsCanDrag), 10), "the shelf opens");
         }
     }
 
@@ -178,7 +171,7 @@ namespace Talmenix.Tests
             Play.Host.Fill(game.EndingAni.AddComponent<Ending>());
             Player.Seconds(1.5f);
             var first = new Dictionary<RoleType, IllnessType>(game.m_CurrentPatientList);
-            foreach (var pick in first) Assert.Contains(pick.Value, Clinic.Illnesses[pick.Key]);
+            foreach (var pick in first) Assert.Contains(pick.Value, game.m_IllnessConfig.m_RoleIllness.First(r => r.roleType == pick.Key).m_IllnessTypeList);
             Assert.Contains("analytics bbbs198 {3-4周岁: 开场进入数}", told);
 
             int cured = 0;
@@ -190,7 +183,7 @@ namespace Talmenix.Tests
                 Assert.Equal(card.m_CurrentRoleType.ToString(), role.name);
                 Assert.Equal(new Vector3(0, 0.5f, 0), role.transform.position);
                 Assert.Equal(card.m_CurrentIllnessType + "待机", role.GetComponentInChildren<Animator>().CurrentState);
-                var slots = PropManage.Instance.m_PropUIList.Select(s => s.GetComponent<PropUI>()).ToList();
+                var slots = Clinic.Slots();
                 var needed = game.m_IllnessTargetPropConfig.m_IllnessProp.First(p => p.m_IllnessType == card.m_CurrentIllnessType);
                 Assert.Equal(needed.m_TargetPropType.Concat(needed.m_CommonPropType).OrderBy(t => t), slots.Select(s => s.m_CurrentPropType).OrderBy(t => t));
                 Assert.Equal(needed.m_TargetPropType.OrderBy(t => t), slots.Where(s => s.isTargetProp).Select(s => s.m_CurrentPropType).OrderBy(t => t));

@@ -184,7 +184,8 @@ namespace UnityEngine.StandIn
                 distance = target != null && cam != null && target.GetComponent<RectTransform>() == null ? Vector3.Distance(cam.transform.position, target.transform.position) : 0f };
             return new PointerEventData(EventSystem.current) { position = position, pressPosition = position, pointerCurrentRaycast = rr, pointerPressRaycast = rr, eligibleForClick = true, clickCount = 1 };
         }
-        static Vector2 ScreenOf(GameObject target)
+        /// <summary>Where the target is on the screen: a UI object's own position, else the main camera's view of it.</summary>
+        public static Vector2 ScreenOf(GameObject target)
         {
             if (target.GetComponent<RectTransform>() != null) return target.transform.position;
             Camera cam = Camera.main;
