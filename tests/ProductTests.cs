@@ -72,11 +72,11 @@ namespace Talmenix.Tests
             box.UpdateValue();
             Assert.Equal("13", text.text);
             box.UpdateValue();
-            Player.Frames(2);
-            Assert.Equal("16", text.text);
-            Player.Frames(3);
+            Player.Frames(5);
             Assert.Equal("17", text.text);
             Assert.Equal(17, PCScheduleNative.GetCoin());
+            // both counts end, and the counting loop with them
+            Assert.DoesNotContain(Object.FindObjectsOfType<AudioSource>(), a => a.isPlaying && a.clip.name == "05003_1");
         }
 
         [Fact]

@@ -40,7 +40,7 @@ namespace Talmenix.Product
         public void UpdateValue()
         {
             StopCoroutine("UpdateValueCoroutine");
-            StartCoroutine("UpdateValueCoroutine");
+            StartCoroutine(UpdateValueCoroutine());
         }
 
         IEnumerator UpdateValueCoroutine()
