@@ -58,14 +58,16 @@ namespace Talmenix.Tests
             Pointer.Click(two.gameObject);
         }
 
-        [Fact]
-        public void TwelvePairsDriveTheNianOutThroughItsShuffleAndBothFreezes()
+        [Theory]
+        [InlineData(0)]
+        [InlineData(1)]
+        public void TwelvePairsDriveTheNianOutThroughItsShuffleOrFogAndBothFreezes(int attackType)
         {
             var game = Game(120);
             Player.Frames(2);
             Assert.Equal(GameState.开始游戏, game.State);
             var nian = NianController.Instance;
-            nian.AttackType = 0;
+            nian.AttackType = attackType;
             var items = ItemsController.Instance;
             for (int hit = 1; hit <= 12; hit++)
             {
@@ -74,8 +76,10 @@ namespace Talmenix.Tests
                 if (hit == 5)
                 {
                     Player.Frame();
-                    Assert.Equal(NianAttackType.打乱, nian.CurrentAttackType);
+                    Assert.Equal(attackType == 0 ? NianAttackType.打乱 : NianAttackType.雾, nian.CurrentAttackType);
                     Player.Seconds(1.2f);
+                    if (attackType == 1)
+                        Pointer.Click(EffectController.Instance.FogEffect);
                 }
                 if (hit == 8 || hit == 10)
                 {
@@ -84,6 +88,9 @@ namespace Talmenix.Tests
                     for (int tap = 0; tap < 10; tap++)
                         Pointer.Click(items.GetRandomItem().gameObject);
                     Assert.False(items.AllIce.activeSelf || items.PartIce.activeSelf, "the ice breaks after hit " + hit);
+                    string clock = TimeBarController.Instance.NumText.text;
+                    Player.Seconds(1.1f);
+                    Assert.NotEqual(clock, TimeBarController.Instance.NumText.text);
                 }
             }
             Assert.Equal(GameState.成功, game.State);

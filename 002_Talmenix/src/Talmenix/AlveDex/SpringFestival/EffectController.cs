@@ -5,7 +5,7 @@ using UnityEngine.EventSystems;
 namespace Talmenix.Alvedex.SpringFestival
 {
     /// <summary>
-    /// 特效控制: switches the game's effects. A tap on the fog wipes it away and lets the items be clicked again.
+    /// 特效控制: switches the game's effects. A tap on the fog wipes it away and lets the items be clicked again, unlocked.
     /// </summary>
     public class EffectController : Singleton<EffectController>
     {
@@ -26,6 +26,7 @@ namespace Talmenix.Alvedex.SpringFestival
             {
                 SoundController.Instance.Play(SoundType.擦除);
                 IsShowFogEffect(false);
+                Singleton<ItemsController>.Instance.SetItemsLock(false);
                 Singleton<ItemsController>.Instance.ItemsCanClick(true);
             };
         }

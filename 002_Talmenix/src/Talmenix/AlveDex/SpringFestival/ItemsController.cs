@@ -66,13 +66,16 @@ namespace Talmenix.Alvedex.SpringFestival
         }
 
         /// <summary>
-        /// While frozen a tap goes to the ice; the thaw lets the items be clicked again.
+        /// While frozen a tap goes to the ice; the thaw lets the items be clicked again and the clock run on.
         /// </summary>
         public void IsFreezeItems(bool isFreeze, bool isAll = true)
         {
             _isFreeze = isFreeze;
             if (!isFreeze)
+            {
                 _canClick = true;
+                Singleton<TimeBarController>.Instance.StartUpdateTime();
+            }
             AllIce.SetActive(isFreeze && isAll);
             PartIce.SetActive(isFreeze && !isAll);
         }
