@@ -113,8 +113,13 @@ namespace Talmenix.Tests
             Assert.False(overlay.TargetImageParent.GetChild(1).GetChild(2).gameObject.activeSelf);
 
             BroilController.Instance.SceneList = new List<string> { "烧烤1", "烧烤2" };
+            var errors = new List<string>();
+            Debug.Logged += (text, type) => { if (type == LogType.Exception) errors.Add(text); };
             overlay.LoadScene(0);
             Assert.Equal("烧烤1", SceneManager.GetActiveScene().name);
+            overlay.LoadScene(1);
+            Assert.Equal("烧烤2", SceneManager.GetActiveScene().name);
+            Assert.Empty(errors);
             overlay.BackToRoom();
             Assert.Equal("主街道", SceneManager.GetActiveScene().name);
             Player.Frame();

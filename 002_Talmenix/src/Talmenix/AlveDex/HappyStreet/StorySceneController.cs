@@ -5,12 +5,18 @@ namespace Talmenix.Alvedex.HappyStreet
 {
     /// <summary>
     /// A story's scenes in order. LoadScene goes on to the scene after the one loaded, and from the last back to the
-    /// street.
+    /// street. It lasts across the loads.
     /// </summary>
     public class StorySceneController<T> : Singleton<T> where T : MonoBehaviour
     {
         [Header("故事的场景，按顺序")]
         public List<string> SceneList = new List<string>();
+
+        protected override void Awake()
+        {
+            base.Awake();
+            DontDestroyOnLoad(gameObject);
+        }
 
         public void LoadScene()
         {
