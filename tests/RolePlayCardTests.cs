@@ -24,7 +24,6 @@ namespace Talmenix.Tests
         [Fact]
         public void APickedAnimalOpensTheBagAndACardChoosesItsGame()
         {
-            AssetBundleLoader.Main.LoadAssetBundle("过家家", null);
             var types = new[] { "刺猬", "河马", "大笨熊", "长颈鹿" }.Select(n =>
             {
                 var prefab = Resources.Load<GameObject>("动物" + n);

@@ -1,4 +1,3 @@
-using System.Collections;
 using LitJson;
 using Talmenix.Alvedex;
 using UnityEngine;
@@ -22,11 +21,16 @@ public class KMain : MonoBehaviour
         _soundConfig = JsonMapper.ToObject(_soundConfigFile.text);
     }
 
-    IEnumerator Start()
+    void Start()
     {
-        // One frame later, once KAnimalManager's Start has placed the animals.
-        yield return null;
-        KAnimalManager._instance.StartGame();
+        // The voices are in the scene's asset bundle; the game starts once it is loaded, a frame or more later, when
+        // KAnimalManager's Start has placed the animals.
+        AssetBundleLoader.Main.LoadAssetBundle("过家家", () => KAnimalManager._instance.StartGame());
+    }
+
+    void OnDestroy()
+    {
+        AssetBundleLoader.Unload();
     }
 
     public AudioClip GetAudioClip(string name)
