@@ -20,7 +20,8 @@ namespace Talmenix.Tests
         public void TheScreenShowsTheFestivalFirstOneAtATimeUpToTheDailyCap()
         {
             MainRoomData._everyDayPushCount = 0;
-            var screen = new GameObject("显示屏").AddComponent<DisplayPushControl>();
+            var screen = Scene.Start<DisplayPushControl>(() => Scene.Asleep<DisplayPushControl>()._rolePresetList =
+                new[] { "奇奇", "妙妙" }.Select(n => Resources.Load<GameObject>(n)).ToList());
             var game = MainRoomData._isHighAge ? "考考你" : "整理衣服";
             Assert.Contains("春节", screen._nowPushList);
             Assert.Contains(game, screen._nowPushList);
@@ -31,16 +32,31 @@ namespace Talmenix.Tests
             Assert.Equal(new[] { "春节", "不在名单", game }, screen._waitPushList);
             screen.SetNowPush();
             Assert.Equal("春节", screen._nowPushInfo.pushName);
+            var role = screen._roleDrawParent.GetChild(0).gameObject;
+            Assert.Equal("奇奇(Clone)", role.name);
             screen.SetNowPush();
             Assert.Equal("春节", screen._nowPushInfo.pushName);
             screen.FinishNowPush();
             Assert.Null(screen._nowPushInfo);
             Assert.Equal(new[] { "春节" }, screen._hasPushList);
+            Player.Frame();
+            Assert.Equal(0, screen._roleDrawParent.childCount);
 
             MainRoomData._everyDayPushCount = 10;
             screen._waitPushList.RemoveAt(0);
             screen.SetNowPush();
             Assert.Null(screen._nowPushInfo);
+            MainRoomData._everyDayPushCount = 0;
+
+            // finishing a push takes the next one at once, with its own role
+            screen.AddPushToWaitList(DisplayPushType.节日, "春节");
+            screen.SetNowPush();
+            role = screen._roleDrawParent.GetChild(0).gameObject;
+            screen.FinishNowPush();
+            Assert.Equal(game, screen._nowPushInfo.pushName);
+            Player.Frame();
+            Assert.False(role);
+            Assert.Equal("奇奇(Clone)", screen._roleDrawParent.GetChild(0).name);
             MainRoomData._everyDayPushCount = 0;
         }
 

@@ -10,7 +10,7 @@ namespace Talmenix.Alvedex.NewMainRoom
 {
     /// <summary>
     /// Queues screen announcements for the current age group and tracks which have already been
-    /// shown.
+    /// shown; the push being shown has its role on the screen.
     /// </summary>
     public class DisplayPushControl : MonoBehaviour
     {
@@ -57,6 +57,8 @@ namespace Talmenix.Alvedex.NewMainRoom
                 return;
             }
             GameObject.Destroy(_roleObj);
+            // The next push's role may come in this same frame, before the old one is gone.
+            _roleObj = null;
         }
 
         /// <summary>
@@ -122,6 +124,7 @@ namespace Talmenix.Alvedex.NewMainRoom
             }
             _waitPushList.RemoveAt(0);
             _nowPushInfo = datas;
+            CreatePushRole(datas.roleName);
         }
 
         /// <summary>
@@ -131,6 +134,7 @@ namespace Talmenix.Alvedex.NewMainRoom
         {
             // Needs an active push; _nowPushInfo must be non-null here.
             AddPushToHasPushList(_nowPushInfo.pushName);
+            DeletePushRole();
             _nowPushInfo = null;
             SetNowPush();
         }
