@@ -178,11 +178,10 @@ namespace Talmenix.Tests
             var select = cam.AddComponent<SeleteSports>();
             cloud.targetTrans.position = new Vector3(5, 0, 0);
             Player.Frame();
-            var raise = (System.Action<bool>)typeof(SeleteSports).GetField("StartDoMove", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(select);
-            raise(false);
+            select.StartMove(false);
             Player.Seconds(0.6f);
             Assert.Equal(5f, cloud.transform.position.x, 3);
-            raise(true);
+            select.StartMove(true);
             Player.Seconds(1.1f);
             Assert.Equal(0f, cloud.transform.position.x, 3);
         }

@@ -9,5 +9,14 @@ namespace Talmenix.Olympic
     public class SeleteSports : MonoBehaviour
     {
         public event Action<bool> StartDoMove;
+
+        /// <summary>
+        /// What the select screen's buttons call: true when a sport is chosen, false when the screen comes back.
+        /// </summary>
+        public void StartMove(bool isHide)
+        {
+            if (StartDoMove != null)
+                StartDoMove(isHide);
+        }
     }
 }
