@@ -271,26 +271,40 @@ namespace Talmenix.Tests
         }
 
         [Fact]
-        public void FileToolsCheckTheirPathsAndCleanAFolderOnRealFiles()
+        public void FileToolsCopyMoveReplaceAndDeleteRealFiles()
         {
             string root = Path.Combine(Path.GetTempPath(), "filetools-" + System.Guid.NewGuid());
-            string src = Path.Combine(root, "a.txt");
+            System.Func<string, string> at = name => Path.Combine(root, name);
             Directory.CreateDirectory(root);
-            File.WriteAllText(src, "x");
+            File.WriteAllText(at("a.txt"), "x");
 
-            FileTools.CopyFileOrDirectory(Path.Combine(root, "missing.txt"), Path.Combine(root, "b.txt"));
+            FileTools.CopyFileOrDirectory(at("missing.txt"), at("b.txt"));
             Assert.Contains(logs, l => l.Contains("missing.txt") && l.Contains("路径不存在"));
-            FileTools.MoveFileOrDirectory(src, Path.Combine(root, "sub", "deep", "a.txt"));
-            Assert.True(Directory.Exists(Path.Combine(root, "sub", "deep")));
+            FileTools.CopyFileOrDirectory(at("a.txt"), at("b.txt"));
+            Assert.Equal("x", File.ReadAllText(at("b.txt")));
+            File.WriteAllText(at("c.txt"), "c");
+            FileTools.ReplaceFile(at("c.txt"), at("b.txt"));
+            Assert.Equal("c", File.ReadAllText(at("b.txt")));
+            FileTools.MoveFileOrDirectory(at("a.txt"), at("sub/deep/a.txt"));
+            Assert.False(File.Exists(at("a.txt")));
+            Assert.Equal("x", File.ReadAllText(at("sub/deep/a.txt")));
 
-            string folder = Path.Combine(root, "folder");
-            Directory.CreateDirectory(folder);
-            File.WriteAllText(Path.Combine(folder, "old.txt"), "old");
-            FileTools.ReplaceDirectory(root, folder);
-            Assert.True(Directory.Exists(folder));
-            Assert.Empty(Directory.GetFileSystemEntries(folder));
-            FileTools.ReplaceDirectory(Path.Combine(root, "nowhere"), folder);
+            Directory.CreateDirectory(at("folder"));
+            File.WriteAllText(at("folder/old.txt"), "old");
+            FileTools.ReplaceDirectory(at("sub"), at("folder"));
+            Assert.Equal(new[] { at("folder/deep") }, Directory.GetFileSystemEntries(at("folder")));
+            Assert.Equal("x", File.ReadAllText(at("folder/deep/a.txt")));
+            File.WriteAllText(at("sub/deep/a.txt.meta"), "m");
+            File.WriteAllText(at("sub/deep/a.txt"), "y");
+            FileTools.CopyDirectoryRecursiveIgnoreMeta(at("sub"), at("folder"), true);
+            Assert.Equal(new[] { at("folder/deep/a.txt") }, Directory.GetFiles(at("folder/deep")));
+            Assert.Equal("y", File.ReadAllText(at("folder/deep/a.txt")));
+            FileTools.ReplaceDirectory(at("nowhere"), at("folder"));
             Assert.Contains(logs, l => l.Contains("nowhere") && l.Contains("路径不存在"));
+
+            Assert.True(FileTools.DeleteFileOrDirectory(at("folder")));
+            Assert.False(Directory.Exists(at("folder")));
+            Assert.False(FileTools.DeleteFileOrDirectory(at("folder")));
             Directory.Delete(root, true);
         }
 

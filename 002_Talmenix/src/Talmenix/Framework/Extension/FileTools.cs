@@ -189,6 +189,7 @@ namespace Talmenix.Framework.Extension
             var dir = Path.GetDirectoryName(to);
             if (dir != String.Empty && !Directory.Exists(dir))
                 Directory.CreateDirectory(dir);
+            AccessExtensions.Invoke(fileUtilType, "CopyFileOrDirectory", new object[] { from, to });
         }
 
         public static void CopyFileOrDirectoryFollowSymlinks(string from, string to)
@@ -216,6 +217,7 @@ namespace Talmenix.Framework.Extension
             var dir = Path.GetDirectoryName(to);
             if (dir != String.Empty && !Directory.Exists(dir))
                 Directory.CreateDirectory(dir);
+            AccessExtensions.Invoke(fileUtilType, "CopyFileOrDirectoryFollowSymlinks", new object[] { from, to });
         }
 
         public static void CreateOrCleanDirectory(string dir)
@@ -228,7 +230,7 @@ namespace Talmenix.Framework.Extension
 
         public static bool DeleteFileOrDirectory(string path)
         {
-            return false;
+            return AccessExtensions.Invoke<bool>(fileUtilType, "DeleteFileOrDirectory", new object[] { path });
         }
 
         public static string DeleteLastPathNameComponent(string path)
@@ -304,6 +306,7 @@ namespace Talmenix.Framework.Extension
             var dir = Path.GetDirectoryName(to);
             if (dir != String.Empty && !Directory.Exists(dir))
                 Directory.CreateDirectory(dir);
+            AccessExtensions.Invoke(fileUtilType, "MoveFileOrDirectory", new object[] { from, to });
         }
 
         public static string NiceWinPath(string unityPath)
@@ -326,6 +329,7 @@ namespace Talmenix.Framework.Extension
                 return;
             }
             CreateOrCleanDirectory(dst);
+            AccessExtensions.Invoke(fileUtilType, "ReplaceDirectory", new object[] { src, dst });
         }
 
         public static void ReplaceFile(string src, string dst)
@@ -335,6 +339,7 @@ namespace Talmenix.Framework.Extension
                 Debug.LogError(string.Format("FileUtil.ReplaceFile {0} 路径不存在！", src));
                 return;
             }
+            AccessExtensions.Invoke(fileUtilType, "ReplaceFile", new object[] { src, dst });
         }
 
         public static void ReplaceText(string path, params string[] input)
