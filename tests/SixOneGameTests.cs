@@ -126,6 +126,12 @@ namespace Talmenix.Tests
             for (int hit = 1; hit <= 3; hit++)
             {
                 Assert.True(Scene.Until(() => balls.isBallShow, 5f), "a new ball comes in");
+                if (hit == 1)
+                {
+                    // a swipe downward is refused, and the idle time after it does not count in the next swipe
+                    Swipe(new Vector2(600, 700), new Vector2(600, 100), 3);
+                    Player.Seconds(2f);
+                }
                 // 600 px up, held for 12 frames (0.4 s): 1500 px/s gives 5 units, straight at Guo
                 Swipe(new Vector2(600, 100), new Vector2(600, 700), 11);
                 Assert.Equal(5f, balls._scale, 3);

@@ -82,6 +82,7 @@ namespace Talmenix.AlveDex.LittleGame.SixOneGame
                
                 _firstPoint = new Vector2(Input.mousePosition.x, Input.mousePosition.y);
 
+                _currentTime = 0;
                 _isDown = true;
             }
 
