@@ -34,6 +34,12 @@ namespace Talmenix.Tests
             }, "BGM AudioSource", "Scripts AudioSource", "FoodContainer", "DishContainer", "MouthPosition", "tableSpeech CommonSpeechListener.SpeechListenerBase", "Voices SceneAudioManage");
         }
 
+        /// <summary>A finger from the food to a point of the screen: the table follows the touch.</summary>
+        static void Feed(GameObject food, Vector3 screen)
+        {
+            Pointer.Drag(food, (Vector2)screen - Pointer.ScreenOf(food), 3, Player.Frame);
+        }
+
         [Fact]
         public void ThePlatesHoldOneSurpriseAndDistinctFoodsOfTheHourAndTheReplyEndsTheMeal()
         {
@@ -65,14 +71,11 @@ namespace Talmenix.Tests
             var mouth = Camera.main.WorldToScreenPoint(GameObject.Find("MouthPosition").transform.position);
 
             Vector3 home = other.transform.position;
-            Input.SetTouches(new Touch { position = Camera.main.WorldToScreenPoint(home + new Vector3(3, 0, 0)) });
-            Pointer.Drag(other, new Vector2(10, 0), 3, Player.Frame);
+            Feed(other, Camera.main.WorldToScreenPoint(home + new Vector3(3, 0, 0)));
             Player.Seconds(0.5f);
             Assert.Equal(home, other.transform.position);
 
-            Input.SetTouches(new Touch { position = mouth });
-            Pointer.Drag(food, new Vector2(10, 0), 3, Player.Frame);
-            Input.SetTouches();
+            Feed(food, mouth);
             Player.Seconds(0.5f);
             Assert.False(food);
             Assert.True(other);
@@ -87,9 +90,7 @@ namespace Talmenix.Tests
             var table = Table(plate);
             Player.Seconds(3f);
             var chilli = GameObject.Find("辣椒");
-            Input.SetTouches(new Touch { position = Camera.main.WorldToScreenPoint(GameObject.Find("MouthPosition").transform.position) });
-            Pointer.Drag(chilli, new Vector2(10, 0), 3, Player.Frame);
-            Input.SetTouches();
+            Feed(chilli, Camera.main.WorldToScreenPoint(GameObject.Find("MouthPosition").transform.position));
             Assert.NotNull(GameObject.Find(table.LJTXZBMH.name + "(Clone)"));
             Assert.NotNull(GameObject.Find(table.LJTXTSMY.name + "(Clone)"));
         }
@@ -103,9 +104,7 @@ namespace Talmenix.Tests
             var foods = GameObject.Find("FoodContainer").transform.Cast<Transform>().Select(t => t.gameObject).Append(table.beizi).ToList();
             foreach (var food in foods)
             {
-                Input.SetTouches(new Touch { position = mouth });
-                Pointer.Drag(food, new Vector2(10, 0), 3, Player.Frame);
-                Input.SetTouches();
+                Feed(food, mouth);
                 Player.Seconds(7f);
             }
             // The scene's animator controller goes to EndSpake once END is set.

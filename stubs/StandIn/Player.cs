@@ -24,6 +24,9 @@ namespace UnityEngine.StandIn
 
         /// <summary>The text that OnGUI drew in the last frame.</summary>
         public static readonly List<string> Labels = new List<string>();
+        /// <summary>Immediate-mode buttons pressed by the host: the next GUI.Button of that label answers true.</summary>
+        public static readonly List<string> ButtonPresses = new List<string>();
+        internal static bool Button(string label) { Labels.Add(label); return ButtonPresses.Remove(label); }
 
         internal sealed class Timer
         {
@@ -289,6 +292,7 @@ namespace UnityEngine.StandIn
             fixedClock = 0f;
             Time.ResetClock();
             Input.Reset();
+            Labels.Clear(); ButtonPresses.Clear(); Placeholder.Prefabs.Clear();
             UnityEngine.SceneManagement.SceneManager.Reset();
             foreach (var r in resetters) r();
         }

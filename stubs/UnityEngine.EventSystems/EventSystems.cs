@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine (UnityEngine.EventSystems): pointer events delivered to the handlers on a target and its
-// parents, the EventSystem's raycast over UI rectangles and colliders, and the host's pointer (StandIn.Pointer).
+// parents, the EventSystem's raycast through the scene's raycasters, and the host's pointer (StandIn.Pointer): a finger, also as a touch.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -111,18 +111,25 @@ namespace UnityEngine.EventSystems
             return results.Any(r => r.gameObject.GetComponent<RectTransform>() != null);
         }
 
-        /// <summary>UI graphics under the point (top-most first), then colliders hit from the main camera.</summary>
+        /// <summary>What each active raycaster of the scene hits, UI graphics (top-most first) before the rest. Graphics
+        /// under no graphic raycaster, and colliders where the scene holds no other raycaster, answer as the missing
+        /// scene's raycasters would.</summary>
         public void RaycastAll(PointerEventData eventData, List<RaycastResult> raycastResults)
         {
             raycastResults.Clear();
+            var raycasters = FindObjectsOfType<BaseRaycaster>();
+            var canvases = raycasters.OfType<UI.GraphicRaycaster>().ToArray();
+            foreach (var r in canvases) r.Raycast(eventData, raycastResults);
             var ui = new List<RaycastResult>();
             foreach (var g in FindObjectsOfType<UI.Graphic>())
-                if (g.raycastTarget && UI.Graphic.ScreenRect(g.rectTransform).Contains(eventData.position))
+                if (g.raycastTarget && !canvases.Any(c => g.transform.IsChildOf(c.transform)) && UI.Graphic.ScreenRect(g.rectTransform).Contains(eventData.position))
                     ui.Add(new RaycastResult { gameObject = g.gameObject, screenPosition = eventData.position, worldPosition = g.transform.position });
             ui.Reverse();
             raycastResults.AddRange(ui);
+            var others = raycasters.Except(canvases).ToArray();
+            foreach (var r in others) r.Raycast(eventData, raycastResults);
             Camera cam = Camera.main;
-            if (cam != null)
+            if (cam != null && others.Length == 0)
                 foreach (RaycastHit h in Physics.RaycastAll(cam.ScreenPointToRay(eventData.position)))
                     raycastResults.Add(new RaycastResult { gameObject = h.collider.gameObject, distance = h.distance, worldPosition = h.point, screenPosition = eventData.position });
         }
@@ -198,12 +205,14 @@ namespace UnityEngine.StandIn
             Vector2 pos = ScreenOf(target);
             Input.SetMouse(pos);
             Input.PressMouse(0);
+            Input.Finger(pos, TouchPhase.Began);
             var e = Event(target, pos);
             GameObject down = ExecuteEvents.ExecuteHierarchy(target, e, ExecuteEvents.pointerDownHandler);
             e.pointerPress = down ?? ExecuteEvents.GetEventHandler<IPointerClickHandler>(target);
             e.rawPointerPress = target;
             if (target.GetComponent<Collider>() != null || target.GetComponent<Collider2D>() != null) target.SendMessage("OnMouseDown", SendMessageOptions.DontRequireReceiver);
             Input.ReleaseMouse(0);
+            Input.Finger(pos, TouchPhase.Ended);
             ExecuteEvents.Execute(e.pointerPress ?? target, e, ExecuteEvents.pointerUpHandler);
             if (e.pointerPress != null && e.pointerPress.activeInHierarchy) ExecuteEvents.Execute(e.pointerPress, e, ExecuteEvents.pointerClickHandler);
             if (target.GetComponent<Collider>() != null || target.GetComponent<Collider2D>() != null)
@@ -222,6 +231,7 @@ namespace UnityEngine.StandIn
             Vector2 pos = ScreenOf(target);
             Input.SetMouse(pos);
             Input.PressMouse(0);
+            Input.Finger(pos, TouchPhase.Began);
             var e = Event(target, pos);
             GameObject down = ExecuteEvents.ExecuteHierarchy(target, e, ExecuteEvents.pointerDownHandler);
             e.pointerPress = down;
@@ -234,6 +244,7 @@ namespace UnityEngine.StandIn
                 e.delta = by / steps;
                 e.position += e.delta;
                 Input.SetMouse(e.position);
+                Input.Finger(e.position, TouchPhase.Moved);
                 var hits = new List<RaycastResult>();
                 EventSystem.current.RaycastAll(e, hits);
                 e.pointerCurrentRaycast = hits.FirstOrDefault(h => h.gameObject != target && (e.pointerDrag == null || !h.gameObject.transform.IsChildOf(e.pointerDrag.transform)));
@@ -245,6 +256,7 @@ namespace UnityEngine.StandIn
                 betweenSteps?.Invoke(i);
             }
             Input.ReleaseMouse(0);
+            Input.Finger(e.position, TouchPhase.Ended);
             if (e.pointerCurrentRaycast.gameObject != null) ExecuteEvents.ExecuteHierarchy(e.pointerCurrentRaycast.gameObject, e, ExecuteEvents.dropHandler);
             if (e.pointerPress != null) ExecuteEvents.Execute(e.pointerPress, e, ExecuteEvents.pointerUpHandler);
             if (e.pointerDrag != null) ExecuteEvents.Execute(e.pointerDrag, e, ExecuteEvents.endDragHandler);

@@ -92,9 +92,17 @@ namespace UnityEngine
         public void SetBool(int id, bool value) { if (!(GetParam(id) is bool b) || b != value) Player.Tell(gameObject.name + " animator " + NameOf(id) + " = " + value); parameters[id] = value; }
         public bool GetBool(string name) { return GetBool(Key(name)); }
         public bool GetBool(int id) { return GetParam(id) is bool b && b; }
-        public void SetFloat(string name, float value) { parameters[Key(name)] = value; }
-        public void SetFloat(int id, float value) { parameters[id] = value; }
-        public void SetFloat(string name, float value, float dampTime, float deltaTime) { SetFloat(name, value); }
+        public void SetFloat(string name, float value) { SetFloat(Key(name), value); }
+        public void SetFloat(int id, float value)
+        {
+            if (!(GetParam(id) is float f) || f != value) Player.Tell(gameObject.name + " animator " + NameOf(id) + " = " + value.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture));
+            parameters[id] = value;
+        }
+        // the damped form eases toward the value: the step of a frame is its share of the damp time
+        public void SetFloat(string name, float value, float dampTime, float deltaTime)
+        {
+            SetFloat(name, dampTime > 0f ? Mathf.Lerp(GetFloat(name), value, Mathf.Clamp01(deltaTime / dampTime)) : value);
+        }
         public float GetFloat(string name) { return GetParam(Key(name)) is float f ? f : 0f; }
         public float GetFloat(int id) { return GetParam(id) is float f ? f : 0f; }
         public void SetInteger(string name, int value) { SetInteger(Key(name), value); }
@@ -321,8 +329,8 @@ namespace UnityEngine
         public static GUISkin skin { get; set; } = new GUISkin();
         public static Color color { get; set; } = Color.white;
         public static bool enabled { get; set; } = true;
-        public static bool Button(Rect position, string text) { return false; }
-        public static bool Button(Rect position, string text, GUIStyle style) { return false; }
+        public static bool Button(Rect position, string text) { return StandIn.Player.Button(text); }
+        public static bool Button(Rect position, string text, GUIStyle style) { return StandIn.Player.Button(text); }
         public static void Label(Rect position, string text) { StandIn.Player.Labels.Add(text); }
         public static void Label(Rect position, string text, GUIStyle style) { StandIn.Player.Labels.Add(text); }
         public static void Box(Rect position, string text) { }
@@ -330,8 +338,8 @@ namespace UnityEngine
     }
     public static class GUILayout
     {
-        public static bool Button(string text, params GUILayoutOption[] options) { return false; }
-        public static void Label(string text, params GUILayoutOption[] options) { }
+        public static bool Button(string text, params GUILayoutOption[] options) { return StandIn.Player.Button(text); }
+        public static void Label(string text, params GUILayoutOption[] options) { StandIn.Player.Labels.Add(text); }
         public static void Space(float pixels) { }
         public static GUILayoutOption Height(float height) { return new GUILayoutOption(); }
         public static GUILayoutOption Width(float width) { return new GUILayoutOption(); }

@@ -192,6 +192,8 @@ namespace UnityEngine
             if (file != null && (type == typeof(Object) || type == typeof(TextAsset)))
                 return new TextAsset(File.ReadAllBytes(file)) { name = Path.GetFileName(path) };
             if (type == typeof(TextAsset)) return null;
+            Object held = Placeholder.Held(path, type, false);
+            if (held != null) return held;
             string key = type.FullName + ":" + path;
             if (!cache.TryGetValue(key, out Object o) || !o)
                 cache[key] = o = Placeholder.Make(type == typeof(Object) ? typeof(GameObject) : type, Path.GetFileName(path));
@@ -266,7 +268,7 @@ namespace UnityEngine
         public static bool isEditor { get { return true; } }
         public static bool isPlaying { get { return true; } }
         public static bool isMobilePlatform { get { return false; } }
-        public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
+        public static RuntimePlatform platform { get { return RuntimePlatform.LinuxEditor; } }
         public static SystemLanguage systemLanguage { get { return SystemLanguage.ChineseSimplified; } }
         public static NetworkReachability internetReachability { get { return NetworkReachability.NotReachable; } }
         public static string dataPath { get { return Path.Combine(Directory.GetCurrentDirectory(), "Data"); } }

@@ -56,10 +56,25 @@ namespace UnityEngine
         public static void ReleaseMouse(int button) { held[button] = false; up[button] = true; framePressed = true; }
         public static void PressKey(KeyCode key) { keysDown.Add(key); keysHeld.Add(key); framePressed = true; }
         public static void SetTouches(params Touch[] touches) { touchList.Clear(); touchList.AddRange(touches); }
+        /// <summary>The one finger of the host's pointer, where it is now and what it does.</summary>
+        public static void Finger(Vector2 position, TouchPhase phase)
+        {
+            Vector2 delta = touchList.Count > 0 && phase != TouchPhase.Began ? position - touchList[0].position : Vector2.zero;
+            SetTouches(new Touch { position = position, deltaPosition = delta, phase = phase, tapCount = 1 });
+        }
 
         internal static void BeginFrame() { framePressed = false; }
         internal static void EndFrame()
         {
+            // a lifted finger is gone after the frame that saw it lift; one that stays is stationary until it moves
+            for (int i = touchList.Count - 1; i >= 0; i--)
+            {
+                Touch t = touchList[i];
+                if (t.phase == TouchPhase.Ended || t.phase == TouchPhase.Canceled) { touchList.RemoveAt(i); continue; }
+                t.phase = TouchPhase.Stationary;
+                t.deltaPosition = Vector2.zero;
+                touchList[i] = t;
+            }
             if (framePressed) return;
             for (int i = 0; i < 3; i++) { down[i] = false; up[i] = false; }
             keysDown.Clear(); keysHeld.Clear();
@@ -78,6 +93,18 @@ namespace UnityEngine.StandIn
     /// <summary>Blank placeholders of any asked type, named after what was asked for (missing art, prefabs, clips).</summary>
     public static class Placeholder
     {
+        /// <summary>The host's prefabs by their path: Resources.Load and a bundle's LoadAsset hand them out.</summary>
+        public static readonly Dictionary<string, GameObject> Prefabs = new Dictionary<string, GameObject>();
+
+        /// <summary>The host's prefab at this path (or, with anyFolder, of this last name), as an asset of the asked type.</summary>
+        public static Object Held(string path, Type type, bool anyFolder)
+        {
+            GameObject go = Prefabs.TryGetValue(path, out GameObject p) ? p : anyFolder ? Prefabs.Where(e => e.Key.EndsWith("/" + path)).Select(e => e.Value).FirstOrDefault() : null;
+            if (go == null) return null;
+            if (type == typeof(GameObject) || type == typeof(Object)) return go;
+            return typeof(Component).IsAssignableFrom(type) ? go.GetComponent(type) : null;
+        }
+
         public static Object Make(Type type, string name)
         {
             if (type == typeof(GameObject)) return Prefab(name);
@@ -89,6 +116,7 @@ namespace UnityEngine.StandIn
             if (typeof(ScriptableObject).IsAssignableFrom(type)) { var so = ScriptableObject.CreateInstance(type); so.name = name; return so; }
             var o = (Object)Activator.CreateInstance(type, true);
             o.name = name;
+            if (o is Material m) m.mainTexture = (Texture)Make(typeof(Texture2D), name);
             return o;
         }
 

@@ -39,9 +39,9 @@ namespace UnityEngine
 
     public class AssetBundle : Object
     {
-        public T LoadAsset<T>(string name) where T : Object { return (T)Placeholder.Make(typeof(T), name); }
-        public Object LoadAsset(string name, Type type) { return Placeholder.Make(type, name); }
-        public Object LoadAsset(string name) { return Placeholder.Make(typeof(GameObject), name); }
+        public T LoadAsset<T>(string name) where T : Object { return (T)LoadAsset(name, typeof(T)); }
+        public Object LoadAsset(string name, Type type) { return Placeholder.Held(name, type, true) ?? Placeholder.Make(type, name); }
+        public Object LoadAsset(string name) { return LoadAsset(name, typeof(GameObject)); }
         public AssetBundleRequest LoadAssetAsync<T>(string name) where T : Object { return new AssetBundleRequest { asset = LoadAsset<T>(name) }; }
         public string[] GetAllAssetNames() { return new string[0]; }
         public string[] GetAllScenePaths() { return new string[0]; }

@@ -18,6 +18,8 @@ namespace Talmenix.Alvedex.NewMainRoom
         [Header("角色渲染的父物体")]
         public UnityEngine.Transform _roleDrawParent;
         private GameObject _roleObj;
+        // the push being shown is the game's own state: an inspector value (made by Unity, never null) would hold up the queue
+        [System.NonSerialized]
         public DisplayPushInfo _nowPushInfo;
         private List<DisplayPushInfo> _nowPushDataList = new List<DisplayPushInfo>();
         public List<string> _nowPushList = new List<string>();
