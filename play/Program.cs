@@ -27,15 +27,9 @@ namespace Play
                 Console.WriteLine("usage: play <BehaviourName> [\"make PATH [Component ...]\" | \"prefab PATH [Component ...]\" | \"frames N\" | \"click NAME\" | \"drag NAME DX,DY [FRAMES]\" | \"mouse X,Y\" | \"key K\" | \"call NAME.Method [args]\" | \"scene NAME\" | \"set NAME.field value\" | @FILE ...]");
                 return 2;
             }
-            var actions = new List<string>();
-            foreach (string a in args.Skip(1))
-            {
-                if (a.StartsWith("@")) actions.AddRange(File.ReadAllLines(a.Substring(1)).Select(l => l.Trim()).Where(l => l.Length > 0 && !l.StartsWith("#")));
-                else actions.Add(a.Trim());
-            }
             try
             {
-                Host.Run(args[0], actions);
+                Host.Run(args[0], args.Skip(1));
             }
             catch (Exception e)
             {
@@ -76,11 +70,11 @@ namespace Play
 
         /// <summary>A component type (or an animator's state behaviour) by class name, short or full (the end of the full
         /// name will do).</summary>
-        public static Type FindType(string name) { return FindType(name, t => typeof(Component).IsAssignableFrom(t) || typeof(StateMachineBehaviour).IsAssignableFrom(t), "component"); }
+        public static Type FindType(string name) { return FindType(name, t => !t.IsAbstract && (typeof(Component).IsAssignableFrom(t) || typeof(StateMachineBehaviour).IsAssignableFrom(t)), "component"); }
 
         static Type FindType(string name, Func<Type, bool> kind, string what)
         {
-            var hits = ProjectTypes.Where(t => kind(t) && !t.IsAbstract && !t.IsGenericTypeDefinition &&
+            var hits = ProjectTypes.Where(t => kind(t) && !t.IsGenericTypeDefinition &&
                 (t.FullName == name || t.Name == name || t.FullName.EndsWith("." + name))).ToList();
             if (hits.Count == 0) throw new HostException("no " + what + " class named " + name);
             if (hits.Count > 1)
@@ -94,15 +88,18 @@ namespace Play
 
         static string Verb(string action) { return action.Split(' ')[0]; }
 
-        /// <summary>What play does with its actions: the scene (make, prefab) is built and its inspector values (set) put
-        /// in before it wakes; the rest are taken in order, 90 frames where there are none.</summary>
-        public static MonoBehaviour Run(string behaviourName, IEnumerable<string> actions)
+        /// <summary>What play does with its actions (@FILE: one a line): the scene (make, prefab) is built and its inspector
+        /// values (set) put in before it wakes; the rest are taken in order, 90 frames where there are none.</summary>
+        public static MonoBehaviour Run(string behaviourName, IEnumerable<string> given)
         {
-            var scene = new[] { "make", "prefab" };
-            MonoBehaviour behaviour = Start(behaviourName, actions.Where(a => scene.Contains(Verb(a))), b =>
+            var actions = new List<string>();
+            foreach (string a in given)
             {
-                foreach (string a in actions.Where(a => Verb(a) == "set")) Set(a);
-            });
+                if (a.StartsWith("@")) actions.AddRange(File.ReadAllLines(a.Substring(1)).Select(l => l.Trim()).Where(l => l.Length > 0 && !l.StartsWith("#")));
+                else actions.Add(a.Trim());
+            }
+            var scene = new[] { "make", "prefab" };
+            MonoBehaviour behaviour = Start(behaviourName, actions.Where(a => scene.Contains(Verb(a))), null, actions.Where(a => Verb(a) == "set"));
             var rest = actions.Where(a => !scene.Contains(Verb(a)) && Verb(a) != "set").ToList();
             if (rest.Count == 0) rest.Add("frames 90");
             foreach (string a in rest) Act(a);
@@ -110,8 +107,9 @@ namespace Play
         }
 
         /// <summary>The scene wakes, as the engine wakes a loaded scene, once its references are in place (beforeWake may
-        /// place more). A make whose path starts with the behaviour's name builds on the behaviour's own object.</summary>
-        public static MonoBehaviour Start(string behaviourName, IEnumerable<string> makes, Action<MonoBehaviour> beforeWake = null)
+        /// place more). A make whose path starts with the behaviour's name builds on the behaviour's own object. The sets
+        /// go in before the fill, but those that name what only the fill makes, after it.</summary>
+        public static MonoBehaviour Start(string behaviourName, IEnumerable<string> makes, Action<MonoBehaviour> beforeWake = null, IEnumerable<string> sets = null)
         {
             Player.Reset();
             made.Clear();
@@ -124,10 +122,13 @@ namespace Play
             var root = own ?? new GameObject(type.Name);
             root.SetActive(false);
             var behaviour = (MonoBehaviour)(root.GetComponent(type) ?? root.AddComponent(type));
+            given.Clear();
+            var later = (sets ?? new string[0]).Where(a => !TrySet(a)).ToList();
             Fill(behaviour);
             FillScene(behaviour);
             try
             {
+                foreach (string a in later) Set(a);
                 beforeWake?.Invoke(behaviour);
             }
             finally
@@ -140,6 +141,8 @@ namespace Play
 
         // the roots asleep until the scene wakes: placeholder objects made while it is filled sleep with it
         static List<GameObject> sleeping;
+        // the fields that a set gave a value, which the fill leaves as they are
+        static readonly HashSet<(object, string)> given = new HashSet<(object, string)>();
         // the started behaviour's own object, where a make's path begins with its name
         static GameObject own;
         static string ownName;
@@ -262,7 +265,9 @@ namespace Play
                 {
                     if (!Serialized(f)) continue;
                     object v = f.GetValue(behaviour);
-                    if (v is UnityEngine.Object uo ? (bool)uo : v != null) continue;
+                    if ((v is UnityEngine.Object uo ? (bool)uo : v != null) || given.Contains((behaviour, f.Name))) continue;
+                    // a hidden reference is no inspector value: the scene leaves it empty
+                    if (f.IsDefined(typeof(HideInInspector), false) && typeof(UnityEngine.Object).IsAssignableFrom(f.FieldType)) continue;
                     object filled = Placeholder(f.FieldType, f.Name, prefab ? behaviour.transform : null);
                     if (filled != null) f.SetValue(behaviour, filled);
                 }
@@ -358,6 +363,12 @@ namespace Play
         /// transform's (localPosition x,y,z ...).</summary>
         public static void Set(string action)
         {
+            if (!TrySet(action)) throw new HostException("no field " + Words(action, 3)[1]);
+        }
+
+        // false where no object or component of the scene or the prefabs has the name and the field
+        static bool TrySet(string action)
+        {
             List<string> w = Words(action, 3);
             int dot = w.Count == 3 ? w[1].LastIndexOf('.') : -1;
             if (dot < 0) throw new HostException("set needs NAME.field value");
@@ -373,7 +384,7 @@ namespace Play
                     bool on = (bool)Convert(value, typeof(bool));
                     if (c.transform.parent == null && sleeping != null && sleeping.Remove(c.gameObject) && on) sleeping.Add(c.gameObject);
                     else c.gameObject.SetActive(on);
-                    return;
+                    return true;
                 }
                 object target = c is Transform && (field == "layer" || field == "tag") ? c.gameObject : (object)c;
                 MemberInfo m = Member(target.GetType(), field);
@@ -387,9 +398,10 @@ namespace Play
                 {
                     throw new HostException("set " + w[1] + ": " + (e is TargetInvocationException t ? t.InnerException : e).Message);
                 }
-                return;
+                given.Add((target, m.Name));
+                return true;
             }
-            throw new HostException("no field " + w[1]);
+            return false;
         }
 
         // a field, or a property that can be set, of the type or a type it comes from
@@ -424,10 +436,12 @@ namespace Play
             }
             foreach (object c in candidates)
             {
+                // the arguments given, and the defaults of the optional ones left out
                 MethodInfo m = (c?.GetType() ?? type).GetMethods(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.FlattenHierarchy)
-                    .FirstOrDefault(x => x.Name == method && x.GetParameters().Length == args.Length && (c != null || x.IsStatic));
+                    .Where(x => x.Name == method && (c != null || x.IsStatic) && x.GetParameters().Length >= args.Length && x.GetParameters().Count(p => !p.IsOptional) <= args.Length)
+                    .OrderBy(x => x.GetParameters().Length).FirstOrDefault();
                 if (m == null) continue;
-                object[] values = m.GetParameters().Select((p, i) => Convert(args[i], p.ParameterType)).ToArray();
+                object[] values = m.GetParameters().Select((p, i) => i < args.Length ? Convert(args[i], p.ParameterType) : p.DefaultValue).ToArray();
                 try
                 {
                     object r = m.Invoke(m.IsStatic ? null : c, values);

@@ -25,24 +25,8 @@ namespace Talmenix.Tests
         [Fact]
         public void AClickOnTheChestOpensTheWindowAndClosingItResetsTheChest()
         {
-            // the window prefab, as the project's Resources hold it
-            var prefab = Resources.Load<GameObject>("PCSchedule/window_horizontal");
-            var windowPrefab = prefab.GetComponent<PCScheduleWindow>() ?? prefab.AddComponent<PCScheduleWindow>();
-            var content = prefab.transform.Find("content") ?? Scene.Child(prefab.transform, "content", Vector3.zero);
-            content.localScale = Vector3.one * 0.5f;
-            windowPrefab.windowContent = content;
-
-            var manager = Scene.Start<PCScheduleManager>("entrance UnityArmatureComponent AntiSpamClicker3D PCScheduleEntrance");
-            var entrance = manager.entrance;
-            var arm = entrance.GetComponent<UnityArmatureComponent>();
-            manager.window.gameObject.SetActive(false);
-            manager.Init(new GameObject("parents").AddComponent<ParentCenter>());
-            Player.Frame();
-            Assert.True(manager.gameObject.activeSelf, "the chest shows where the native side asks for it");
-            Assert.Equal("baoxiang_huangdong", arm.animation.lastAnimationName);
-
-            Pointer.Click(entrance.gameObject);
-            Pointer.Click(entrance.gameObject);
+            var manager = Scene.Play<PCScheduleManager>("@chest.txt", "frames 2", "click entrance", "click entrance");
+            var arm = manager.entrance.GetComponent<UnityArmatureComponent>();
             Assert.Equal("baoxiang_dakai", arm.animation.lastAnimationName);
             Assert.Single(AnalyticsSdk.AnalyticsAgent.Events, e => e.eventId == "E1FC0D2B618AAADCAB770570DF11BC3E");
             Assert.False(manager.window.gameObject.activeSelf);
@@ -50,9 +34,9 @@ namespace Talmenix.Tests
             Assert.Equal("baoxiang_dakaidaiji", arm.animation.lastAnimationName);
             Assert.True(manager.window.gameObject.activeSelf);
             Assert.Equal(1f, manager.window.windowContent.localScale.x, 3);
-            Assert.Same(entrance.transform, manager.window.boxButtonTransform);
+            Assert.Same(manager.entrance.transform, manager.window.boxButtonTransform);
 
-            manager.window.Close();
+            Play.Host.Act("call PCScheduleWindow.Close");
             Player.Seconds(0.5f);
             Assert.False(manager.window.gameObject.activeSelf);
             Assert.Equal("baoxiang_huangdong", arm.animation.lastAnimationName);

@@ -10,13 +10,37 @@ namespace Talmenix.Tests
     {
         public static T Start<T>(params string[] makes) where T : MonoBehaviour
         {
-            return (T)Play.Host.Start(typeof(T).FullName, makes.Select(m => "make " + m));
+            return (T)global::Play.Host.Start(typeof(T).FullName, makes.Select(m => "make " + m));
         }
 
         /// <summary>As Start, with a step after the filling and before anything wakes, for what the scene's files would hold.</summary>
         public static T Start<T>(System.Action beforeWake, params string[] makes) where T : MonoBehaviour
         {
-            return (T)Play.Host.Start(typeof(T).FullName, makes.Select(m => "make " + m), b => beforeWake());
+            return (T)global::Play.Host.Start(typeof(T).FullName, makes.Select(m => "make " + m), b => beforeWake());
+        }
+
+        /// <summary>A run of play with the behaviour and these actions, as its command line takes them; "@name" is a file of
+        /// play/. The world stays as the run leaves it.</summary>
+        public static T Play<T>(params string[] actions) where T : MonoBehaviour
+        {
+            return (T)global::Play.Host.Run(typeof(T).FullName, actions.Select(a => a.StartsWith("@") ? "@" + System.IO.Path.Combine(System.AppContext.BaseDirectory, a.Substring(1)) : a));
+        }
+
+        /// <summary>What play prints for this command line; code is its exit code.</summary>
+        public static string Printed(out int code, params string[] args)
+        {
+            var was = System.Console.Out;
+            var printed = new System.IO.StringWriter();
+            System.Console.SetOut(printed);
+            try
+            {
+                code = global::Play.Program.Main(args);
+            }
+            finally
+            {
+                System.Console.SetOut(was);
+            }
+            return printed.ToString();
         }
 
         /// <summary>The first component of a kind, also on an object not yet awake.</summary>

@@ -29,35 +29,8 @@ namespace Talmenix.Tests
         [Fact]
         public void CatchBallMissesOneThenTwentyCatchesFinishTheRound()
         {
-            var manager = Scene.Start<CatchBallManager>();
-            MainCamera(new Vector3(0, 10, -3), new Vector3(90, 0, 0));
-            for (int i = 0; i < 6; i++)
-            {
-                float a = i * Mathf.PI / 3;
-                Scene.Child(manager.InitPositionAll, "init" + i, new Vector3(2 * Mathf.Cos(a), 0.5f, 3 + 2 * Mathf.Sin(a)));
-                Scene.Child(manager.EndPositionAll, "end" + i, new Vector3(0.5f * Mathf.Cos(a), 0, -3 + 0.5f * Mathf.Sin(a)));
-            }
-            manager.sprites = new[] { Resources.Load<Sprite>("3"), Resources.Load<Sprite>("2"), Resources.Load<Sprite>("1") };
-            for (int i = 0; i < 20; i++) Scene.Child(manager.uiManager.countShow, (i + 1).ToString(), Vector3.zero);
+            var manager = Scene.Play<CatchBallManager>("@catchball.txt", "frames 1", "call CatchBallManager.StartCurrentGame");
             var qi = manager.qiControl;
-            qi.transform.position = new Vector3(4, 0, -6);
-            qi.plane.position = new Vector3(0, 0, -3);
-            qi.plane.localScale = new Vector3(12, 0.1f, 12);
-            qi.plane.gameObject.AddComponent<MeshCollider>();
-            qi.objTrigger.transform.SetParent(qi.transform, false);
-            qi.objTrigger.AddComponent<BoxCollider>().isTrigger = true;
-            qi.objTrigger.transform.localScale = new Vector3(0.8f, 3f, 0.8f);
-            qi.objTrigger.AddComponent<CatchBallQiTriggerManager>();
-            var ball = manager.ballControl.gameObject;
-            ball.name = "球";
-            ball.AddComponent<SphereCollider>().radius = 0.1f;
-            ball.AddComponent<Rigidbody>().isKinematic = true;
-            var area = Scene.Child(manager.TouchAreaAll.transform, "点击范围", new Vector3(0, 0, -3));
-            area.gameObject.layer = 16;
-            area.gameObject.AddComponent<BoxCollider>().size = new Vector3(20, 0.1f, 20);
-
-            Player.Frame();
-            manager.StartCurrentGame();
             Assert.True(Scene.Until(() => manager.QiMissBallEffect.activeSelf, 12f), "the first ball lands far from Qiqi and is missed");
 
             // from then on the child taps each landing ring as soon as it shows
@@ -67,7 +40,7 @@ namespace Talmenix.Tests
                 if (manager.objGuangQuan.transform.position != ring)
                 {
                     ring = manager.objGuangQuan.transform.position;
-                    if (ring.x > -5f) Scene.Tap(ring);
+                    if (ring.x > -5f) Play.Host.Act("click objGuangQuan");
                 }
                 return logs.Contains("游戏完成，触发完成反馈");
             }, 200f);

@@ -95,7 +95,7 @@ namespace UnityEngine
         public void SetFloat(string name, float value) { SetFloat(Key(name), value); }
         public void SetFloat(int id, float value)
         {
-            if (!(GetParam(id) is float f) || f != value) Player.Tell(gameObject.name + " animator " + NameOf(id) + " = " + value.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture));
+            if (!(GetParam(id) is float f) || Mathf.Abs(f - value) >= 0.005f) Player.Tell(gameObject.name + " animator " + NameOf(id) + " = " + value.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture));
             parameters[id] = value;
         }
         // the damped form eases toward the value: the step of a frame is its share of the damp time
