@@ -107,7 +107,8 @@ namespace Play
         }
 
         /// <summary>The scene wakes, as the engine wakes a loaded scene, once its references are in place (beforeWake may
-        /// place more). A make whose path starts with the behaviour's name builds on the behaviour's own object. The sets
+        /// place more). A make whose path starts with the behaviour's name builds on the behaviour's own object, and a made
+        /// object that holds the behaviour is its object. The sets
         /// go in before the fill, but those that name what only the fill makes, after it.</summary>
         public static MonoBehaviour Start(string behaviourName, IEnumerable<string> makes, Action<MonoBehaviour> beforeWake = null, IEnumerable<string> sets = null)
         {
@@ -119,9 +120,15 @@ namespace Play
             own = null;
             ownName = type.Name;
             foreach (string m in makes) Make(Words(m), asleep);
-            var root = own ?? new GameObject(type.Name);
-            root.SetActive(false);
-            var behaviour = (MonoBehaviour)(root.GetComponent(type) ?? root.AddComponent(type));
+            // the behaviour that a made object holds is the one started; else it comes on its own object
+            var behaviour = own ? null : made.Values.Select(g => g.GetComponent(type)).FirstOrDefault(c => c != null) as MonoBehaviour;
+            var root = behaviour ? null : own ?? new GameObject(type.Name);
+            if (root)
+            {
+                root.SetActive(false);
+                behaviour = (MonoBehaviour)(root.GetComponent(type) ?? root.AddComponent(type));
+                asleep.Add(root);
+            }
             given.Clear();
             var later = (sets ?? new string[0]).Where(a => !TrySet(a)).ToList();
             Fill(behaviour);
@@ -135,7 +142,7 @@ namespace Play
             {
                 sleeping = null;
             }
-            Player.WakeScene(asleep.Concat(new[] { root }));
+            Player.WakeScene(asleep);
             return behaviour;
         }
 

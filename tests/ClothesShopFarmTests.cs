@@ -48,39 +48,12 @@ namespace Talmenix.Tests
             Assert.True(control._sun.activeSelf);
         }
 
-        static CurvePathAnimator Path(string name, Vector3 from, Vector3 to)
-        {
-            var path = new GameObject(name + "Path").AddComponent<CurvePath>();
-            path.points = new List<Vector3> { from, to };
-            var animator = path.gameObject.AddComponent<CurvePathAnimator>();
-            animator.path = path;
-            animator.duration = 1f;
-            return animator;
-        }
-
         [Fact]
         public void ACustomerWalksInBuysEatsAndLeavesAlongTheirPaths()
         {
-            for (int i = 1; i <= 3; i++)
-            {
-                var prefab = Resources.Load<GameObject>("NpcItem" + i);
-                if (prefab.GetComponent<Animator>() == null) prefab.AddComponent<Animator>();
-            }
-            var shop = new GameObject("shop").AddComponent<IceSceneManage>();
-            var mgr = new GameObject("customers");
-            mgr.SetActive(false);
-            var customers = mgr.AddComponent<CustomerMgr>();
-            var paths = new[] { "pathAnimator", "pathAnimator_exit", "pathAnimator_gobuy", "pathAnimator_eat" };
-            var ends = new[] { new Vector3(0, 0, 0), new Vector3(10, 0, 0), new Vector3(0, 0, 2), new Vector3(3, 0, 2) };
-            for (int i = 0; i < 4; i++)
-                typeof(CustomerMgr).GetField(paths[i], System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
-                    .SetValue(customers, Path(paths[i], new Vector3(-5, 0, 0), ends[i]));
-            new GameObject("voices").AddComponent<SceneAudioManage>();
-            mgr.SetActive(true);
-            Player.Frame();
-
-            customers.Init();
-            customers.Spawn();
+            var customers = Scene.Play<CustomerMgr>("@icecream.txt", "frames 1", "call CustomerMgr.Init", "call CustomerMgr.Spawn");
+            var shop = IceSceneManage.Instance;
+            Assert.Contains(Talmenix.Alvedex.RevolvingRestaurant.SoundManager.Main.SearchSound("欢迎光临."), s => s.audioSource.isPlaying);
             Assert.Equal("NpcItem1", customers.customer.name);
             Assert.Equal(IceCreamSceneState.进门, shop.sceneState);
             Player.Seconds(1.1f);
@@ -128,25 +101,18 @@ namespace Talmenix.Tests
         [Fact]
         public void FourCropsInTheBasketEndTheHarvest()
         {
-            var basket = Scene.Start<BasketController>();
-            var harvest = new GameObject("harvest").AddComponent<HarvestState>();
-            new GameObject("farm").AddComponent<FarmGameController>().plantName = "草莓";
-            var plots = new GameObject("plots").AddComponent<FarmTudiController>();
-            plots.tudiItem = Enumerable.Range(0, 4).Select(i => new FarmTudiController.TudiItem { _plant = new GameObject("plant" + i, typeof(BoxCollider)) }).ToArray();
-            var camera = new GameObject("camera").AddComponent<FarmCameraController>();
-            camera.caizhaiPoints = Enumerable.Range(0, 4).Select(i => new GameObject("point" + i).transform).ToArray();
-            basket.草莓 = Enumerable.Range(0, 4).Select(i => Scene.Child(basket.transform, "slot" + i, new Vector3(i, 1, 0))).ToList();
-            Player.Frame();
+            var basket = Scene.Play<BasketController>("@farm.txt", "frames 1");
+            var harvest = Object.FindObjectOfType<HarvestState>();
             for (int i = 0; i < 4; i++)
             {
                 Assert.True(Scene.Until(() => !basket.isShowPlant, 3f), "ready for crop " + (i + 1));
-                basket.ShowVegetable(new GameObject("strawberry" + i));
+                Play.Host.Act("call BasketController.ShowVegetable 草莓" + i);
                 Assert.True(basket.isShowPlant);
                 basket.ShowVegetable(new GameObject("extra"));
             }
             Assert.True(Scene.Until(() => !harvest.gameObject.activeSelf, 3f), "the fourth crop ends the harvest");
-            Assert.Equal(4, basket.transform.GetComponentsInChildren<Transform>().Count(t => t.name.StartsWith("strawberry")));
-            Assert.Equal(3f, basket.transform.Find("strawberry3").position.x, 2);
+            Assert.Equal(4, basket.transform.GetComponentsInChildren<Transform>().Count(t => t.name.StartsWith("草莓")));
+            Assert.Equal(3f, basket.transform.Find("草莓3").position.x, 2);
         }
 
         [Fact]
