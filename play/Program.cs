@@ -117,6 +117,7 @@ namespace Play
             var asleep = new List<GameObject>();
             sleeping = asleep;
             Type type = FindType(behaviourName);
+            if (!typeof(MonoBehaviour).IsAssignableFrom(type)) throw new HostException(behaviourName + " is no behaviour that a scene holds");
             own = null;
             ownName = type.Name;
             foreach (string m in makes) Make(Words(m), asleep);

@@ -16,22 +16,9 @@ namespace Talmenix.Tests
             Player.Reset();
         }
 
-        static GameManager Table(GameObject surprise = null)
+        static GameManager Table(params string[] more)
         {
-            return Scene.Start<GameManager>(() =>
-            {
-                var table = Scene.Asleep<GameManager>();
-                table.positions = new List<Transform> { new GameObject("盘子1").transform, new GameObject("盘子2").transform, new GameObject("盘子3").transform };
-                table.positions[1].position = new Vector3(1, 0, 0);
-                table.positions[2].position = new Vector3(2, 0, 0);
-                table.surpiseTypes = new List<GameObject> { surprise ?? Resources.Load<GameObject>("惊喜蛋糕") };
-                table.breakFastTypes = new List<GameObject> { Resources.Load<GameObject>("包子"), Resources.Load<GameObject>("鸡蛋") };
-                table.lunchTypes = new List<GameObject> { Resources.Load<GameObject>("米饭"), Resources.Load<GameObject>("青菜") };
-                table.beiziMaterialObject.AddComponent<MeshRenderer>().materials = new[] { new Material(Shader.Find("Standard")), new Material(Shader.Find("Standard")) };
-                table._pzfg.AddComponent<ParticleSystem>();
-                table.beizi.AddComponent<Animator>();
-                new GameObject("Main Camera").AddComponent<Camera>().transform.position = new Vector3(0, 0, -10);
-            }, "BGM AudioSource", "Scripts AudioSource", "FoodContainer", "DishContainer", "MouthPosition", "tableSpeech CommonSpeechListener.SpeechListenerBase", "Voices SceneAudioManage");
+            return Scene.Play<GameManager>(new[] { "@mealtable.txt" }.Concat(more).Append("frames 1").ToArray());
         }
 
         /// <summary>A finger from the food to a point of the screen: the table follows the touch.</summary>
@@ -84,10 +71,7 @@ namespace Talmenix.Tests
         [Fact]
         public void AChilliEatenBringsItsHotEffects()
         {
-            var plate = Resources.Load<GameObject>("辣椒盘");
-            if (plate.transform.childCount == 0)
-                new GameObject("辣椒").transform.SetParent(plate.transform);
-            var table = Table(plate);
+            var table = Table("prefab 辣椒盘/辣椒", "set GameManager.surpiseTypes 辣椒盘");
             Player.Seconds(3f);
             var chilli = GameObject.Find("辣椒");
             Feed(chilli, Camera.main.WorldToScreenPoint(GameObject.Find("MouthPosition").transform.position));

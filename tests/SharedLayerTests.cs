@@ -1,7 +1,6 @@
 using System.Linq;
 using Talmenix.Alvedex.NewMainRoom;
 using Talmenix.Alvedex.RevolvingRestaurant;
-using AnimatorSoundController = Talmenix.AlveDex.LittleGame.AnimatorSoundController;
 using UnityEngine;
 using UnityEngine.StandIn;
 using Xunit;
@@ -112,8 +111,8 @@ namespace Talmenix.Tests
         [Fact]
         public void EachEntryIntoTheRecoveryStateAddsItsSoundUntilItIsDestroyed()
         {
-            var animator = new GameObject("Tuzi").AddComponent<Animator>();
-            animator.AddBehaviour(ScriptableObject.CreateInstance<AnimatorSoundController>());
+            Scene.Play<bbb.v1.SoundManager>("make Tuzi Animator Talmenix.AlveDex.LittleGame.AnimatorSoundController", "frames 1");
+            var animator = GameObject.Find("Tuzi").GetComponent<Animator>();
 
             animator.Play("LS_huifu");
             Assert.True(bbb.v1.SoundManager.Instance.IsPlaying(SoundType_YX17RS00002));

@@ -192,20 +192,9 @@ namespace Talmenix.Tests
         [Fact]
         public void AnEffectShowsWhileAnNpcIsInItsStateAndGoesWhenItLeaves()
         {
-            var plots = Scene.Start<PlotRoleController>();
-            var npc = new GameObject("妙妙", typeof(Animator)).AddComponent<AinmationPlayer>();
-            npc.AnimCom.AddBehaviour(ScriptableObject.CreateInstance<AnimationStateMachine>());
-            plots.Npcs.Add(npc.gameObject);
-            var sparkle = new GameObject("星星");
-            sparkle.SetActive(false);
-            var holder = new GameObject("特效");
-            holder.SetActive(false);
-            var effect = holder.AddComponent<AnimatorEffect>();
-            effect.EffectGameObject = sparkle;
-            effect.StartNpcAni = new NpcAni { CurType = NpcType.妙妙, AniName = "跳舞", IsEnter = true };
-            effect.EndNpcAni = new NpcAni { CurType = NpcType.妙妙, AniName = "跳舞", IsEnter = false };
-            holder.SetActive(true);
-            Player.Frame();
+            Scene.Play<AnimatorEffect>("@npceffect.txt", "frames 1");
+            var npc = GameObject.Find("妙妙").GetComponent<AinmationPlayer>();
+            var sparkle = Object.FindObjectOfType<AnimatorEffect>().EffectGameObject;
 
             npc.AnimCom.Play("挥手");
             Assert.False(sparkle.activeSelf);
