@@ -366,8 +366,8 @@ namespace Play
             }
         }
 
-        /// <summary>set NAME.field value: an inspector value of the scene or of a prefab (NAME is an object's name or a
-        /// component's class name), put in before the scene wakes. An object's own values are active, layer, tag and its
+        /// <summary>set NAME.field value: an inspector value of the scene or of a prefab (NAME is an object's name or path,
+        /// or a component's class name), put in before the scene wakes. An object's own values are active, layer, tag and its
         /// transform's (localPosition x,y,z ...).</summary>
         public static void Set(string action)
         {
@@ -383,9 +383,10 @@ namespace Play
             string name = w[1].Substring(0, dot), field = w[1].Substring(dot + 1), value = w[2];
             if (value.Length > 1 && value[0] == '"' && value.IndexOf('"', 1) == value.Length - 1) value = value.Substring(1, value.Length - 2);
             var roots = Player.RootObjects().Concat(UnityEngine.StandIn.Placeholder.Prefabs.Values.Distinct().Where(p => p.transform.parent == null));
+            GameObject exact = name.Contains("/") ? Find(name) : null;
             foreach (Component c in roots.SelectMany(r => r.GetComponentsInChildren<Component>(true)))
             {
-                if (c.gameObject.name != name && c.GetType().Name != name && c.GetType().FullName != name) continue;
+                if (exact ? c.gameObject != exact : c.gameObject.name != name && c.GetType().Name != name && c.GetType().FullName != name) continue;
                 if (field == "active" && c is Transform)
                 {
                     // a root that starts inactive does not wake with the scene

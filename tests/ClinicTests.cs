@@ -17,18 +17,12 @@ namespace Talmenix.Tests
         public static GameControl Start(System.Action<SourceManage> beforeWake = null, params string[] points)
         {
             var lines = File.ReadAllLines(Path.Combine(System.AppContext.BaseDirectory, "clinic.txt")).Select(l => l.Trim()).Where(l => l.Length > 0 && !l.StartsWith("#")).ToList();
-            return (GameControl)Play.Host.Start("GameControl", lines.Where(l => l.StartsWith("make ")), b =>
+            return (GameControl)Play.Host.Start("GameControl", lines.Where(l => l.StartsWith("make ") || l.StartsWith("prefab ")), b =>
             {
                 foreach (string l in lines.Where(l => l.StartsWith("set "))) Play.Host.Set(l);
                 var sources = Scene.Asleep<SourceManage>();
                 sources.m_RolePrefabsList = new List<GameObject> { Patient<TuziRole>(RoleType.兔子, points), Patient<LaoshuRole>(RoleType.老鼠, points), Patient<MeiMeiRole>(RoleType.美美老师, points) };
                 sources.m_PropPrefabsList = System.Enum.GetValues(typeof(PropType)).Cast<PropType>().Select(t => Tool<PropBase>(t)).ToList();
-                var poses = Scene.Asleep<CameraManage>().GetComponent<GameObjectPosition>().informations;
-                var names = new List<string> { "老鼠心脏起搏器反馈镜头", "输液扎针镜头", "老鼠看输液" };
-                foreach (RoleIllness role in Scene.Asleep<GameControl>().m_IllnessConfig.m_RoleIllness)
-                    foreach (PropType prop in System.Enum.GetValues(typeof(PropType)))
-                        names.AddRange(role.m_IllnessTypeList.Select(i => role.roleType.ToString() + i + prop).Concat(new[] { role.roleType.ToString() + prop }));
-                poses.AddRange(names.Select(n => new TransformInformation { _desc = n, _position = new Vector3(0, 1, -3), _rotation = Quaternion.identity }));
                 beforeWake?.Invoke(sources);
             });
         }
@@ -276,6 +270,13 @@ namespace Talmenix.Tests
             Assert.Empty(done);
             Clinic.Hold(spray, Clinic.At("位置/冷冻干雾"), 14);
             Assert.True(Scene.Until(() => done.Contains(PropType.冷冻干雾), 5));
+        }
+
+        [Fact]
+        public void FromPlayTheCryosprayHeldAtTheBurnCuresItsFirstStep()
+        {
+            Scene.Play<GameControl>("@clinic.txt", "@cryospray.txt");
+            Assert.True(RoleManage.Instance.m_CurrentCureRole.GetComponentInChildren<Animator>().GetBool("恢复烫伤待机状态"));
         }
 
         [Fact]
