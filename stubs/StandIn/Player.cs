@@ -284,7 +284,7 @@ namespace UnityEngine.StandIn
             foreach (GameObject g in Roots()) if (!g.dontDestroy) DestroyNow(g);
         }
 
-        /// <summary>A fresh world: no objects, time at zero, no tweens, default input (for tests).</summary>
+        /// <summary>A fresh world: no objects, time at zero, no tweens, default input, the random numbers from their start (for tests).</summary>
         public static void Reset()
         {
             foreach (GameObject g in Roots()) DestroyNow(g);
@@ -293,6 +293,7 @@ namespace UnityEngine.StandIn
             Time.ResetClock();
             Input.Reset();
             Labels.Clear(); ButtonPresses.Clear(); Placeholder.Prefabs.Clear();
+            Random.InitState(0);
             UnityEngine.SceneManagement.SceneManager.Reset();
             foreach (var r in resetters) r();
         }
