@@ -500,6 +500,7 @@ namespace Play
             if (type.IsEnum) return Enum.Parse(type, s, true);
             if (type == typeof(Vector2)) return Pair(s);
             if (type == typeof(Vector3)) return Triple(s);
+            if (type == typeof(Color)) { float[] n = Numbers(s); return new Color(n[0], n[1], n[2], n.Length > 3 ? n[3] : 1f); }
             if (type == typeof(TextAsset)) return new TextAsset(s) { name = "TextAsset" };
             if (s.StartsWith("{") || s.StartsWith("[")) return JsonSerializer.Deserialize(s, type, Json);
             if (typeof(UnityEngine.Object).IsAssignableFrom(type)) return Reference(s, type);

@@ -189,16 +189,11 @@ namespace Talmenix.Tests
         [Fact]
         public void TheBrushTakesItsColourOnlyWhenPressedOnItsPicture()
         {
-            var canvas = new GameObject("canvas", typeof(RectTransform), typeof(Canvas), typeof(GraphicRaycaster));
-            var painter = new GameObject("painter", typeof(RectTransform), typeof(RawImage));
-            painter.transform.SetParent(canvas.transform, false);
-            painter.transform.position = new Vector3(400, 400, 0);
-            painter.GetComponent<RectTransform>().sizeDelta = new Vector2(512, 512);
-            var brush = painter.AddComponent<Painter2DOld>();
-            brush.mat = new Material(Shader.Find("brush"));
-            brush.col = Color.red;
-            Player.Frame();
-            Assert.IsType<RenderTexture>(painter.GetComponent<RawImage>().texture);
+            var thrown = new List<string>();
+            Debug.Logged += (text, type) => { if (type == LogType.Exception) thrown.Add(text); };
+            var brush = Scene.Play<Painter2DOld>("make 画布 RectTransform Canvas GraphicRaycaster", "make 画布/画 RectTransform RawImage Painter2DOld",
+                "set 画.localPosition 400,400,0", "set 画.sizeDelta 512,512", "set Painter2DOld.col 1,0,0", "frames 1");
+            Assert.IsType<RenderTexture>(brush.GetComponent<RawImage>().texture);
 
             Input.SetMouse(new Vector2(1200, 700));
             Input.PressMouse(0);
@@ -206,10 +201,9 @@ namespace Talmenix.Tests
             Input.ReleaseMouse(0);
             Player.Frame();
             Assert.NotEqual(Color.red, brush.mat.GetColor("_Color"));
-            Input.SetMouse(new Vector2(400, 400));
-            Input.PressMouse(0);
-            Player.Frame();
+            Play.Host.Act("drag 画 60,40");
             Assert.Equal(Color.red, brush.mat.GetColor("_Color"));
+            Assert.Empty(thrown);
         }
 
         [Fact]

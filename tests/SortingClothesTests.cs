@@ -86,6 +86,9 @@ namespace Talmenix.Tests
 
             var listener = game.slc;
             Assert.True(Scene.Until(() => listener.isListening, 1f), "the spoken line is listened for");
+            Play.Host.Act("call SpeechListenerControl.Hear \"\"");
+            Assert.False(listener.isListening);
+            Assert.True(Scene.Until(() => listener.isListening, 10f), "after silence the line is asked for again");
             listener.Hear("衣服好整齐");
             Assert.False(listener.isListening);
             Assert.True(SoundControl.Instance.IsPlaying(VoiceType.你说的真棒我们一起回客厅玩吧));

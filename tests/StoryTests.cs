@@ -83,36 +83,14 @@ namespace Talmenix.Tests
         [Fact]
         public void TheOverlayFillsAStageForEachFinishedGameAndGoesBackFromAnInteractionOrToTheStreet()
         {
-            var overlay = Scene.Start<StoryUIControl>(() =>
-            {
-                var root = Scene.Asleep<StoryUIControl>().transform;
-                new GameObject("Button").transform.SetParent(root);
-                new GameObject("Dropdown").transform.SetParent(root);
-                for (int i = 0; i < 4; i++)
-                {
-                    var stage = new GameObject("阶段" + i).transform;
-                    stage.SetParent(Scene.Asleep<StoryUIControl>().TargetImageParent);
-                    for (int k = 0; k < 3; k++)
-                        new GameObject("图" + k, typeof(Image)).transform.SetParent(stage);
-                    stage.GetChild(2).gameObject.SetActive(false);
-                }
-                var back = Scene.Asleep<StoryUIControl>().GameBackObject;
-                back.AddComponent<RectTransform>();
-                var line = new GameObject("底框线条").transform;
-                line.SetParent(back.transform);
-                new GameObject("线条覆盖", typeof(Image)).transform.SetParent(line);
-                Scene.Asleep<StoryController>().CurrentStoryType = StoryType.烧烤;
-            }, "Plots Talmenix.Alvedex.HappyStreet.PlotRoleController", "Story Talmenix.Alvedex.HappyStreet.StoryController",
-               "Broil Talmenix.Alvedex.HappyStreet.BroilController", "Loader Talmenix.Alvedex.HappyStreet.StoryAssetbundleLoader");
-            Player.Frame();
+            var overlay = Scene.Play<StoryUIControl>("@story.txt", "frames 1");
             var firstStage = overlay.TargetImageParent.GetChild(0);
-            overlay.CompleteCurGame();
+            Play.Host.Act("click uiTest");
             Player.Seconds(3.2f);
             Assert.Equal(1f, firstStage.GetChild(0).GetComponent<Image>().fillAmount, 3);
             Assert.True(firstStage.GetChild(2).gameObject.activeSelf);
             Assert.False(overlay.TargetImageParent.GetChild(1).GetChild(2).gameObject.activeSelf);
 
-            BroilController.Instance.SceneList = new List<string> { "烧烤1", "烧烤2" };
             var errors = new List<string>();
             Debug.Logged += (text, type) => { if (type == LogType.Exception) errors.Add(text); };
             overlay.LoadScene(0);

@@ -43,26 +43,33 @@ namespace Talmenix.Tests
             Assert.True(particle.isPlaying);
         }
 
-        [Fact]
-        public void ADragIsHandedToTheParentAndItsEventsWhileTheButtonRests()
+        /// <summary>A list item dragged onto a target of its tag on the canvas; the target's alpha check adds the canvas's
+        /// alpha raycaster. The item's events fire where the raycast finds the target.</summary>
+        static (int ends, int handed, bool interactableWhileDragging, bool interactableAfter) DragOnto(float targetAlpha)
         {
-            var parent = new GameObject("列表", typeof(RectTransform)).AddComponent<ParentDrag>();
-            var item = new GameObject("项", typeof(RectTransform), typeof(Image), typeof(Button));
-            item.transform.SetParent(parent.transform, false);
-            var trigger = item.AddComponent<DragEventTrigger>();
-            trigger.onBeginDrag = new DragEventTrigger.DragEvent();
-            trigger.onDrag = new DragEventTrigger.DragEvent();
-            trigger.onEndDrag = new DragEventTrigger.DragEvent();
+            var trigger = Scene.Play<DragEventTrigger>("make 画布 RectTransform Canvas", "make 画布/列表 RectTransform",
+                "make 画布/列表/项 RectTransform UnityEngine.UI.Image UnityEngine.UI.Button DragEventTrigger", "set 项.raycastTag 靶子",
+                "make 画布/靶 RectTransform UnityEngine.UI.Image AlphaCheck", "set 靶.tag 靶子", "set 靶.localPosition 50,0,0",
+                "set 靶.color 1,1,1," + targetAlpha.ToString(System.Globalization.CultureInfo.InvariantCulture), "frames 1");
+            var parent = GameObject.Find("列表").AddComponent<ParentDrag>();
+            var button = trigger.GetComponent<Button>();
             int ends = 0;
-            bool interactableWhileDragging = true;
-            trigger.onDrag.AddListener(e => interactableWhileDragging = item.GetComponent<Button>().interactable);
+            bool whileDragging = true;
+            trigger.onDrag.AddListener(e => whileDragging = button.interactable);
             trigger.onEndDrag.AddListener(e => ends++);
-            Player.Frame();
-            Pointer.Drag(item, new Vector2(50, 0), 5, Player.Frame);
-            Assert.Equal(7, parent.drags);
-            Assert.False(interactableWhileDragging);
-            Assert.Equal(1, ends);
-            Assert.True(item.GetComponent<Button>().interactable);
+            Play.Host.Act("drag 项 50,0");
+            return (ends, parent.drags, whileDragging, button.interactable);
+        }
+
+        [Fact]
+        public void ADragIsHandedToTheParentAndItsEventsFireOverAnOpaqueTargetOnly()
+        {
+            var opaque = DragOnto(1f);
+            Assert.Equal(12, opaque.handed);
+            Assert.Equal(1, opaque.ends);
+            Assert.False(opaque.interactableWhileDragging);
+            Assert.True(opaque.interactableAfter);
+            Assert.Equal(0, DragOnto(0f).ends);
         }
 
         [Fact]
