@@ -137,11 +137,8 @@ namespace Talmenix.Tests
             AgeSelectWin.OnClickOk += ok;
             try
             {
-                Scene.Start<AgeSelectWin>(() =>
-                {
-                    new GameObject("窗口").transform.SetParent(Scene.Asleep<AgeSelectWin>().transform);
-                    Scene.Asleep<ButtonEvent>().transform.GetChild(0).GetComponent<UnityEngine.UI.Image>().sprite = Resources.Load<Sprite>("4");
-                }, "ageButtonsContainer/四岁 UnityEngine.UI.Button ButtonEvent", "ageButtonsContainer/四岁/图 UnityEngine.UI.Image");
+                Scene.Play<AgeSelectWin>("make AgeSelectWin/窗口", "make ageButtonsContainer/四岁 UnityEngine.UI.Button ButtonEvent",
+                    "make ageButtonsContainer/四岁/图 UnityEngine.UI.Image", "set 图.sprite 4");
                 var picker = GameObject.Find("AgeSelectWin") ?? Player.RootObjects().First(r => r.name == "AgeSelectWin");
                 Assert.False(picker.activeSelf);
                 AgeSelectWin.Show();

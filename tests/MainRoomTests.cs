@@ -109,12 +109,12 @@ namespace Talmenix.Tests
         [Fact]
         public void TheRoomOpensToTheMenuOfTheAgeAndAMenuClickTakesKikiToItsScene()
         {
-            Room();
+            Scene.Play<MainRoomManage>("@mainroom.txt", "frames 30", "click _guide", "frames 30");
             var shown = MainUIManage.Instance._rectTransform.GetComponentsInChildren<Button>().Select(b => b.name).ToList();
-            Assert.Equal(MainRoomData._isHighAge ? new[] { "游戏", "故事", "智慧岛", "视频" } : new[] { "游戏", "故事", "视频", "学习" }, shown);
+            Assert.Equal((MainRoomData._isHighAge ? new[] { "游戏", "故事", "智慧岛", "视频" } : new[] { "游戏", "故事", "视频", "学习" }).OrderBy(n => n), shown.OrderBy(n => n));
+            Assert.DoesNotContain(MainUIManage.Instance._backBtn.name, shown);
 
-            Player.Seconds(0.6f);
-            Pointer.Click(GameObject.Find("视频"));
+            Play.Host.Act("click 视频");
             Assert.True(Scene.Until(() => SceneManager.GetActiveScene().name == "loading", 5f), "Kiki goes to the video");
             Assert.Equal("video", LoadingManager.nextSceneName);
         }

@@ -22,31 +22,7 @@ namespace Talmenix.Tests
 
         static PlayGameContrller Game(int seconds)
         {
-            return Scene.Start<PlayGameContrller>(() =>
-            {
-                var sound = Scene.Asleep<SoundController>();
-                sound._soundList = Enum.GetNames(typeof(SoundType)).Select(n => AudioClip.Create(n, 4410, 1, 44100, false)).ToList();
-                sound._voiceList = Enum.GetNames(typeof(VoiceType)).Select(n => AudioClip.Create(n, 4410, 1, 44100, false)).ToList();
-                var nian = Scene.Asleep<NianController>();
-                nian.GetComponent<Animator>().runtimeAnimatorController = new RuntimeAnimatorController();
-                foreach (var i in Enumerable.Range(0, 3))
-                    new GameObject("生命" + i, typeof(Image)).transform.SetParent(Scene.Asleep<NianLife>().transform);
-                var bar = Scene.Asleep<TimeBarController>();
-                bar.Durition = seconds;
-                bar.transform.SetParent(new GameObject("时间栏").transform);
-                var items = Scene.Asleep<ItemsController>();
-                items.Items = new[] { "鞭炮", "鞭炮", "灯笼", "灯笼" }.Select((n, i) =>
-                {
-                    var item = new GameObject(n + i).AddComponent<ItemData>();
-                    item.ItemName = n;
-                    item.Type = n == "鞭炮" ? ItemType.鞭炮 : ItemType.非鞭炮;
-                    item.transform.position = new Vector3(i, 0, 0);
-                    return item;
-                }).ToList();
-            }, "Sounds Talmenix.Alvedex.SpringFestival.SoundController", "Nian Animator Talmenix.Alvedex.SpringFestival.NianController",
-               "Life Talmenix.Alvedex.SpringFestival.NianLife", "Bar Image Talmenix.Alvedex.SpringFestival.TimeBarController",
-               "Tips Talmenix.Alvedex.SpringFestival.TipController", "Effects Talmenix.Alvedex.SpringFestival.EffectController",
-               "Items Talmenix.Alvedex.SpringFestival.ItemsController");
+            return Scene.Play<PlayGameContrller>("@nian.txt", "set TimeBarController.Durition " + seconds, "frames 1");
         }
 
         static void Match()
@@ -64,7 +40,7 @@ namespace Talmenix.Tests
         public void TwelvePairsDriveTheNianOutThroughItsShuffleOrFogAndBothFreezes(int attackType)
         {
             var game = Game(120);
-            Player.Frames(2);
+            Player.Frames(1);
             Assert.Equal(GameState.开始游戏, game.State);
             var nian = NianController.Instance;
             nian.AttackType = attackType;
@@ -101,7 +77,7 @@ namespace Talmenix.Tests
         public void ASelectionOfAnotherKindStartsANewPairAndTheEndOfTheTimeLoses()
         {
             var game = Game(3);
-            Player.Frames(2);
+            Player.Frames(1);
             var items = ItemsController.Instance.Items;
             Pointer.Click(items[0].gameObject);
             Pointer.Click(items[2].gameObject);

@@ -172,16 +172,11 @@ namespace Talmenix.Tests
         [Fact]
         public void TheCloudsLeaveAndComeBackWithTheSportSelection()
         {
-            var cloud = Scene.Start<CloudMoveInSelete>();
-            var cam = new GameObject("Main Camera") { tag = "MainCamera" };
-            cam.AddComponent<Camera>();
-            var select = cam.AddComponent<SeleteSports>();
-            cloud.targetTrans.position = new Vector3(5, 0, 0);
-            Player.Frame();
-            select.StartMove(false);
+            var cloud = Scene.Play<CloudMoveInSelete>("make \"Main Camera\" Camera SeleteSports", "make targetTrans", "set targetTrans.localPosition 5,0,0", "frames 1");
+            Play.Host.Act("call SeleteSports.StartMove false");
             Player.Seconds(0.6f);
             Assert.Equal(5f, cloud.transform.position.x, 3);
-            select.StartMove(true);
+            Play.Host.Act("call SeleteSports.StartMove true");
             Player.Seconds(1.1f);
             Assert.Equal(0f, cloud.transform.position.x, 3);
         }

@@ -68,28 +68,8 @@ namespace Talmenix.Tests
         [Fact]
         public void ThrowBallCountsHitsOnGuoShowsAMissAndEndsAfterTheLastHit()
         {
-            var manager = Scene.Start<ThrowBallManager>();
+            var manager = Scene.Play<ThrowBallManager>("@throwball.txt", "frames 5");
             var balls = manager.ballManager;
-            balls.initPoint.position = new Vector3(0, 0, -1);
-            balls.endPoint.position = Vector3.zero;
-            balls.BallSuccess.SetActive(false);
-            balls.BallFail.SetActive(false);
-            for (int i = 0; i < 5; i++)
-            {
-                var ball = Scene.Child(balls.transform, "ball" + i, Vector3.zero).gameObject;
-                ball.AddComponent<SphereCollider>().radius = 0.15f;
-                balls.objBalls[i] = ball;
-                balls.ballControls[i] = ball.AddComponent<ThrowBallBallControl>();
-            }
-            var guo = manager.guoControl;
-            guo.transform.position = new Vector3(0, 0, 5);
-            for (int i = 0; i < 4; i++) Scene.Child(guo.WayPoint, "point" + i, new Vector3(0, 0, 5));
-            var body = guo.gameObject.AddComponent<BoxCollider>();
-            body.size = new Vector3(1.2f, 2f, 1.2f);
-            manager.guoCollider = body;
-            for (int i = 0; i < 3; i++) Scene.Child(manager.uiManager.countShow, (i + 1).ToString(), Vector3.zero);
-
-            Player.Frames(5);
             Assert.True(Scene.Until(() => balls.isBallShow, 2f));
             // a swipe to the side misses: the ball lands beside Guo
             Swipe(new Vector2(600, 100), new Vector2(1200, 200), 12);
