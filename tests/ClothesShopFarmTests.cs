@@ -143,6 +143,12 @@ namespace Talmenix.Tests
                 Assert.False(picker.activeSelf);
                 AgeSelectWin.Show();
                 Player.Seconds(0.6f);
+                // with no age picked (the age image has no sprite), the confirmation takes 2
+                Play.Host.Act("call AgeSelectWin.ClickOK");
+                Assert.Equal(2, confirmed);
+                Player.Seconds(0.3f);
+                AgeSelectWin.Show();
+                Player.Seconds(0.6f);
                 Assert.True(picker.activeSelf);
                 var confirm = (UnityEngine.UI.Button)typeof(AgeSelectWin).GetField("confirmButton", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(AgeSelectWin.Ins);
                 Assert.False(confirm.gameObject.activeSelf);
