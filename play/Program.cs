@@ -90,10 +90,10 @@ namespace Play
 
         /// <summary>What play does with its actions (@FILE: one a line): the scene (make, prefab) is built and its inspector
         /// values (set) put in before it wakes; the rest are taken in order, 90 frames where there are none.</summary>
-        public static MonoBehaviour Run(string behaviourName, IEnumerable<string> given)
+        public static MonoBehaviour Run(string behaviourName, IEnumerable<string> arguments)
         {
             var actions = new List<string>();
-            foreach (string a in given)
+            foreach (string a in arguments)
             {
                 if (a.StartsWith("@")) actions.AddRange(File.ReadAllLines(a.Substring(1)).Select(l => l.Trim()).Where(l => l.Length > 0 && !l.StartsWith("#")));
                 else actions.Add(a.Trim());
@@ -108,8 +108,8 @@ namespace Play
 
         /// <summary>The scene wakes, as the engine wakes a loaded scene, once its references are in place (beforeWake may
         /// place more). A make whose path starts with the behaviour's name builds on the behaviour's own object, and a made
-        /// object that holds the behaviour is its object. The sets
-        /// go in before the fill, but those that name what only the fill makes, after it.</summary>
+        /// object that holds the behaviour is its object. The sets go in before the fill, but those that name what only the
+        /// fill makes, after it.</summary>
         public static MonoBehaviour Start(string behaviourName, IEnumerable<string> makes, Action<MonoBehaviour> beforeWake = null, IEnumerable<string> sets = null)
         {
             Player.Reset();
@@ -264,7 +264,8 @@ namespace Play
 
         /// <summary>Fills each null serialized reference as the missing scene would have: the made object (or prefab) of the
         /// field's name, else a blank placeholder of the field's type named after the field; null lists and arrays become
-        /// empty ones, and a serializable class is made, as Unity makes it. A prefab's references stay within it.</summary>
+        /// empty ones, and a serializable class is made, as Unity makes it. A prefab's behaviour finds and makes its references
+        /// among its own object's children.</summary>
         public static void Fill(MonoBehaviour behaviour)
         {
             GameObject prefab = UnityEngine.StandIn.Placeholder.Prefabs.ContainsValue(behaviour.transform.root.gameObject) ? behaviour.transform.root.gameObject : null;
@@ -287,7 +288,7 @@ namespace Play
             if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>)) return Activator.CreateInstance(type);
             if (!typeof(UnityEngine.Object).IsAssignableFrom(type))
                 return type.IsClass && !type.IsAbstract && !type.IsGenericType && type.IsDefined(typeof(SerializableAttribute), false) && type.GetConstructor(Type.EmptyTypes) != null ? Activator.CreateInstance(type) : null;
-            GameObject go = inPrefab ? inPrefab.root.GetComponentsInChildren<Transform>(true).Select(c => c.gameObject).FirstOrDefault(g => g.name == name) : Find(name);
+            GameObject go = inPrefab ? inPrefab.GetComponentsInChildren<Transform>(true).Select(c => c.gameObject).FirstOrDefault(g => g.name == name) : Find(name);
             if (!go && inPrefab && (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type) && !type.IsAbstract))
             {
                 go = new GameObject(name);
