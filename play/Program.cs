@@ -289,12 +289,15 @@ namespace Play
             if (!typeof(UnityEngine.Object).IsAssignableFrom(type))
                 return type.IsClass && !type.IsAbstract && !type.IsGenericType && type.IsDefined(typeof(SerializableAttribute), false) && type.GetConstructor(Type.EmptyTypes) != null ? Activator.CreateInstance(type) : null;
             GameObject go = inPrefab ? inPrefab.GetComponentsInChildren<Transform>(true).Select(c => c.gameObject).FirstOrDefault(g => g.name == name) : Find(name);
-            if (!go && inPrefab && (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type) && !type.IsAbstract))
+            bool part = type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type);
+            if (!go && inPrefab && part)
             {
+                // a prefab's own parts are made in it; its links to the project's behaviours are made at run time
+                if (type.IsAbstract || Own(type)) return null;
                 go = new GameObject(name);
                 go.transform.SetParent(inPrefab, false);
             }
-            if (go && !(type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))) go = null;
+            if (go && !part) go = null;
             if (type == typeof(GameObject)) return go ? go : new GameObject(name);
             if (typeof(Component).IsAssignableFrom(type))
             {
