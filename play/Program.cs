@@ -155,6 +155,9 @@ namespace Play
         static GameObject own;
         static string ownName;
 
+        // the tops of the host's prefab trees
+        static IEnumerable<GameObject> PrefabRoots() { return UnityEngine.StandIn.Placeholder.Prefabs.Values.Distinct().Where(p => p.transform.parent == null); }
+
         /// <summary>Every other behaviour of the scene is filled the same way, once its references to a kind of behaviour
         /// that the scene already holds point at that one, as the scene would have them.</summary>
         static void FillScene(MonoBehaviour behaviour)
@@ -171,7 +174,7 @@ namespace Play
                 }
             }
             // the prefabs' behaviours are filled within their prefab, as the missing prefabs would hold them
-            foreach (var b in UnityEngine.StandIn.Placeholder.Prefabs.Values.Distinct().Where(p => p.transform.parent == null).SelectMany(p => p.GetComponentsInChildren<MonoBehaviour>(true)).Where(b => Own(b.GetType())).ToList())
+            foreach (var b in PrefabRoots().SelectMany(p => p.GetComponentsInChildren<MonoBehaviour>(true)).Where(b => Own(b.GetType())).ToList())
                 Fill(b);
         }
 
@@ -268,7 +271,7 @@ namespace Play
         /// among its own object's children.</summary>
         public static void Fill(MonoBehaviour behaviour)
         {
-            GameObject prefab = UnityEngine.StandIn.Placeholder.Prefabs.ContainsValue(behaviour.transform.root.gameObject) ? behaviour.transform.root.gameObject : null;
+            bool inPrefab = PrefabRoots().Contains(behaviour.transform.root.gameObject);
             for (Type t = behaviour.GetType(); t != null && t != typeof(MonoBehaviour); t = t.BaseType)
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
@@ -277,7 +280,7 @@ namespace Play
                     if ((v is UnityEngine.Object uo ? (bool)uo : v != null) || given.Contains((behaviour, f.Name))) continue;
                     // a hidden reference is no inspector value: the scene leaves it empty
                     if (f.IsDefined(typeof(HideInInspector), false) && typeof(UnityEngine.Object).IsAssignableFrom(f.FieldType)) continue;
-                    object filled = Placeholder(f.FieldType, f.Name, prefab ? behaviour.transform : null);
+                    object filled = Placeholder(f.FieldType, f.Name, inPrefab ? behaviour.transform : null);
                     if (filled != null) f.SetValue(behaviour, filled);
                 }
         }
@@ -328,12 +331,16 @@ namespace Play
             return UnityEngine.StandIn.Placeholder.Held(name, typeof(GameObject), false) as GameObject;
         }
 
-        static GameObject Named(string name)
+        // a made object, else the scene's object of that name; null where there is none
+        static GameObject Seek(string name)
         {
             if (made.TryGetValue(name, out GameObject m) && m) return m;
-            GameObject found = GameObject.Find(name) ?? Player.RootObjects().SelectMany(r => r.GetComponentsInChildren<Transform>(true)).Select(t => t.gameObject).FirstOrDefault(g => g.name == name);
-            if (found == null) throw new HostException("no object named " + name);
-            return found;
+            return GameObject.Find(name) ?? Player.RootObjects().SelectMany(r => r.GetComponentsInChildren<Transform>(true)).Select(t => t.gameObject).FirstOrDefault(g => g.name == name);
+        }
+
+        static GameObject Named(string name)
+        {
+            return Seek(name) ?? throw new HostException("no object named " + name);
         }
 
         static float[] Numbers(string s) { return s.Split(',').Select(n => float.Parse(n, CultureInfo.InvariantCulture)).ToArray(); }
@@ -350,8 +357,8 @@ namespace Play
                 case "click":
                     // where no object has the name, the immediate-mode button of that label is pressed in the next OnGUI
                     string name = string.Join(" ", w.Skip(1));
-                    if (made.ContainsKey(name) || Player.RootObjects().SelectMany(r => r.GetComponentsInChildren<Transform>(true)).Any(t => t.name == name))
-                        UnityEngine.StandIn.Pointer.Click(Named(name));
+                    GameObject target = Seek(name);
+                    if (target) UnityEngine.StandIn.Pointer.Click(target);
                     else Player.ButtonPresses.Add(name);
                     break;
                 case "drag":
@@ -386,7 +393,7 @@ namespace Play
             if (dot < 0) throw new HostException("set needs NAME.field value");
             string name = w[1].Substring(0, dot), field = w[1].Substring(dot + 1), value = w[2];
             if (value.Length > 1 && value[0] == '"' && value.IndexOf('"', 1) == value.Length - 1) value = value.Substring(1, value.Length - 2);
-            var roots = Player.RootObjects().Concat(UnityEngine.StandIn.Placeholder.Prefabs.Values.Distinct().Where(p => p.transform.parent == null));
+            var roots = Player.RootObjects().Concat(PrefabRoots());
             GameObject exact = name.Contains("/") ? Find(name) : null;
             foreach (Component c in roots.SelectMany(r => r.GetComponentsInChildren<Component>(true)))
             {
@@ -439,8 +446,7 @@ namespace Play
             string name = target.Substring(0, dot), method = target.Substring(dot + 1);
             IEnumerable<object> candidates;
             Type type = null;
-            GameObject go = null;
-            try { go = Named(name); } catch (HostException) { }
+            GameObject go = Seek(name);
             if (go != null) candidates = go.GetComponents<Component>();
             else
             {

@@ -120,12 +120,7 @@ namespace UnityEngine.EventSystems
             var raycasters = FindObjectsOfType<BaseRaycaster>();
             var canvases = raycasters.OfType<UI.GraphicRaycaster>().ToArray();
             foreach (var r in canvases) r.Raycast(eventData, raycastResults);
-            var ui = new List<RaycastResult>();
-            foreach (var g in FindObjectsOfType<UI.Graphic>())
-                if (g.raycastTarget && !canvases.Any(c => g.transform.IsChildOf(c.transform)) && UI.Graphic.ScreenRect(g.rectTransform).Contains(eventData.position))
-                    ui.Add(new RaycastResult { gameObject = g.gameObject, screenPosition = eventData.position, worldPosition = g.transform.position });
-            ui.Reverse();
-            raycastResults.AddRange(ui);
+            UI.GraphicRaycaster.Hits(FindObjectsOfType<UI.Graphic>().Where(g => !canvases.Any(c => g.transform.IsChildOf(c.transform))).Reverse(), eventData, null, raycastResults);
             var others = raycasters.Except(canvases).ToArray();
             foreach (var r in others) r.Raycast(eventData, raycastResults);
             Camera cam = Camera.main;

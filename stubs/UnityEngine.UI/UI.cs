@@ -223,9 +223,15 @@ namespace UnityEngine.UI
         public BlockingObjects blockingObjects;
         public override void Raycast(PointerEventData eventData, List<RaycastResult> resultAppendList)
         {
-            foreach (var g in GetComponentsInChildren<Graphic>().Reverse())
+            Hits(GetComponentsInChildren<Graphic>().Reverse(), eventData, this, resultAppendList);
+        }
+
+        /// <summary>The graphics, in the given order, that take rays and are under the pointer.</summary>
+        internal static void Hits(IEnumerable<Graphic> graphics, PointerEventData eventData, BaseRaycaster module, List<RaycastResult> results)
+        {
+            foreach (var g in graphics)
                 if (g.raycastTarget && Graphic.ScreenRect(g.rectTransform).Contains(eventData.position))
-                    resultAppendList.Add(new RaycastResult { gameObject = g.gameObject, module = this, screenPosition = eventData.position, worldPosition = g.transform.position });
+                    results.Add(new RaycastResult { gameObject = g.gameObject, module = module, screenPosition = eventData.position, worldPosition = g.transform.position });
         }
     }
 }
