@@ -279,40 +279,36 @@ namespace Talmenix.Tests
             Assert.True(RoleManage.Instance.m_CurrentCureRole.GetComponentInChildren<Animator>().GetBool("恢复烫伤待机状态"));
         }
 
-        [Fact]
-        public void TheBurnOintmentSpreadOnTheBurnForThreeSecondsEndsItsStep()
+        /// <summary>An ointment laid beside its point and held a little away from it, which does not end its step, then spread
+        /// on its point for the given time, which does.</summary>
+        static void Spread<P>(RoleType role, IllnessType illness, PropType type, Vector3 away, float heldAway, float spread) where P : PropBase
         {
             var done = new List<PropType>();
-            var slot = Clinic.Ready<ScaldointmentProp>(RoleType.兔子, IllnessType.烫伤, PropType.烫伤药膏, tool =>
+            var slot = Clinic.Ready<P>(role, illness, type, tool =>
             {
                 Clinic.Part(tool, "药膏", typeof(Animator));
                 Clinic.Part(tool, "瓶口点");
-            }, done, "烫伤药膏");
-            Clinic.Drop(slot.gameObject, Clinic.At("位置/烫伤药膏") + new Vector3(1, 0.6f, 0));
+            }, done, type.ToString());
+            string point = "位置/" + type;
+            Clinic.Drop(slot.gameObject, Clinic.At(point) + new Vector3(1, 0.6f, 0));
             var ointment = slot.m_CurrentPropObject;
             Player.Seconds(3);
-            Clinic.Hold(ointment, Clinic.At("位置/烫伤药膏") + new Vector3(1, 0.6f, 0), 4);
+            Clinic.Hold(ointment, Clinic.At(point) + away, heldAway);
             Assert.Empty(done);
-            Clinic.Hold(ointment, Clinic.At("位置/烫伤药膏"), 3.5f);
-            Assert.True(Scene.Until(() => done.Contains(PropType.烫伤药膏), 8));
+            Clinic.Hold(ointment, Clinic.At(point), spread);
+            Assert.True(Scene.Until(() => done.Contains(type), 8));
+        }
+
+        [Fact]
+        public void TheBurnOintmentSpreadOnTheBurnForThreeSecondsEndsItsStep()
+        {
+            Spread<ScaldointmentProp>(RoleType.兔子, IllnessType.烫伤, PropType.烫伤药膏, new Vector3(1, 0.6f, 0), 4, 3.5f);
         }
 
         [Fact]
         public void TheAllergySalveSpreadOnTheRashForTwoSecondsEndsItsStep()
         {
-            var done = new List<PropType>();
-            var slot = Clinic.Ready<DermatitisSalveProp>(RoleType.美美老师, IllnessType.过敏, PropType.过敏药膏, tool =>
-            {
-                Clinic.Part(tool, "药膏", typeof(Animator));
-                Clinic.Part(tool, "瓶口点");
-            }, done, "过敏药膏");
-            Clinic.Drop(slot.gameObject, Clinic.At("位置/过敏药膏") + new Vector3(1, 0.6f, 0));
-            var salve = slot.m_CurrentPropObject;
-            Player.Seconds(3);
-            Clinic.Hold(salve, Clinic.At("位置/过敏药膏") + new Vector3(0.3f, 0.2f, 0), 3);
-            Assert.Empty(done);
-            Clinic.Hold(salve, Clinic.At("位置/过敏药膏"), 2.5f);
-            Assert.True(Scene.Until(() => done.Contains(PropType.过敏药膏), 8));
+            Spread<DermatitisSalveProp>(RoleType.美美老师, IllnessType.过敏, PropType.过敏药膏, new Vector3(0.3f, 0.2f, 0), 3, 2.5f);
         }
 
         [Fact]
