@@ -233,8 +233,8 @@ namespace Play
             }
         }
 
-        /// <summary>The words of an action: a word in double quotes may hold spaces ("" is an empty word); with max, the
-        /// last word is the rest of the line as it stands.</summary>
+        /// <summary>The words of an action: a word in double quotes may hold spaces ("" is an empty word), as may quotes
+        /// inside a word, which are kept; with max, the last word is the rest of the line as it stands.</summary>
         public static List<string> Words(string action, int max = int.MaxValue)
         {
             var words = new List<string>();
@@ -249,11 +249,12 @@ namespace Play
                     return words;
                 }
                 var w = new StringBuilder();
-                bool quoted = false;
+                // quotes that open a word are dropped; those inside one (a JSON argument's) are kept
+                bool quoted = false, kept = action[i] != '"';
                 for (; i < action.Length && (quoted || action[i] != ' '); i++)
                 {
                     if (action[i] == '"') quoted = !quoted;
-                    else w.Append(action[i]);
+                    if (action[i] != '"' || kept) w.Append(action[i]);
                 }
                 words.Add(w.ToString());
             }
@@ -451,7 +452,8 @@ namespace Play
             else
             {
                 type = FindType(name, t => true, "object or");
-                candidates = typeof(Component).IsAssignableFrom(type) ? UnityEngine.Object.FindObjectsOfType(type) : new object[] { null };
+                // a component class's static method is reached where no instance is active
+                candidates = typeof(Component).IsAssignableFrom(type) ? UnityEngine.Object.FindObjectsOfType(type).Append(null) : new object[] { null };
             }
             foreach (object c in candidates)
             {

@@ -137,12 +137,12 @@ namespace Talmenix.Tests
             AgeSelectWin.OnClickOk += ok;
             try
             {
-                Scene.Play<AgeSelectWin>("make AgeSelectWin/窗口", "make ageButtonsContainer/四岁 UnityEngine.UI.Button ButtonEvent",
-                    "make ageButtonsContainer/四岁/图 UnityEngine.UI.Image", "set 图.sprite 4");
-                var picker = GameObject.Find("AgeSelectWin") ?? Player.RootObjects().First(r => r.name == "AgeSelectWin");
-                Assert.False(picker.activeSelf);
-                AgeSelectWin.Show();
-                Player.Seconds(0.6f);
+                // the picker exists only as its prefab until the first Show makes it
+                Scene.Play<ButtonEvent>("prefab 年龄选框/窗口", "prefab 年龄选框 AgeSelectWin", "prefab 年龄选框/ageButtonsContainer/四岁 UnityEngine.UI.Button ButtonEvent",
+                    "prefab 年龄选框/ageButtonsContainer/四岁/图 UnityEngine.UI.Image", "set 图.sprite 4", "call AgeSelectWin.Show", "frames 18");
+                var picker = AgeSelectWin.Ins.gameObject;
+                Assert.Equal("年龄选框(Clone)", picker.name);
+                Assert.True(picker.activeSelf);
                 // with no age picked (the age image has no sprite), the confirmation takes 2
                 Play.Host.Act("call AgeSelectWin.ClickOK");
                 Assert.Equal(2, confirmed);

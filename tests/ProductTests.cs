@@ -66,10 +66,10 @@ namespace Talmenix.Tests
         [Fact]
         public void TheProgressRowShowsPlayTimeThenTheSettledLook()
         {
-            var row = Scene.Start<PCSchedulePlayProgress>();
+            // a row's data as the plan's JSON gives it
+            var row = Scene.Play<PCSchedulePlayProgress>("call PCSchedulePlayProgress.SetData {\"isInstall\":true,\"time\":900,\"isTakeEffect\":\"0\"}", "frames 1");
             var bar = (UnityEngine.UI.Image)typeof(PCSchedulePlayProgress).GetField("progressBar", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(row);
             var done = (GameObject)typeof(PCSchedulePlayProgress).GetField("completeIcon", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(row);
-            row.SetData(new PCScheduleItemData { isInstall = true, time = 900, isTakeEffect = "0" });
             Assert.Equal(0.5f, bar.material.GetFloat("_ProgressVal"), 4);
             Assert.False(done.activeSelf);
             Assert.True(bar.gameObject.activeSelf);
