@@ -491,14 +491,27 @@ namespace Play
         static readonly JsonSerializerOptions Json = new JsonSerializerOptions { IncludeFields = true, Converters = { new JsonStringEnumConverter(), new NamedObjects() } };
 
         /// <summary>Inside JSON, a string where the field is an engine object (not a config asset) names a scene object
-        /// or a prefab, as a bare name does.</summary>
+        /// or a prefab, as a bare name does; a JSON object makes the asset (a controller's clips, a mesh) with its values.</summary>
         class NamedObjects : JsonConverterFactory
         {
             public override bool CanConvert(Type t) { return typeof(UnityEngine.Object).IsAssignableFrom(t) && !typeof(ScriptableObject).IsAssignableFrom(t); }
             public override JsonConverter CreateConverter(Type t, JsonSerializerOptions options) { return (JsonConverter)Activator.CreateInstance(typeof(Named<>).MakeGenericType(t)); }
             class Named<T> : JsonConverter<T> where T : UnityEngine.Object
             {
-                public override T Read(ref Utf8JsonReader reader, Type t, JsonSerializerOptions options) { return reader.TokenType == JsonTokenType.Null ? null : (T)Reference(reader.GetString(), t); }
+                public override T Read(ref Utf8JsonReader reader, Type t, JsonSerializerOptions options)
+                {
+                    if (reader.TokenType != JsonTokenType.StartObject) return reader.TokenType == JsonTokenType.Null ? null : (T)Reference(reader.GetString(), t);
+                    var asset = (T)UnityEngine.StandIn.Placeholder.Make(t, t.Name);
+                    while (reader.Read() && reader.TokenType == JsonTokenType.PropertyName)
+                    {
+                        string name = reader.GetString();
+                        MemberInfo m = Member(t, name) ?? throw new JsonException("no field " + name + " in " + t.Name);
+                        reader.Read();
+                        if (m is FieldInfo f) f.SetValue(asset, JsonSerializer.Deserialize(ref reader, f.FieldType, options));
+                        else ((PropertyInfo)m).SetValue(asset, JsonSerializer.Deserialize(ref reader, ((PropertyInfo)m).PropertyType, options));
+                    }
+                    return asset;
+                }
                 public override void Write(Utf8JsonWriter writer, T value, JsonSerializerOptions options) { writer.WriteStringValue(value.name); }
             }
         }

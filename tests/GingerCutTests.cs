@@ -26,10 +26,11 @@ namespace Talmenix.Tests
         [Fact]
         public void APlaneCutsTheGingerIntoTwoClosedPiecesOnItsTwoSides()
         {
-            var ginger = new GameObject("生姜", typeof(MeshFilter));
-            ginger.transform.position = new Vector3(10, 0, 0);
-            ginger.GetComponent<MeshFilter>().mesh = Box();
-            ginger.AddComponent<ShatterTool>();
+            // the ginger's mesh as the scene gives it
+            var box = Box();
+            string given = "{\"vertices\":[" + string.Join(",", box.vertices.Select(v => System.FormattableString.Invariant($"{{\"x\":{v.x},\"y\":{v.y},\"z\":{v.z}}}"))) +
+                "],\"triangles\":[" + string.Join(",", box.triangles) + "]}";
+            var ginger = Scene.Play<ShatterTool>("make 生姜 MeshFilter ShatterTool", "set 生姜.localPosition 10,0,0", "set MeshFilter.sharedMesh " + given, "frames 1").gameObject;
 
             var pieces = ginger.GetComponent<ShatterTool>().Split(new[] { new Plane(Vector3.right, new Vector3(10.2f, 0, 0)) });
             Player.Frame();

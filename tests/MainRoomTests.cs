@@ -79,9 +79,15 @@ namespace Talmenix.Tests
             Assert.True(clock._birdAnimator.GetCurrentAnimatorStateInfo(0).IsName("引导结束"));
         }
 
-        static MainRoomManage Room()
+        // the room's first start in a run of the program
+        static void FirstStart()
         {
             typeof(MainRoomManage).GetField("_isFirst", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, true);
+        }
+
+        static MainRoomManage Room()
+        {
+            FirstStart();
             var room = Scene.Start<MainRoomManage>(() =>
             {
                 Scene.Asleep<MainRoomManage>()._isSkipIntroduce = true;
@@ -109,7 +115,10 @@ namespace Talmenix.Tests
         [Fact]
         public void TheRoomOpensToTheMenuOfTheAgeAndAMenuClickTakesKikiToItsScene()
         {
-            Scene.Play<MainRoomManage>("@mainroom.txt", "frames 30", "click _guide", "frames 30");
+            FirstStart();
+            Scene.Play<MainRoomManage>("@mainroom.txt", "frames 30", "click 游戏", "frames 40", "click _guide", "frames 30");
+            // the menu is down while Kiki comes in, and a tap on it is refused
+            Assert.Equal("Main", SceneManager.GetActiveScene().name);
             var shown = MainUIManage.Instance._rectTransform.GetComponentsInChildren<Button>().Select(b => b.name).ToList();
             Assert.Equal((MainRoomData._isHighAge ? new[] { "游戏", "故事", "智慧岛", "视频" } : new[] { "游戏", "故事", "视频", "学习" }).OrderBy(n => n), shown.OrderBy(n => n));
             Assert.DoesNotContain(MainUIManage.Instance._backBtn.name, shown);
@@ -190,16 +199,16 @@ namespace Talmenix.Tests
             Assert.Equal(1f, item.transform.localScale.x);
         }
 
+        // a first visit: the card asks the age, then the zodiac, and checks them
         static string AgeCard(string age, string zodiac)
         {
-            var card = Scene.Start<AddressManage>(() => Scene.Asleep<AddressManage>()._card.AddComponent<Animator>(),
-                "Room Talmenix.Alvedex.NewMainRoom.MainRoomManage", "Animators Talmenix.Alvedex.NewMainRoom.AnimatorControl",
-                "Audio SceneAudioManage", "Guide Talmenix.Alvedex.NewMainRoom.NewContentGuide", "Debug Talmenix.Cube.WindowDebug");
-            Player.Frame();
-            Assert.True(Scene.Until(() => card._ageTransform.gameObject.activeSelf, 3f), "the card comes out with the age question");
-            card.SetAge(new GameObject(age));
+            FirstStart();
+            Scene.Play<MainRoomManage>("@mainroom.txt", "set MainRoomManage._isSkipIntroduce false", "set MainRoomManage._isClearIntroduce true", "frames 150");
+            var card = AddressManage.Instance;
+            Assert.True(card._ageTransform.gameObject.activeSelf, "the card comes out with the age question");
+            Play.Host.Act("click " + age);
             Assert.True(Scene.Until(() => card._zodiacTransform.gameObject.activeSelf, 3f), "the zodiac question follows the age");
-            card.SetZodiac(new GameObject(zodiac));
+            Play.Host.Act("click " + zodiac);
             Assert.True(Scene.Until(() => card._resultText.text != "", 3f), "the answer is checked");
             return card._resultText.text;
         }
