@@ -56,7 +56,9 @@ namespace Talmenix.Tests
             Assert.True(qte.QTEGenerated);
             Player.Seconds(0.6f);
             Assert.True(race.tour.gameObject.activeSelf, "the guide shows the first swipe");
-            MouseDrag(new Vector2(300, 300), new Vector2(900, 300), 8);
+            // a finger, which the phone mirrors as the mouse, swipes once
+            Play.Host.Act("drag arrow 600,0");
+            Player.Frame();
             Assert.Equal(new[] { true }, results);
             Assert.Equal(200f, qte.handle.anchoredPosition.x);
             Assert.False(race.tour.gameObject.activeSelf);
@@ -64,6 +66,12 @@ namespace Talmenix.Tests
             GNotify.RACE.Notify("race_qte_show");
             MouseDrag(new Vector2(600, 700), new Vector2(600, 100), 8);
             Assert.Equal(new[] { true, false }, results);
+            // a flick within one frame: the frame sees the finger begin, the next one sees it lift
+            Player.Seconds(0.5f);
+            GNotify.RACE.Notify("race_qte_show");
+            UnityEngine.StandIn.Pointer.Drag(qte.arrow.gameObject, new Vector2(0, 600), 2, () => { });
+            Player.Frames(2);
+            Assert.Equal(3, results.Count);
 
             Object.Destroy(qte.gameObject);
             Player.Frame();

@@ -56,12 +56,16 @@ namespace UnityEngine
         public static void ReleaseMouse(int button) { held[button] = false; up[button] = true; framePressed = true; }
         public static void PressKey(KeyCode key) { keysDown.Add(key); keysHeld.Add(key); framePressed = true; }
         public static void SetTouches(params Touch[] touches) { touchList.Clear(); touchList.AddRange(touches); }
-        /// <summary>The one finger of the host's pointer, where it is now and what it does.</summary>
+        /// <summary>The one finger of the host's pointer, where it is now and what it does. A finger's Began is seen by
+        /// one frame, as on a device: what it does before that frame comes in the next one.</summary>
         public static void Finger(Vector2 position, TouchPhase phase)
         {
             Vector2 delta = touchList.Count > 0 && phase != TouchPhase.Began ? position - touchList[0].position : Vector2.zero;
-            SetTouches(new Touch { position = position, deltaPosition = delta, phase = phase, tapCount = 1 });
+            var touch = new Touch { position = position, deltaPosition = delta, phase = phase, tapCount = 1 };
+            if (touchList.Count > 0 && touchList[0].phase == TouchPhase.Began && phase != TouchPhase.Began) afterBegan = touch;
+            else SetTouches(touch);
         }
+        static Touch? afterBegan;
 
         internal static void BeginFrame() { framePressed = false; }
         internal static void EndFrame()
@@ -75,6 +79,8 @@ namespace UnityEngine
                 t.deltaPosition = Vector2.zero;
                 touchList[i] = t;
             }
+            if (afterBegan != null) SetTouches(afterBegan.Value);
+            afterBegan = null;
             if (framePressed) return;
             for (int i = 0; i < 3; i++) { down[i] = false; up[i] = false; }
             keysDown.Clear(); keysHeld.Clear();
@@ -84,6 +90,7 @@ namespace UnityEngine
             mouse = Vector3.zero;
             for (int i = 0; i < 3; i++) { held[i] = down[i] = up[i] = false; }
             keysDown.Clear(); keysHeld.Clear(); touchList.Clear();
+            afterBegan = null;
         }
     }
 }

@@ -4,7 +4,7 @@ using UnityEngine;
 namespace Talmenix.Olympic
 {
     /// <summary>
-    /// The touches on the screen this frame, each with where it began; the mouse counts as a touch.
+    /// The touches on the screen this frame, each with where it began; where there is none, the mouse counts as one.
     /// </summary>
     public class SimpleTouches : MonoBehaviour
     {
@@ -28,7 +28,10 @@ namespace Talmenix.Olympic
                     _origins[touch.fingerId] = touch.position;
                 data.Add(Data(touch.fingerId, touch.position, touch.phase));
             }
+            // a phone mirrors its finger as the mouse: the mouse counts only where there is no touch
             Vector2 mouse = Input.mousePosition;
+            if (Input.touchCount > 0)
+                return data;
             if (Input.GetMouseButtonDown(0))
             {
                 _origins[MOUSE] = mouse;
