@@ -25,6 +25,8 @@ namespace Talmenix.Tests
         [Fact]
         public void AClickOnTheChestOpensTheWindowAndClosingItResetsTheChest()
         {
+            // the plan has been opened today
+            PCScheduleNative.SetOpenComplete();
             var manager = Scene.Play<PCScheduleManager>("@chest.txt", "frames 2", "click entrance", "click entrance");
             var arm = manager.entrance.GetComponent<UnityArmatureComponent>();
             Assert.Equal("baoxiang_dakai", arm.animation.lastAnimationName);
@@ -40,6 +42,40 @@ namespace Talmenix.Tests
             Player.Seconds(0.5f);
             Assert.False(manager.window.gameObject.activeSelf);
             Assert.Equal("baoxiang_huangdong", arm.animation.lastAnimationName);
+        }
+
+        [Fact]
+        public void TheDaysFirstStartOpensThePlanSettlesAPlayedAppsCoinsAndClosingRecordsTheDay()
+        {
+            PCScheduleNative.AddCoin(12);
+            var heard = new List<string>();
+            Player.Report += heard.Add;
+            var manager = Scene.Play<PCScheduleManager>("@chest.txt", "frames 30");
+            Player.Report -= heard.Add;
+            var window = manager.window.transform;
+            Assert.True(window.gameObject.activeSelf);
+            Assert.Equal("12", window.Find("coinBox/coinText").GetComponent<UnityEngine.UI.Text>().text);
+            // the mascot's first line is its greeting
+            Assert.Equal("clip played: hi on BBAudio Voice", heard.First(l => l.EndsWith("on BBAudio Voice")));
+
+            // the plan's list: an app played through and one half played
+            Play.Host.Act("call PCScheduleWindow.SetSchedule [{\"appKey\":\"com.a\",\"isInstall\":true,\"time\":1800,\"isTakeEffect\":\"0\"},{\"appKey\":\"com.b\",\"isInstall\":true,\"time\":900,\"isTakeEffect\":\"0\"}]");
+            Player.Frame();
+            var kiki = window.GetComponentInChildren<PCScheduleKiKi>();
+            Assert.Equal("ExcitedState", kiki.CurrentProcedureName);
+            Assert.NotNull(window.Find("particles(Clone)"));
+            Assert.True(Scene.Until(() => window.Find("coinBox/coinText").GetComponent<UnityEngine.UI.Text>().text == "27", 3f), "the box counts up by the app's 15 coins");
+            Assert.Equal(27, PCScheduleNative.GetCoin());
+            Assert.True(window.Find("rows/0/completeIcon").gameObject.activeSelf);
+            Assert.False(window.Find("rows/1/completeIcon").gameObject.activeSelf);
+
+            Play.Host.Act("call PCScheduleWindow.Close");
+            Player.Seconds(0.5f);
+            Assert.False(window.gameObject.activeSelf);
+            Assert.Equal("baoxiang_daiji", window.Find("coinBox/boxArm").GetComponent<UnityArmatureComponent>().animation.lastAnimationName);
+            // the day is recorded: the next start leaves the plan closed
+            manager = Scene.Play<PCScheduleManager>("@chest.txt", "frames 30");
+            Assert.False(manager.window.gameObject.activeSelf);
         }
 
         [Fact]

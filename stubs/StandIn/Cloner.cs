@@ -1,5 +1,5 @@
-// Stand-in for the Unity engine's Instantiate: a deep copy of the object tree with its components and field values,
-// references inside the copied tree pointing at the copies.
+// Stand-in for the Unity engine's Instantiate: a deep copy of the object tree with its components and their serialized
+// values, references inside the copied tree pointing at the copies.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -54,7 +54,7 @@ namespace UnityEngine.StandIn
             foreach (Component c in src.components)
             {
                 if (c.destroyed) continue;
-                var cc = (Component)memberwise.Invoke(c, null);
+                var cc = CopyComponent(c);
                 cc.ResetIdentity();
                 cc.gameObjectRef = go;
                 if (cc is MonoBehaviour mb) mb.ResetLife();
@@ -74,6 +74,25 @@ namespace UnityEngine.StandIn
                 go.transform.children.Add(cg.transform);
             }
             return go;
+        }
+
+        // the engine's own components are copied whole; a script is made anew, as the engine makes it (its constructor
+        // and initialisers run), and takes the fields that the engine serializes
+        static Component CopyComponent(Component c)
+        {
+            Type type = c.GetType();
+            if (type.Assembly == typeof(Component).Assembly) return (Component)memberwise.Invoke(c, null);
+            var cc = (Component)Activator.CreateInstance(type, true);
+            for (Type t = type; t != typeof(object); t = t.BaseType)
+                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                    if (t.Assembly == typeof(Component).Assembly || Serialized(f)) f.SetValue(cc, f.GetValue(c));
+            return cc;
+        }
+
+        static bool Serialized(FieldInfo f)
+        {
+            if (f.IsInitOnly || f.IsDefined(typeof(NonSerializedAttribute), false) || !(f.IsPublic || f.IsDefined(typeof(SerializeField), false))) return false;
+            return !typeof(Delegate).IsAssignableFrom(f.FieldType) && (!f.FieldType.IsGenericType || f.FieldType.GetGenericTypeDefinition() == typeof(List<>));
         }
 
         static void Remap(Component c, Dictionary<object, object> map)
@@ -107,6 +126,13 @@ namespace UnityEngine.StandIn
                 var nl = (IList)Activator.CreateInstance(v.GetType());
                 foreach (object e in list) nl.Add(e == null ? null : Copy(e, map));
                 return nl;
+            }
+            if (v is IDictionary dict && v.GetType().IsGenericType && v.GetType().GetGenericTypeDefinition() == typeof(Dictionary<,>))
+            {
+                // a copy has its own table (an animator's parameters), its values remapped as a list's are
+                var nd = (IDictionary)Activator.CreateInstance(v.GetType());
+                foreach (DictionaryEntry e in dict) nd[e.Key] = e.Value == null ? null : Copy(e.Value, map);
+                return nd;
             }
             if (v is Array pa) return pa.Clone();
             return v;

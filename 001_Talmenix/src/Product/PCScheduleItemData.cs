@@ -1,11 +1,12 @@
 namespace Talmenix.Product
 {
     /// <summary>
-    /// One app of the study plan, as the native side reports it: installed or not, the seconds played, and "1" once
-    /// its coins have been settled.
+    /// One app of the study plan, as the native side reports it: its key, installed or not, the seconds played, and "1"
+    /// once its coins have been settled.
     /// </summary>
     public class PCScheduleItemData
     {
+        public string appKey;
         public bool isInstall;
         public float time;
         public string isTakeEffect;

@@ -52,6 +52,10 @@ namespace Talmenix.Product
                 // clicking.
                 entrance.ResetState();
             };
+
+            // The plan opens by itself once a day, and while coins wait to be settled.
+            if (PCScheduleNative.NeedsToOpen())
+                window.Open(true);
         }
 
         void EntranceOnOpenClick(object o, System.EventArgs e)
