@@ -13,6 +13,8 @@ namespace Talmenix.AlveDex.LittleGame.EmergencyClinic
     /// </summary>
     public class TweezersProp : PropBase
     {
+        // the thorn held now: the tweezers' own state, not an inspector value
+        [System.NonSerialized]
         public TuziCi m_CurrentCi;
         public Animator m_roleAni;
         public SkinnedMeshRenderer m_NieziSkinMesh;
