@@ -29,9 +29,9 @@ namespace Talmenix.Olympic
                 data.Add(Data(touch.fingerId, touch.position, touch.phase));
             }
             // a phone mirrors its finger as the mouse: the mouse counts only where there is no touch
-            Vector2 mouse = Input.mousePosition;
             if (Input.touchCount > 0)
                 return data;
+            Vector2 mouse = Input.mousePosition;
             if (Input.GetMouseButtonDown(0))
             {
                 _origins[MOUSE] = mouse;
