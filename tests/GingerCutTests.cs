@@ -62,48 +62,8 @@ namespace Talmenix.Tests
         {
             var told = new System.Collections.Generic.List<string>();
             Player.Report += told.Add;
-            var game = Scene.Start<Smallcloud.MakegingerteaControl>(() =>
-            {
-                var tea = Scene.Asleep<Smallcloud.MakegingerteaControl>();
-                tea._mainCamera.tag = "MainCamera";
-                tea._mainCamera.transform.rotation = Quaternion.Euler(30, 0, 0);
-                var knife = Scene.Asleep<Smallcloud.CuttingGinger>();
-                knife.mainCamera = tea._mainCamera;
-                knife.GingerParent = tea._Ginger.transform;
-                knife.UIcamera.orthographic = true;
-                knife.UIcamera.orthographicSize = Screen.height / 2;
-                knife.transform.position = new Vector3(-241, 0, 10);
-                var whole = Box();
-                whole.vertices = whole.vertices.Select(v => Vector3.Scale(v, new Vector3(4, 1, 1))).ToArray();
-                tea._Ginger.transform.GetChild(0).GetComponent<MeshFilter>().mesh = whole;
-                var ginger = tea._Ginger.GetComponent<Smallcloud.DragGinger>();
-                ginger.Target = tea._bowl.transform.Find("生姜");
-                ginger._miancamera = tea._bowl.GetComponent<Smallcloud.DragTobowl>()._miancamera = tea._mainCamera;
-                tea.QIQIDrinktea.transform.Find("qiqi").GetComponent<Animator>().runtimeAnimatorController = new RuntimeAnimatorController();
-                var addIns = Scene.Asleep<Smallcloud.SelectAccessories>();
-                addIns.AccessoriesList = new[] { "枸杞", "红枣" }.Select(n =>
-                {
-                    var item = new GameObject(n);
-                    new GameObject("果", typeof(MeshCollider), typeof(Rigidbody), typeof(MeshRenderer)).transform.SetParent(item.transform);
-                    return item;
-                }).ToArray();
-                addIns.foodcamera.orthographic = true;
-                tea.cookmachineTrigger.name = "煮锅触发器";
-            }, "ControlUV ControlUV", "盘子初始点", "生姜点", "装生姜点", "放生姜的点", "盘子中心", "倒生姜镜头", "完成镜头", "TargetTran",
-               "_Ginger BoxCollider Talmenix.Alvedex.HappyStreet.Smallcloud.DragGinger", "_Ginger/生姜 MeshFilter ShatterTool Rigidbody", "刀 Talmenix.Alvedex.HappyStreet.Smallcloud.CuttingGinger",
-               "_bowl BoxCollider Talmenix.Alvedex.HappyStreet.Smallcloud.DragTobowl", "_bowl/collider", "_bowl/生姜", "Vegetableplate/生姜展示特效",
-               "SureBut UnityEngine.UI.Button", "waterPot MeshRenderer", "QIQIDrinktea/qiqi Animator", "QIQIDrinktea/Teacup Animator",
-               "辅料 RectTransform Talmenix.Alvedex.HappyStreet.Smallcloud.SelectAccessories", "辅料/框 RectTransform UnityEngine.UI.Image",
-               "辅料/框/枸杞 RectTransform", "辅料/框/红枣 RectTransform", "辅料/滚动 RectTransform", "辅料/滚动/页 RectTransform Talmenix.Alvedex.HappyStreet.Smallcloud.AccessoriesPagemove",
-               "cookmachineTrigger BoxCollider Talmenix.Alvedex.HappyStreet.Smallcloud.CookmachineOperation", "_timeRotateSlider/fill RectTransform UnityEngine.UI.Image");
-            foreach (var (name, at) in new[] { ("盘子初始点", new Vector3(0, -1, 3)), ("生姜点", new Vector3(0, -1.75f, 3.03f)), ("装生姜点", new Vector3(2.2f, -1.75f, 3.03f)),
-                ("放生姜的点", new Vector3(0.3f, 0, 3)), ("TargetTran", new Vector3(0.15f, 0, 3)), ("倒生姜镜头", new Vector3(0, 0, -0.5f)), ("完成镜头", new Vector3(0, 0, -2)) })
-                GameObject.Find(name).transform.position = at;
-            game._Ginger.transform.position = GameObject.Find("生姜点").transform.position;
+            var game = Scene.Play<Smallcloud.MakegingerteaControl>("@gingertea.txt", "frames 1");
             var pot = Smallcloud.SelectAccessories.Instance.TargetPos;
-            game.QIQIDrinktea.SetActive(false);
-            game.SureBut.SetActive(false);
-            Player.Frame();
             Assert.Equal(Smallcloud.CookingStep.切生姜, game.currentStep);
 
             // A short stroke does not cut; six long ones slice the ginger, then the bowl comes over and the ginger can be carried.
