@@ -186,7 +186,7 @@ namespace Play
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
                     if (!typeof(MonoBehaviour).IsAssignableFrom(f.FieldType) || !Own(f.FieldType) || (f.GetValue(b) as UnityEngine.Object)) continue;
-                    if (!Serialized(f) || made.ContainsKey(f.Name)) continue;
+                    if (!Cloner.Serialized(f) || made.ContainsKey(f.Name)) continue;
                     var existing = Player.RootObjects().SelectMany(r => r.GetComponentsInChildren(f.FieldType, true)).FirstOrDefault();
                     if (existing != null) f.SetValue(b, existing);
                 }
@@ -260,12 +260,6 @@ namespace Play
             }
         }
 
-        static bool Serialized(FieldInfo f)
-        {
-            if (f.IsStatic || f.IsInitOnly || f.IsDefined(typeof(NonSerializedAttribute), false)) return false;
-            return f.IsPublic || f.IsDefined(typeof(SerializeField), false);
-        }
-
         /// <summary>Fills each null serialized reference as the missing scene would have: the made object (or prefab) of the
         /// field's name, else a blank placeholder of the field's type named after the field; null lists and arrays become
         /// empty ones, and a serializable class is made, as Unity makes it. A prefab's behaviour finds and makes its references
@@ -276,7 +270,7 @@ namespace Play
             for (Type t = behaviour.GetType(); t != null && t != typeof(MonoBehaviour); t = t.BaseType)
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (!Serialized(f)) continue;
+                    if (!Cloner.Serialized(f)) continue;
                     object v = f.GetValue(behaviour);
                     if ((v is UnityEngine.Object uo ? (bool)uo : v != null) || given.Contains((behaviour, f.Name))) continue;
                     // a hidden reference is no inspector value: the scene leaves it empty

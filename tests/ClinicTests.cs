@@ -1,10 +1,8 @@
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using TransformInformation = Talmenix.AlveDex.LittleGame.TransformInformation;
 using Talmenix.AlveDex.LittleGame.EmergencyClinic;
 using UnityEngine;
-using UnityEngine.EventSystems;
 using UnityEngine.StandIn;
 using Xunit;
 

@@ -9,7 +9,7 @@ using UnityEngine.Events;
 
 namespace UnityEngine.StandIn
 {
-    static class Cloner
+    public static class Cloner
     {
         static readonly MethodInfo memberwise = typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic);
 
@@ -89,9 +89,10 @@ namespace UnityEngine.StandIn
             return cc;
         }
 
-        static bool Serialized(FieldInfo f)
+        /// <summary>A field that the engine serializes: an inspector value, which a prefab's copy takes and a scene holds.</summary>
+        public static bool Serialized(FieldInfo f)
         {
-            if (f.IsInitOnly || f.IsDefined(typeof(NonSerializedAttribute), false) || !(f.IsPublic || f.IsDefined(typeof(SerializeField), false))) return false;
+            if (f.IsStatic || f.IsInitOnly || f.IsDefined(typeof(NonSerializedAttribute), false) || !(f.IsPublic || f.IsDefined(typeof(SerializeField), false))) return false;
             return !typeof(Delegate).IsAssignableFrom(f.FieldType) && (!f.FieldType.IsGenericType || f.FieldType.GetGenericTypeDefinition() == typeof(List<>));
         }
 
