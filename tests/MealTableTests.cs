@@ -69,6 +69,17 @@ namespace Talmenix.Tests
         }
 
         [Fact]
+        public void AFoodFedWhileKikiGreetsLeavesHerEntranceToCome()
+        {
+            var table = Table();
+            var food = GameObject.Find("FoodContainer").transform.GetChild(0).gameObject;
+            Assert.True(Scene.Until(() => food.GetComponent<FoodDrag>() != null, 5f), "the foods can be dragged while she greets");
+            Feed(food, Camera.main.WorldToScreenPoint(GameObject.Find("MouthPosition").transform.position));
+            Player.Seconds(2f);
+            Assert.True(table.animator.GetBool("In"));
+        }
+
+        [Fact]
         public void AChilliEatenBringsItsHotEffects()
         {
             var table = Table("prefab 辣椒盘/辣椒", "set GameManager.surpiseTypes 辣椒盘");

@@ -694,10 +694,14 @@ public class GameManager : MonoBehaviour
                     animator.SetBool("ZZ", true);
                     _beiziAnimator.SetBool("ZZ", true);
                     playerState = "ZZ";
-                    // CancelInvoke with no name cancels every pending Invoke on this component,
-                    // including back-to-idle, love effect and StopSpeak calls. A new bite near the
+                    // These cancel the pending back-to-idle, love effect and StopSpeak calls, but
+                    // not the entrance animation. A new bite near the
                     // mouth therefore cuts off the previous reaction.
-                    CancelInvoke();
+                    CancelInvoke("HYTBackDJ");
+                    CancelInvoke("JJBackDJ");
+                    CancelInvoke("OtherBackDJ");
+                    CancelInvoke("PlayEffect");
+                    CancelInvoke("StopSpeak");
                     animator.SetBool("JJ", false);
                     animator.SetBool("Speak", false);
                     animator.SetBool("CLJ", false);
