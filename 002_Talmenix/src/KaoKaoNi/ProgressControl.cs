@@ -311,11 +311,12 @@ namespace KaoKaoNi
         }
 
         /// <summary>
-        /// Kills only the fill tween, so MoveEnd and its callback do not run. Head and tail moves
-        /// are not killed here.
+        /// Kills the fill tween and the tail move, so MoveEnd and its callback do not run. Head
+        /// moves are not killed here.
         /// </summary>
         public void BackMap()
         {
+            _tailEffect.transform.DOKill();
             if (_tween != null)
             {
                 _tween.Kill();
