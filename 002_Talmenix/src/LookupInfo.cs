@@ -17,6 +17,7 @@ public class LookupInfo
 	/// <summary>
 	/// One entry per matched app. price is numeric, while formattedPrice is the display text.
 	/// </summary>
+	[Serializable]
 	public class Result
 	{
 		public string artistViewUrl;
