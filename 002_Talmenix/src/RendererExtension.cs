@@ -112,6 +112,11 @@ public static class RendererExtension
         u *= invDet;
         v *= invDet;
 
+        if (t < 0)
+        {
+            return false;
+        }
+
         return true;
     }
 }
