@@ -214,6 +214,9 @@ public class SoundController : MonoBehaviour {
 			} else {
 				clip = play_bundle.LoadAsset<AudioClip> (soundName);
 			}
+			if(clip == null){
+				return null;
+			}
 			source = soundObject.AddComponent<AudioSource>();
 			source.clip = clip;
 
@@ -268,8 +271,13 @@ public class SoundController : MonoBehaviour {
 
 		}else{
 
-			// Sources without a clip are skipped. Only the first source that has a clip is
-			// compared, and any other name starts the music on a new source.
+			// Sources without a clip are skipped. The call returns if any source already has this
+			// clip name; otherwise the music starts on a new source.
+			foreach(AudioSource s in soundObject.GetComponents<AudioSource>()){
+				if(s != null && s.clip != null && s.clip.name == soundName){
+					return;
+				}
+			}
 			for(int i = 0;i<soundObject.GetComponents<AudioSource>().Length;i++){
 				if(soundObject.GetComponents<AudioSource>()[i] == null || soundObject.GetComponents<AudioSource>()[i].clip == null){
 					continue;
@@ -378,6 +386,7 @@ public class SoundController : MonoBehaviour {
 	{
 		if(soundObject != null){
 			for(int i = 0;i<soundObject.GetComponents<AudioSource>().Length;i++){
+				if(soundObject.GetComponents<AudioSource>()[i] != BackGroundSource)
 				Destroy(soundObject.GetComponents<AudioSource>()[i]);
 			}
 		}
