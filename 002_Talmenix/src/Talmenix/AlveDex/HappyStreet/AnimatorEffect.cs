@@ -33,7 +33,7 @@ namespace Talmenix.Alvedex.HappyStreet
             Animator animator = Singleton<PlotRoleController>.Instance.GetNpc(CurAni.CurType).GetComponent<AinmationPlayer>().AnimCom;
             AnimationStateMachine[] behaviours = animator.GetBehaviours<AnimationStateMachine>();
             // Hooks every AnimationStateMachine on the animator. IsEnter picks enter or exit
-            // events. Nothing here unsubscribes.
+            // events. OnDestroy unsubscribes.
             for (int i = 0; i < behaviours.Length; i++)
             {
                 if (CurAni.IsEnter)
@@ -88,6 +88,33 @@ namespace Talmenix.Alvedex.HappyStreet
         void Update()
         {
 
+        }
+
+        void OnDestroy()
+        {
+            ReleaseStateMachine(startAnimator, StartNpcAni);
+            ReleaseStateMachine(endAnimator, EndNpcAni);
+        }
+
+        private void ReleaseStateMachine(Animator animator, NpcAni CurAni)
+        {
+            if (animator == null)
+            {
+                return;
+            }
+
+            AnimationStateMachine[] behaviours = animator.GetBehaviours<AnimationStateMachine>();
+            for (int i = 0; i < behaviours.Length; i++)
+            {
+                if (CurAni.IsEnter)
+                {
+                    behaviours[i].EnterStateCallback -= EnterStateCallback;
+                }
+                else
+                {
+                    behaviours[i].ExitStateCallback -= ExitStateCallback;
+                }
+            }
         }
     }
 }
