@@ -49,6 +49,8 @@ namespace Talmenix.Alvedex.HappyStreet.Smallcloud
 
         void OnEndCut(PointerEventData eventData)//这里手指滑动生姜，生姜必须是完整的。。
         {
+            if (!isCutting)
+                return;
             isCutting = false;
             endExitPos = eventData.position;
             CheckIsCut(startEnterPos, endExitPos);
