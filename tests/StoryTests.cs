@@ -291,12 +291,17 @@ namespace Talmenix.Tests
             var game = LinkMatch(new string[0], () =>
             {
                 Scene.Asleep<Talmenix.Alvedex.HappyStreet.Smallcloud.LinematchControl>()._cloudObj.AddComponent<Animator>();
+                Scene.Asleep<Talmenix.Alvedex.HappyStreet.Smallcloud.LevelControl>().ElectronicsPoint = Enumerable.Range(0, 16).Select(i => new GameObject("位置" + i).transform).ToArray();
             }, "电子原始位置");
             Player.Frame();
             var level = Talmenix.Alvedex.HappyStreet.Smallcloud.LevelControl.Instance;
             game._BlackMask.SetActive(false);
+            var errors = new List<string>();
+            Debug.Logged += (text, type) => { if (type == LogType.Exception) errors.Add(text); };
             level.UpdateLevel(3);
             Assert.Equal(14, level.ElectronicsList.Count);
+            Player.Seconds(0.6f);
+            Assert.Empty(errors);
             level.UpdateLevel(4);
             Player.Seconds(0.5f);
             Assert.False(game._BlackMask.activeSelf);

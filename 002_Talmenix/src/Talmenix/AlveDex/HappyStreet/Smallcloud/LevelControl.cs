@@ -126,7 +126,7 @@ namespace Talmenix.Alvedex.HappyStreet.Smallcloud {
         //设置电子位置
         private IEnumerator SetElectronics() {
             SoundManager.Main.PlayFromPrefab(SoundType.音效, "GS1003001");
-            for (int i = 0; i < ElectronicsPoint.Length; i++) {
+            for (int i = 0; i < ElectronicsList.Count; i++) {
                 // Pieces fly out one by one, 0.03s apart, each taking 1s to reach its slot.
                 yield return new WaitForSeconds(0.03f);
                 ElectronicsList[i].transform.DOMove(ElectronicsPoint[i].position, 1);
