@@ -90,6 +90,10 @@ namespace Talmenix.AlveDex.LittleGame.EmergencyClinic
                 m_PatientObject[i].transform.localPosition = new Vector3(-116, -32, 0);
                 m_PatientObject[i].transform.localEulerAngles = Vector3.zero;
             }
+            m_TargetPropPar.transform.GetChild(0).localScale = Vector3.one;
+            m_TargetPropPar.transform.GetChild(1).localScale = Vector3.one;
+            m_TargetPropPar.transform.GetChild(0).localPosition = new Vector3(94f, 39f, 0f);
+            m_TargetPropPar.transform.GetChild(1).localPosition = new Vector3(105f, -92f, 0f);
 
             #region 兔子的初始显示
 
