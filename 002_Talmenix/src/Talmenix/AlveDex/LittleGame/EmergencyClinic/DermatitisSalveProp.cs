@@ -94,6 +94,7 @@ namespace Talmenix.AlveDex.LittleGame.EmergencyClinic
             // Only stops invoke-scheduled calls; the check itself runs from the drag callback.
             CancelInvoke("Check");
             m_propAni.Play("空");
+            m_IsFit = false;
             Tip();
             DestoryTumoSound();
         }
