@@ -244,7 +244,7 @@ namespace Talmenix.AlveDex.LittleGame.EmergencyClinic
                     DropEffect = Instantiate(Singleton<SourceManage>.Instance.GetEffectPrefab(EffectName.药瓶水));
                     DropEffect.transform.position = m_BottlePos.position;
                 }
-                if (Vector2.Distance(pos, pos2) <= checkDistance + Screen.height / 12f && isCanDrop)
+                if (Vector2.Distance(pos, pos2) <= checkDistance + Screen.height / 12f && isCanDrop && isFit)
                 {
                     feedCount += 1;
                     // Five feeds finish the step, e.g. the third feed sets progress to 0.6.
