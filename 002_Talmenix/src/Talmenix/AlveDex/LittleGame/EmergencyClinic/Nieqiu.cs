@@ -67,9 +67,9 @@ namespace Talmenix.AlveDex.LittleGame.EmergencyClinic
             m_yanqizhaoEffect.Play();
             isCanClick = false;
             float value = 0;
-            // Two incremental loops drive the blend weight 0→100 and then 100→200 over 1.2 s in
+            // Two yoyo loops drive the blend weight 0→100 and then back to 0 over 1.2 s in
             // total, the same time as the delayed re-enable below.
-            DOTween.To(() => value, x => value = x, 100, 0.6f).SetLoops(2, LoopType.Incremental).OnUpdate(() =>
+            DOTween.To(() => value, x => value = x, 100, 0.6f).SetLoops(2, LoopType.Yoyo).OnUpdate(() =>
             {
                 m_SkinMesh.SetBlendShapeWeight(0, value);
             }).OnComplete(() =>
