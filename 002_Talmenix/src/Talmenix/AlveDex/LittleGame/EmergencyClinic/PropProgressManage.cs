@@ -69,6 +69,7 @@ namespace Talmenix.AlveDex.LittleGame.EmergencyClinic
             PosIndex = 0;
             if (isShow)
             {
+                m_SinglePropProgress.transform.DOKill(true);
                 m_SinglePropProgress.m_ProgressValue = 0;
                 PropProgress m_PropProgess = m_PropProgresstList.Find(s => s.m_CurrentPropType == _propType);
                 // All small bars are hidden before the null check, so an unknown tool type leaves
