@@ -228,19 +228,25 @@ namespace Talmenix.AlveDex.LittleGame.EmergencyClinic
 
         /// <summary>
         /// Ticks the card slot of a completed target tool. If several match, the last one wins. If
-        /// none do, propType keeps its default. Matching uses a substring of the sprite name. Any
+        /// none do, nothing is ticked. Matching uses a substring of the sprite name. Any
         /// completed tool whose name contains the scanner word ticks every scanner-named slot.
         /// </summary>
         void UpdateDagou()
         {
             PropUI[] conponets = PropManage.Instance.GetComponentsInChildren<PropUI>();
             PropType propType = PropType.体温计;
+            bool hasComplete = false;
             for (int i = 0; i < conponets.Length; i++)
             {
                 if (conponets[i].m_IsComplete && conponets[i].isTargetProp)
                 {
                     propType = conponets[i].m_CurrentPropType;
+                    hasComplete = true;
                 }
+            }
+            if (!hasComplete)
+            {
+                return;
             }
 
             for (int i = 0; i < m_ShowPropImage.Count; i++)
