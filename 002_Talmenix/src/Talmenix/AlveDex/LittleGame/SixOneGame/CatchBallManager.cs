@@ -153,11 +153,10 @@ namespace Talmenix.AlveDex.LittleGame.SixOneGame
             #region 球初始位置和结束位置获取
             foreach (Transform initTransform in InitPositionAll)
             {
-                // Extra child transforms beyond the array length are ignored. The early return
-                // also skips the end-position loop below.
+                // Extra child transforms beyond the array length are ignored.
                 if (i > catchBallData.Length - 1)
                 {
-                    return;
+                    break;
                 }
                 catchBallData[i].InitPosition = initTransform.position;
                 i++;
@@ -470,6 +469,7 @@ namespace Talmenix.AlveDex.LittleGame.SixOneGame
         public void OnFinishCurrentGame()
         {
             Debug.Log("游戏完成，触发完成反馈");
+            StopAllCoroutines();
             maskRect.gameObject.SetActive(true);
             objGuangQuan.transform.localPosition = new Vector3(-10f, 0f, 0f);
             qiControl.gameObject.SetActive(false);
