@@ -53,6 +53,10 @@ namespace Talmenix.AlveDex.LittleGame.SixOneGame
         public override void OnEndDrag(PointerEventData eventData)
         {
             base.OnEndDrag(eventData);
+            if (!_isDraging)
+            {
+                return;
+            }
             _isDraging = false;
             Vector3 screenPos = SOMonoSingleton<CatchBallCameraManager>.Ins.UpCamera.WorldToScreenPoint(transform.position);
             Ray ray = SOMonoSingleton<CatchBallCameraManager>.Ins.UpCamera.ScreenPointToRay(screenPos);
