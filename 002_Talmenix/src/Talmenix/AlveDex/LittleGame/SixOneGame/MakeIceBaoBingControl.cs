@@ -101,6 +101,7 @@ namespace Talmenix.AlveDex.LittleGame.SixOneGame
         {
             machineControl.OpenHead();
             _chengbingwanIndex = -1;
+            _iceIndex = 0;
             trans_BingKuaiWan.position = BingKuaiWanInitPoint.position;
             trans_ChengBingWanAll.position = ChengBingWanInitPoint.position;
             StartCoroutine(WaitSonmethingTime(0.4f, "ShowBow"));
