@@ -18,7 +18,7 @@ namespace Talmenix.AlveDex.LittleGame.SixOneGame
         }
         private void OnDisable()
         {
-            StopCoroutine("WaitSomeTime");
+            StopAllCoroutines();
             index = 0;
         }
         private void ShowTip()
