@@ -223,6 +223,10 @@ namespace Talmenix.Tests
             Assert.Equal(0, BabyInfoController.BabyAge);
             Assert.Equal("匹配成功", AgeCard("3", zodiac[(lunarYear - 3 - 4) % 12]));
             Assert.Equal(3, BabyInfoController.BabyAge);
+            // the next start of the program keeps the stored age
+            FirstStart();
+            Scene.Play<MainRoomManage>("@mainroom.txt", "frames 1");
+            Assert.Equal(3, BabyInfoController.BabyAge);
             BabyInfoController.BabyAge = 0;
         }
     }

@@ -63,16 +63,15 @@ namespace Talmenix.Alvedex.NewMainRoom
             }
 
             _isFirst = false;
-            IntroduceEntry.hasIntroduce = _isHasIntroduceTest;
+            if (_isHasIntroduceTest)
+            {
+                IntroduceEntry.hasIntroduce = true;
+            }
             if (_isHighAgeTest)
             {
-                // The inspector age flag always overwrites BabyAge on first entry; with it
-                // unchecked the age is forced to 0.
+                // The inspector age flag overwrites BabyAge on first entry only when checked;
+                // with it unchecked the stored age is kept.
                 BabyInfoController.BabyAge = 4;
-            }
-            else
-            {
-                BabyInfoController.BabyAge = 0;
             }
             // The skip flag is checked after the clear flag, so if both are ticked the intro
             // counts as done.
