@@ -163,8 +163,9 @@ namespace Talmenix.Alvedex.NewMainRoom
             }
             _isShowMoving = true;
             // Killing the running tween lets a show interrupt a half-finished close; the opposite
-            // flag is not cleared.
+            // flag is cleared with it.
             _rectTransform.DOKill();
+            _isCloseMoving = false;
             _rectTransform.DOAnchorPos(_startPosition, 0.5f).
             OnComplete(()=> {
                 _isShowMoving = false;
@@ -191,6 +192,7 @@ namespace Talmenix.Alvedex.NewMainRoom
                 buttons[i].enabled = false;
             }
             _rectTransform.DOKill();
+            _isShowMoving = false;
             _rectTransform.DOAnchorPos(_endPosition, 0.5f).
             OnComplete(() => _isCloseMoving = false);
         }
