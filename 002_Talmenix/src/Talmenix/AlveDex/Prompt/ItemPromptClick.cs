@@ -48,13 +48,17 @@ namespace Talmenix.alvedex.Prompt
         /// <param name="isStartOnce">第一次不等时间执行,目前只用于验证图片提示</param>
         public void ShowScalePrompt(bool linear,float cd,float doubleValue = 1.3f,bool isStartOnce = true)
         {
-            // startScale is captured only when isStartOnce is true. Otherwise it keeps its earlier
-            // value, which is Vector3.zero if it was never set.
+            // startScale is captured when isStartOnce is true, or when it was never set. Otherwise
+            // it keeps its earlier value.
             isPromptClick = true;
             promptTime = 0;
             isLinear = linear;
             cdTime = cd;
             scaleDoubleValue = doubleValue;
+            if (!isStartOnce && startScale == Vector3.zero)
+            {
+                startScale = this.transform.localScale;
+            }
 
             if (isStartOnce)
             {
