@@ -184,13 +184,14 @@ namespace Talmenix.Alvedex.RevolvingRestaurant
             switch (soundType)
             {
                 case (SoundType.音效):
+                    path = "Sounds/音效/";
                     break;
                 case (SoundType.人声):
+                    path = "Sounds/人声/";
                     DestorySoundByType(soundType);
                     break;
             }
-            // path is set only by the overload below, so this loads from the folder that call last
-            // used. Before any such call, path is null and name alone is loaded.
+            // path is set from the sound type above, so this loads from that type's folder.
             AudioClip _clip = Resources.Load<AudioClip>(path + name);
             if (_clip == null)
             {
@@ -207,7 +208,7 @@ namespace Talmenix.Alvedex.RevolvingRestaurant
             return PlaySound(soundType, _clip, name, playGameObject);
         }
         /// <summary>
-        /// Sets path from the sound type before loading, and the overload above then reuses it.
+        /// Sets path from the sound type before loading, as the overload above does.
         /// Plays at normal volume even in the barrier game.
         /// </summary>
         public Sound PlayFromResource(SoundType soundType, string name, bool isPlayBarrier, bool isNeedGameObject, GameObject playGameObject = null)
