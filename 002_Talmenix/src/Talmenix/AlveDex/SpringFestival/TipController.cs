@@ -41,6 +41,7 @@ namespace Talmenix.Alvedex.SpringFestival
         private void ShowNextTip()
         {
             ItemData selectedItemData = Singleton<PlayGameContrller>.Instance.selectedItem;
+            if (_itemOne == null || _itemTwo == null) return;
 
             // Alternates between the two items and skips the one the player already selected by
             // flipping and recursing. The two items must differ; if both equal the selection the
@@ -144,6 +145,7 @@ namespace Talmenix.Alvedex.SpringFestival
         public void StopShowShakeTip()
         {
             Singleton<SoundController>.Instance.DestroySound(VoiceType.把相同的东西找出来吧,false);
+            CancelInvoke("StartShakeTip");
             // The voice is stopped before this check, so it stops even on the early return.
             if (Singleton<NianController>.Instance.BeforeAttacked == -1)
             {
@@ -159,7 +161,6 @@ namespace Talmenix.Alvedex.SpringFestival
                 _itemTwo.IsShake(false);
                 _itemTwo = null;
             }
-            CancelInvoke("StartShakeTip");
 
         }
 
@@ -181,8 +182,8 @@ namespace Talmenix.Alvedex.SpringFestival
         public void Init()
         {
             StopAllCoroutines();//提示的初始化
-            CancleShowBettwenTip();
             StopShowShakeTip();
+            CancleShowBettwenTip();
             IsShowBrokeIceTip(false);
         }
     }
