@@ -11,7 +11,8 @@ public static class WWWExtension
 
     public static int GetContentLength(this WWW request)
     {
-        string responseHeader = request.responseHeaders["CONTENT-LENGTH"];
+        string responseHeader;
+        request.responseHeaders.TryGetValue("CONTENT-LENGTH", out responseHeader);
         int contentLength = 0;
         // Text that does not parse leaves contentLength at 0.
         int.TryParse(responseHeader, out contentLength);
