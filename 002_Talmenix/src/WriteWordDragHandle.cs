@@ -167,6 +167,7 @@ public class WriteWordDragHandle : MonoBehaviour, IBeginDragHandler, IDragHandle
     private void ClearData()
     {
         percentage = 0;
+        followWay = 0;
         l = l + pathLength;
         lengthSum = 0;
         prePercentage = 0;
@@ -426,8 +427,12 @@ public class WriteWordDragHandle : MonoBehaviour, IBeginDragHandler, IDragHandle
 
         if (cutCloth.hitObject == cutCloth.daoju[1])
         {
-            // Relies on the sound started in OnPointerDown for daoju[1].
-            SoundManager.Main.DestorySound(sound.name);
+            // Stops the sound that OnBeginDrag started for daoju[1], if one was started.
+            if (sound != null)
+            {
+                SoundManager.Main.DestorySound(sound.name);
+                sound = null;
+            }
             cutCloth.hitObject.GetChild(0).GetComponent<Animator>().SetBool("cut", false);
             cutCloth.clothCrumbs.SetActive(false);
             jiaotouimage.gameObject.SetActive(false);
