@@ -77,6 +77,7 @@ namespace Talmenix.AlveDex.LittleGame.EmergencyClinic
         {
             CancelInvoke("Check");
             m_propAni.Play("空");
+            m_IsFit = false;
             Tip();
             DestoryTumoSound();
         }
