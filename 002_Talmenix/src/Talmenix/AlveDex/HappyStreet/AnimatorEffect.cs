@@ -92,11 +92,12 @@ namespace Talmenix.Alvedex.HappyStreet
 
         void OnDestroy()
         {
-            ReleaseStateMachine(startAnimator, StartNpcAni);
-            ReleaseStateMachine(endAnimator, EndNpcAni);
+            ReleaseStateMachine(startAnimator);
+            ReleaseStateMachine(endAnimator);
         }
 
-        private void ReleaseStateMachine(Animator animator, NpcAni CurAni)
+        // Removing a handler that was never added does nothing, so both kinds are removed whichever was added.
+        private void ReleaseStateMachine(Animator animator)
         {
             if (animator == null)
             {
@@ -106,14 +107,8 @@ namespace Talmenix.Alvedex.HappyStreet
             AnimationStateMachine[] behaviours = animator.GetBehaviours<AnimationStateMachine>();
             for (int i = 0; i < behaviours.Length; i++)
             {
-                if (CurAni.IsEnter)
-                {
-                    behaviours[i].EnterStateCallback -= EnterStateCallback;
-                }
-                else
-                {
-                    behaviours[i].ExitStateCallback -= ExitStateCallback;
-                }
+                behaviours[i].EnterStateCallback -= EnterStateCallback;
+                behaviours[i].ExitStateCallback -= ExitStateCallback;
             }
         }
     }
