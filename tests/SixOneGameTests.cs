@@ -246,7 +246,10 @@ namespace Talmenix.Tests
 
             Player.Frame();
             Assert.True(Scene.Until(() => Vector3.Distance(bowl.transform.position, new Vector3(-3, 0, 0)) < 0.01f, 2f), "the ice bowl comes in");
+            bowl.gameObject.AddComponent<BoxCollider>(); // the dropped bowl's own collider is hit before the crusher's
             DragTo(bowl, new Vector3(0, 0, 2));
+            Player.Seconds(0.5f);
+            Assert.Equal(new Vector3(0, 0, 2), bowl.transform.position);
             Assert.True(Scene.Until(() => machine.isCanRotate && machine.isIceActive, 5f), "the crank is ready after the pour");
 
             // the child turns the crank clockwise in quarter turns; 720 degrees fill a bowl

@@ -93,9 +93,9 @@ namespace Talmenix.AlveDex.LittleGame.SixOneGame
                             });
                             break;
                         }
-                        else
+                        else if (item.collider == hitObjs[hitObjs.Length - 1].collider)
                         {
-                            // Each non-matching hit before a match starts another return tween.
+                            // Only the last hit, with no match before it, sends the bowl back.
                             _isCanDrag = false;
                             transform.DOMove(_originalPosition, 0.5f).OnComplete(() =>
                             {
