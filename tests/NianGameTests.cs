@@ -74,6 +74,31 @@ namespace Talmenix.Tests
         }
 
         [Fact]
+        public void TheShortFreezeThawsAfterItsSixSecondsWhileTheLongOneWaitsForTheTaps()
+        {
+            Game(120);
+            Player.Frames(1);
+            var nian = NianController.Instance;
+            nian.AttackType = 0;
+            var items = ItemsController.Instance;
+            for (int hit = 1; hit <= 10; hit++)
+            {
+                Match();
+                Assert.Equal(hit - 1, nian.AttackedCount);
+                if (hit == 5)
+                    Player.Seconds(1.2f);
+                if (hit == 8 || hit == 10)
+                {
+                    Player.Frames(2);
+                    string clock = TimeBarController.Instance.NumText.text;
+                    Player.Seconds(7f);
+                    Assert.Equal(hit == 10, (hit == 8 ? items.AllIce : items.PartIce).activeSelf);
+                    Assert.Equal(hit == 10, clock == TimeBarController.Instance.NumText.text);
+                }
+            }
+        }
+
+        [Fact]
         public void ASelectionOfAnotherKindStartsANewPairAndTheEndOfTheTimeLoses()
         {
             var game = Game(3);

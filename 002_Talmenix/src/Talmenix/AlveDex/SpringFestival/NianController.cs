@@ -342,8 +342,17 @@ namespace Talmenix.Alvedex.SpringFestival
             {
                 SoundController.Instance.Play(VoiceType.快点碎冰块吧);
             }, 2f);
-            // Items stay locked until BrokeIce reaches ten taps.
+            // Items stay locked until BrokeIce reaches ten taps, or a timed freeze thaws.
             Singleton<ItemsController>.Instance.SetItemsLock(true); //道具不能被选择
+            if (duration > 0)
+            {
+                this.InvokeWaitForSeconds(() =>
+                {
+                    _brokeCount = 0;
+                    Singleton<ItemsController>.Instance.IsFreezeItems(false);
+                    Singleton<ItemsController>.Instance.SetItemsLock(false);
+                }, duration);
+            }
         }
 
         /// <summary>
