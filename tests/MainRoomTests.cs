@@ -36,6 +36,7 @@ namespace Talmenix.Tests
             Assert.Equal("奇奇(Clone)", role.name);
             screen.SetNowPush();
             Assert.Equal("春节", screen._nowPushInfo.pushName);
+            Assert.Equal(1, MainRoomData._everyDayPushCount);
             screen.FinishNowPush();
             Assert.Null(screen._nowPushInfo);
             Assert.Equal(new[] { "春节" }, screen._hasPushList);

@@ -102,13 +102,11 @@ namespace Talmenix.Alvedex.NewMainRoom
         /// </summary>
         public void SetNowPush()
         {
-            // The counter is raised on every call that passes the cap, even when nothing is
-            // queued. This caps attempts at 10 rather than shows.
+            // The counter is raised only when a push is set, so the cap is 10 shows a day.
             if (MainRoomData._everyDayPushCount >= 10)
             {
                 return;
             }
-            MainRoomData._everyDayPushCount++;
             if (_waitPushList.Count == 0)
             {
                 return;
@@ -125,6 +123,7 @@ namespace Talmenix.Alvedex.NewMainRoom
                 return;
             }
             _waitPushList.RemoveAt(0);
+            MainRoomData._everyDayPushCount++;
             _nowPushInfo = datas;
             CreatePushRole(datas.roleName);
         }
